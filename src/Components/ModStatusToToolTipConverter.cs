@@ -1,0 +1,7 @@
+namespace Launcher.Components
+{
+    public class ModStatusToToolTipConverter : ModStatusToDisplayStringConverter
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Launcher.Extensions
+{
+    public class RepairEventArgs : EventArgs
+    {
+        public RepairEventArgs(global::Launcher.Extensions.Models.ExtensionInfo extension)
+        {
+            
+        }
+    }
+}

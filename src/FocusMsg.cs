@@ -1,0 +1,12 @@
+namespace Launcher
+{
+    using System;
+
+    /// <summary>
+    /// Carries only its code; it adds no fields.
+    /// </summary>
+    [Serializable]
+    public class FocusMsg : Msg
+    {
+    }
+}

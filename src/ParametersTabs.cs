@@ -1,0 +1,11 @@
+namespace Launcher
+{
+    /// <summary>
+    /// The tabs of the launch parameters page.
+    /// </summary>
+    public enum ParametersTabs
+    {
+        Basic,
+        Advanced,
+    }
+}

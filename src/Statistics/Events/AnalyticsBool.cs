@@ -1,0 +1,8 @@
+namespace Launcher.Statistics.Events
+{
+    public enum AnalyticsBool
+    {
+        False,
+        True
+    }
+}

@@ -1,0 +1,8 @@
+namespace Launcher.Statistics.Events
+{
+    internal enum LauncherNewsOpenedFrom
+    {
+        NewsPage,
+        Dashboard
+    }
+}

@@ -1,0 +1,14 @@
+namespace Launcher.Steam
+{
+    public enum DownloadItemStatus
+    {
+        None,
+        Queued,
+        Invalid,
+        DownloadInProgress,
+        Downloaded,
+        Failed,
+        Cancelled,
+        Paused,
+    }
+}

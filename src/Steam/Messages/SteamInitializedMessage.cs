@@ -1,0 +1,12 @@
+namespace Launcher.Steam.Messages
+{
+	/// <summary>
+	/// Carries the platform initialization result.
+	/// </summary>
+	public class SteamInitializedMessage : SteamReplyMessage<SteamInitializedEventArgs>
+	{
+		public SteamInitializedMessage(SteamInitializedEventArgs args) : base(args)
+		{
+		}
+	}
+}

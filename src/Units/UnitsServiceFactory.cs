@@ -1,0 +1,21 @@
+using Launcher.Units.Mocks;
+
+namespace Launcher.Units
+{
+	/// <summary>
+	/// Picks the real service or a dummy, based on the feature switch.
+	/// </summary>
+	public class UnitsServiceFactory
+	{
+		public static IUnitsService Create()
+		{
+			if (!FeatureSwitch.IsUnitsEnabled)
+			{
+				IUnitsService service = new DummyUnitsService();
+				return service;
+			}
+		    
+            return new UnitsService();
+		}
+	}
+}

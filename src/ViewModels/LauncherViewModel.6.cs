@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Security.Authentication;
+using System.ServiceModel;
+using System.Threading.Tasks;
+using System.Web;
+using System.Windows;
+using System.Windows.Threading;
+using Launcher.GameProperties;
+using Launcher.Messaging;
+using Launcher.Models;
+using Launcher.Services;
+using Launcher.Statistics;
+using Launcher.Statistics.Events;
+using Launcher.Steam.Servers;
+using Launcher.Views;
+using Launcher.ViewModels.Servers;
+using Launcher.ViewModels.Units;
+using Launcher.ViewModels.Units.Source;
+using Newtonsoft.Json;
+using SharedResources.Mvvm;
+using SteamLayerWrap;
+using Utils;
+using Utils.IO;
+using Clipboard = System.Windows.Clipboard;
+
+#if FEATURE_STATISTICS
+using System.Management;
+using Launcher.Models.GithubModels;
+
+#endif
+
+namespace Launcher.ViewModels
+{
+    using Launcher.Extensions;
+    using Launcher.Steam;
+    using Utils.Presentation;
+    using Utils.Threading;
+
+    internal partial class LauncherViewModel:
+        ViewModel, 
+        ILauncherViewModel, 
+        IRequestCloseViewModel, 
+        IDialogService, 
+        IGameLauncher
+    {
+        private static async Task RunShutdownFailSafeAsync()
+        {
+            await Task.Delay(TimeSpan.FromSeconds(30)).ConfigureAwait(false);
+            Environment.FailFast("Shutdown fail-safe: Launcher forcefully terminated itself to prevent being stuck.");
+        }
+
+        private async Task ShutDownStatisticsServicePolitelyAsync()
+        {
+            var sw = Stopwatch.StartNew();
+            Logger.Info("Stats shutdown initiated.");
+            EnqueueStatsSummary(true);
+            _statisticsFacade.QueueEvent(new LauncherAppClosed((Int32) Process
+                        .GetCurrentProcess().TotalProcessorTime.TotalSeconds));
+            _statisticsFacade.Stop();
+            var complete = await _statisticsFacade.FinishSendingAsync().ConfigureAwait(false);
+            _statisticsFacade.Dispose();
+            sw.Stop();
+            Logger.InfoFormat("Stats shutdown finished: {0} ms, completed: {1}.", sw.ElapsedMilliseconds, complete);
+        }
+
+        private async Task<ModuleInitializationResult> InitializeAsync(String moduleName, Task initTask)
+        {
+            var result = new ModuleInitializationResult(moduleName, false);
+            Logger.Info("Initializing module " + moduleName);
+            try
+            {
+                await initTask;
+                result.IsSuccessful = true;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+            Logger.Info("Initialized " + moduleName);
+            return result;
+        }
+
+        private async Task<ModuleInitializationResult> InitializeAsync(String moduleName, Action initAction)
+        {
+            var result = new ModuleInitializationResult(moduleName, false);
+            Logger.Info("Initializing module " + moduleName);
+            try
+            {
+                await Task.Run(initAction);
+                result.IsSuccessful = true;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+            Logger.Info("Initialized " + moduleName);
+            return result;
+        }
+
+        /// <summary>
+        /// Must be called within the UI thread.
+        /// </summary>
+        /// <returns></returns>
+        private async Task InitializeAsync()
+        {
+            Logger.Info("View loaded, commencing initialization tasks...");
+            Execute.Context = _uiContext;
+
+            UpdatePlayButton(false);
+
+            try
+            {
+                var initTasks = new List<Task>();
+                initTasks.Add(InitializeAsync("News", NewsViewModel.InitializeAsync()));
+                initTasks.Add(InitializeAsync("Units", _unitsService.Initialize()));
+                initTasks.Add(InitializeAsync("Game executor and monitor", Task.Run(GameExecutorCreateAndSubscribe)));
+
+                Initialize("Game profiles", InitializeUserGameProfiles);
+                SteamExtensionStorageSettings sesSettings = null;
+                try
+                {
+                    Logger.Info("Constructing extension management...");
+                    _fileSystem = new FileSystemUtils2(new FileService(), new DirectoryService(), new PathService());
+                    _steamFacade = new LauncherSteamFacade(new SteamAPIWrap(), _mediator, _uiContext);
+                    try
+                    {
+                        _uiContext.Invoke(FailIfSteamNotRunning);
+                    }
+                    catch (Exception exc)
+                    {
+                        Logger.Warn(exc);
+                    }
+                    _pboRegistry = new PboRegistry();
+                    _bisignRegistry = new BisignRegistry();
+                    SteamDownloadManager = new SteamDownloadManager(_steamFacade, _uiContext, _fileSystem, _mediator);
+                    LocalExtensionStorage = new LocalExtensionStorage(GameFolder, GameFolder, new ModPropertyUpdater(), _pboRegistry, _bisignRegistry);
+                    SteamUgcManager = new SteamUgcDownloadManager(_steamFacade, _uiContext, _fileSystem, _mediator);
+                    
+                    var sesSettingsSource = new SteamExtensionStorageSettingsSource(_knownPathsService);
+                    sesSettings = new SteamExtensionStorageSettings
+                    {
+                        GameRootFolder = GameFolder,
+                        ModFolder = GameFolder,
+                        ImageCacheFolder = Path.Combine(_knownPathsService.AppDataFolderPath, _launcherHardConfig.ImageCachePath)
+                    };
+                    _dependencyManager = new DependencyManager();
+                    _loadManager = new LoadedExtensionManager(_dependencyManager);
+                    var ses = _ses = new SteamExtensionStorage(_steamFacade, SteamDownloadManager, SteamUgcManager,
+                        FileSystemServiceContainer.FromDefault(), sesSettings, _mediator, _pboRegistry, _bisignRegistry, _loadManager);
+                    ses.SteamLegacyItemsUpgradeFailed += SesOnSteamLegacyItemsUpgradeFailed;
+                    void OnLastSesOnExtensionListChanged(object sender, EventArgs args)
+                    {
+                        LocalExtensionStorage.UpdateExcludedFiles(ses.Extensions.Where(t => t.FileSystemObject != null)
+                            .Select(t => t.FileSystemObject.FullName).ToArray());
+                    }
+                    ses.ExtensionListChanged += OnLastSesOnExtensionListChanged;
+                    void OnLastSesOnModInstalled(object sender, ModSynchronizedArgs args)
+                    {
+                        LocalExtensionStorage.UpdateExcludedFiles(ses.Extensions.Where(t => t.FileSystemObject != null)
+                            .Select(t => t.FileSystemObject.FullName).ToArray());
+                    }
+                    ses.ModInstalled += OnLastSesOnModInstalled;
+                    MainProgressBarViewModel = new MainProgressBarViewModel(this, ses, SteamUgcManager.CurrentStatus);
+                    BattlEyeProgressBarViewModel = new BattlEyeProgressBarViewModel(_uiContext);
+                    UniversalProgressBarViewModel = new UniversalProgressBarViewModel(MainProgressBarViewModel,
+                        BattlEyeProgressBarViewModel);
+                    MainProgressBarViewModel.InvokeUpdate();
+                    sesSettingsSource.Update(sesSettings);
+
+                    Logger.Info("Initializing extension management.");
+                    var mlResults = await Task.WhenAll(new[] {
+                        InitializeAsync("PBO registry", InitializePboRegistry),
+                        InitializeAsync("BISIGN registry", InitializeBisignRegistry),
+                        InitializeAsync("UGC manager", PreloadSteamUgcManager)
+                    });
+                    try
+                    {
+                        await InitializeExtensionManagerAsync(ses, sesSettings).ConfigureAwait(true);
+                        IsExtensionManagementInitialized = true;
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Fatal(e);
+                        IsExtensionManagementInitialized = false;
+                    }
+
+                    Logger.Info("- Initializing connection to Steam client...");
+                    await Task.Run(ConnectToSteam).ConfigureAwait(true); // allow resume on UI thread!
+                    MainProgressBarViewModel.AttachExtensionManager();
+                    BattlEyeProgressBarViewModel.SetExecutor(GameExecutor);
+                    try
+                    {
+                        lock (_statsSummary)
+                        {
+                            _statsSummary.TotalLocalMods = _localExtensionStorage.Extensions.Count();
+                            _statsSummary.TotalWorkshopMods = ses.Extensions.Count();
+                            _statsSummary.TotalPresets = PresetsViewModel.PresetsSorted.Count();
+                            _statsSummary.WatchedLocalPathsCount = _localExtensionStorage.Directories.Count;
+                            _statsSummary.EmDataSet = true;
+                        }
+                        EnqueueStatsSummary(false);
+                    }
+                    catch (Exception exc)
+                    {
+                        Logger.Warn(exc);
+                    }
+                }
+                catch (Exception exc)
+                {
+                    Logger.Fatal(exc);
+                    IsExtensionManagementInitialized = false;
+                }
+                finally
+                {
+                    Logger.Info("Extension management initialized.");
+                }
+
+                Initialize("Options", () => InitializeOptions(sesSettings));
+                var serverBrowserInitTask = InitServerBrowserAsync(); // start server browser init
+                initTasks.Add(InitializeAsync("Server browser", serverBrowserInitTask));
+                await Task.WhenAll(initTasks);
+                Logger.Info("All initialization tasks completed.");
+                InitializationCompleted.Raise(this, EventArgs.Empty);
+            }
+            finally
+            {
+                UpdatePlayButton(true);
+            }
+        }
+
+        async void OnInviteReceived(object sender, InviteEventArgs inviteEventArgs)
+        {
+            await ConnectToServerAsync(inviteEventArgs.ConnectAddress, inviteEventArgs.Password, false,
+                ConstructionReason.SteamInvite); 
+        }
+
+        struct ModuleInitializationResult
+        {
+            public string ModuleName { get; }
+            public bool IsSuccessful { get; set; }
+
+            public ModuleInitializationResult(string moduleName, bool isSuccessful)
+            {
+                ModuleName = moduleName;
+                IsSuccessful = isSuccessful;
+            }
+        }
+    }
+}

@@ -1,0 +1,968 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Threading;
+using Launcher.Configuration;
+using Launcher.Extensions;
+using Launcher.Extensions.Models;
+using Launcher.Extensions.ViewModels;
+using Launcher.Security;
+using Launcher.Steam;
+using Launcher.Steam.Exceptions;
+using Launcher.Statistics;
+using Launcher.ViewModels.Servers;
+using Launcher.ViewModels.Shell.Banners;
+using Launcher.ViewModels.Steam;
+using Launcher.ViewModels.Units;
+using Launcher.Views;
+using Launcher.Views.MessageBoxes;
+using log4net;
+using SharedResources;
+using SharedResources.Mvvm;
+using SteamLayerWrap;
+using Utils;
+using Utils.Diagnostics;
+using Utils.GameData;
+using Utils.IO;
+using Utils.IO.PortableExecutable;
+using Utils.Messaging;
+using Utils.Net;
+using Utils.Threading;
+using IContext = Utils.Threading.IContext;
+
+namespace Launcher.ViewModels
+{
+    internal partial class LauncherViewModel : ViewModel, ILauncherViewModel, IRequestCloseViewModel, IDialogService, IGameLauncher
+    {
+        private readonly IApplicationLocator _appLocator;
+        private readonly IAppSettings _appSettings;
+        private readonly IGameLocator _gameLocator;
+        private readonly IKnownPathsService _knownPathsService;
+        private readonly ILauncherHardConfigProvider _launcherHardConfigProvider;
+        private readonly IMediator _mediator;
+        private readonly IProfileLoader _profileLoader;
+        private readonly IStatisticsFacade _statisticsFacade;
+        private readonly IContext _uiContext;
+        private VisualThemeViewModel _activeTheme;
+        private int _activeThemeIndex;
+        private BannersViewModel _bannersViewModel;
+        private BattlEyeProgressBarViewModel _battlEyeProgressBarViewModel;
+        private BattlEyeViewModel _battlEyeViewModel;
+        private BisignRegistry _bisignRegistry;
+        private LauncherComServer _comServer;
+        private IDependencyManager _dependencyManager;
+        private bool _enablePlayButton;
+        private ExtensionManagementViewModel _extensionManagementViewModel;
+        private IExtensionManager _extensionManager;
+        private FileSystemUtils2 _fileSystem;
+        private IGameExecutor _gameExecutor;
+        private IGameParameterProcessor _gameParameterProcessor;
+        private string _gameVersion;
+        private bool _isAnalyticsResetNotificationBarEnabled;
+        private bool _isAppActive;
+        private bool _isDevModeEnabled;
+        private bool _isExtensionManagementInitialized;
+        private bool _isGameRunning;
+        private bool _isModalOverlayEnabled;
+        private bool _isSafeModeEnabled;
+        private bool _isWpfHardwareAccelerationDisabled;
+        private BattlEyeStatusCode _lastBattlEyeStatusCode;
+        private LauncherHardConfig _launcherHardConfig;
+        private MainProgressBarViewModel _mainProgressBarViewModel;
+        private INewsViewModel _newsViewModel;
+        private INotificationsViewModel _notificationsViewModel;
+        private IParametersViewModel _parameters;
+        private IPresetsViewModel _presetsViewModel;
+        private IUnitsViewModel _unitsViewModel;
+        private UniversalProgressBarViewModel _universalProgressBarViewModel;
+        private OptionsViewModel _optionsViewModel;
+        private ServersViewModel _serversViewModel;
+        private ILoadedExtensionsManager _loadManager;
+        private ILocalExtensionStorage _localExtensionStorage;
+        private ISteamExtensionStorage _ses;
+        private OptionsTabs _optionsActiveTab;
+        private ParametersTabs _parametersActiveTab;
+        private PboRegistry _pboRegistry;
+        private DispatcherTimer _playButtonSlowdownTimer;
+        private ILauncherSteamFacade _steamFacade;
+        private SteamUgcDownloadManager _steamUgcManager;
+        private string _steamBranchName;
+        private ISteamDownloadManager _steamDownloadManager;
+        private bool _isSteamInitialized;
+        private bool _isSteamOnline;
+        private bool _isSteamRunning;
+        private bool _unusualProcessExitDetected;
+
+        public event EventHandler RequestClose;
+
+        public ICommand SetViewModeCommand { get; set; }
+        public ICommand ShowUnitsServers { get; set; }
+        public ICommand PlayGame { get; private set; }
+
+        public ICommand PlayArmaVanilla { get; private set; }
+
+        public ICommand PlayArmaWithPreset { get; private set; }
+
+        public ICommand OpenWebPage { get; private set; }
+        public ICommand OpenWebPageByUrl { get; private set; }
+
+        public ICommand OpenWebPageTracked { get; private set; }
+
+        public ICommand LoadOrderCommand { get; set; }
+
+        public ICommand GenerateLogArchive { get; private set; }
+
+        public ICommand CopyVersionInfoToClipboard { get; private set; }
+
+        public ICommand ShowSteamHint { get; private set; }
+
+        public ICommand ForceDownload { get; private set; }
+
+        public ICommand CreateArmaReport { get; private set; }
+
+        public ICommand OpenNewsPost { get; set; }
+        
+        public ICommand CloseArmaInstancies { get; set; }
+
+        public ICommand UnsubscribeAll { get; private set; }
+        public ICommand UnsubscribeAllMods { get; private set; }
+        public ICommand UnsubscribeAllScenarios { get; private set; }
+        public ICommand SubscribeNext { get; private set; }
+
+        private ICommand _dismissAnalyticsEventNotificationCommand;
+        public ICommand DismissAnalyticsEventNotificationCommand
+        {
+            get { return _dismissAnalyticsEventNotificationCommand; }
+            private set { SetValue(ref _dismissAnalyticsEventNotificationCommand, value, () => DismissAnalyticsEventNotificationCommand); }
+        }
+
+        private void InitializeCommands()
+        {
+            _playButtonSlowdownTimer = new DispatcherTimer(PlayButtonCoolDownDelay, DispatcherPriority.Input, OnPlaySlowDownTimerTick, Dispatcher.CurrentDispatcher);
+            _playButtonSlowdownTimer.Stop();
+           
+            CloseArmaInstancies = new RelayCommand(async () =>
+            {
+                const int TryKillsQuantity = 3;
+
+                var processWithArguments = new Func<Process, Tuple<Process, string>>(process =>
+                {
+                    string exe = null;
+                    try
+                    {
+                        // this can fail if process has exited
+                        exe = process.MainModule.FileName;
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Warn("Failed to get MainModule.FileName", e);
+                    }
+
+                    var allProcessor = ArgumentProcessor.Process(_gameLocator, g => ActiveModSelection, _knownPathsService);
+                    var arguments = allProcessor.BuildArguments(exe, GamePlatform.Windows32);
+                    return Tuple.Create(process, string.Join(" ", arguments.Select(a => a.EscapedValue).ToArray()));
+                });
+
+                var findArmaInstancies = new Action<Action<Process[]>>(action =>
+                {
+                    var result = GameLocator.GetGameExecutablePath();
+                    if (!File.Exists(result.ExeFilepath))
+                        return;
+                    foreach (var p in Process.GetProcesses())
+                    {
+                        string filepath = string.Empty;
+                        try
+                        {
+                            filepath = p.MainModule.FileName;
+                        }
+                        catch (Exception)
+                        {
+                        }
+
+                        if (string.Equals(result.ExeFilepath, filepath, StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            action(new[] { p });
+                        }
+                    }
+                });
+
+                var tryKill = new Func<Process, bool>(process =>
+                {
+                    try
+                    {
+                        if (!process.CloseMainWindow())
+                        {
+                            return false;
+                        }
+                        process.WaitForExit(3000);
+                        return true;
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.WriteLine(e);
+                    }
+                    return false;
+                });
+
+                var processes = new List<Process>();
+
+                findArmaInstancies(processes.AddRange);
+
+                var processesWithArguments = processes.Select(processWithArguments).ToList();
+
+                var processesString = string.Join("", processesWithArguments.Select(item => $"Process pid {item.Item1.Id}{Environment.NewLine} launched with:{Environment.NewLine}{item.Item2}{Environment.NewLine}").ToArray());
+
+                SharedResources.ModernMessageBox.Show(processesString, "");
+
+                if (processes.Count == 0)
+                    return;
+
+                foreach (var process in processes)
+                {
+                    tryKill(process);
+                }
+
+                for (int i = 0; i < TryKillsQuantity; i++)
+                {
+                    findArmaInstancies(list =>
+                    {
+                        if (0 < list.Length)
+                        {
+                            foreach (var process in list)
+                            {
+                                tryKill(process);
+                            }
+                        }
+                    });
+                    await Task.Delay(100);  
+                }
+
+                SharedResources.ModernMessageBox.Show("Success", "");
+            });
+
+            ShowUnitsServers = new RelayCommand(()=> {
+                MainViewMode = MainViewMode.Servers;
+                ServersViewModel.CurrentTab = ServerBrowserTab.Units;
+            });
+
+            CreateArmaReport = new RelayCommand(() =>
+            {
+                var vm = new GameErrorReportViewModel(GameFolder, null);
+                var view = new ArmaErrorReport(vm);
+
+                try
+                {
+                    view.Owner = Application.Current.MainWindow;
+                }
+                catch (Exception)
+                {
+                }
+
+                view.ShowDialog();
+            });
+
+            ShowSteamHint = new RelayCommand(() =>
+            {
+                var view = new FixWaitingForSteamGuideWindow { Owner = _appLocator.Current.MainWindow };
+                view.ShowDialog();
+            });
+            
+            PlayGame = new RelayCommand<object>(PlayArmaCommandExecute, PlayArmaCommandCanExecute);
+            PlayArmaVanilla = new RelayCommand<object>(PlayArmaVanillaExecute, PlayArmaCommandCanExecute);
+            PlayArmaWithPreset = new RelayCommand<PlayArmaWithPresetParameter>(async tuple => { await PlayArmaWithPresetExecuteAsync(tuple); }, PlayArmaCommandCanExecute);
+            OpenWebPage = new RelayCommand<object>(OpenWebPageExecute);
+            OpenWebPageByUrl = new RelayCommand<string>(url => { BrowserUtils.TryOpenUrl(url); });
+            OpenWebPageTracked = new RelayCommand<object>(OpenWebPageTrackedExecute);
+            ForceDownload = new RelayCommand<string>(publishedId =>
+            {
+                var publishedId0 = ulong.Parse(publishedId);
+                if (SteamUgcManager.ForceDownload(publishedId0, DownloadPriority.High))
+                {
+                    ModernMessageBox.Show("Wait", "");
+                    ModernMessageBox.Show(UgcItemStatus.From(_steamFacade.UgcMonitor.GetItemStateDirect(publishedId0)).ToString(), "");
+                    var progress = _steamFacade.UgcMonitor.GetDownloadProgress(publishedId0);
+                    ModernMessageBox.Show(progress.Total + " / " + progress.Done + " + " + progress.Percentage, "");
+                }
+                else
+                {
+                    ModernMessageBox.Show("Installed", "");
+                }
+            }, p => { return true; });
+            SetViewModeCommand = new RelayCommand<MainViewMode>(p => { MainViewMode = p; });
+            
+            GenerateLogArchive = new RelayCommand(async () =>
+            {
+                var reportsFolder = _knownPathsService.LauncherLogsFolderPath;
+                var now = DateTime.Now;
+                var zipFilepath = Path.Combine(reportsFolder, $"log_{now.Year:D4}-{now.Month:D2}-{now.Day:D2}-{now.Hour:D2}-{now.Minute:D2}-{now.Second:D2}.zip");
+                var b = false;
+                await TaskFactory.Builder()
+                    .WithEvasiveConfiguration()
+                    .WithOnSuccess(async t =>
+                    {
+                        var msgBoxResult = ModernMessageBox.Show(MessageBoxTemplates.LogsArchiveCreated, new object[0]);
+                        if (msgBoxResult == MessageBoxResult.OK)
+                        {
+                            ProcessUtils.TryShowFolderInExplorer(reportsFolder);
+                        }
+                    })
+                    .BuildAndStart(() =>
+                    {
+                        if (File.Exists(zipFilepath))
+                        {
+                            File.Delete(zipFilepath);
+                        }
+
+                        var logsFolder = _knownPathsService.LauncherLogsFolderPath;
+                        var files = Directory.EnumerateFiles(logsFolder, "*.*");
+
+                        CompressionUtils.CreateZip(zipFilepath, files, 9, true);
+                        b = true;
+                    });
+
+                if (!b)
+                {
+                    ModernMessageBox.Show(MessageBoxTemplates.LogsCreationFailure, new object[0]);
+                }
+
+                ClipboardUtils.TrySetText(zipFilepath);
+            });
+
+            UnsubscribeAll = new RelayCommand(() =>
+            {
+                var res = ModernMessageBox.Show(MessageBoxTemplates.UnsubscribeAllMods);
+                if (res == MessageBoxResult.Yes)
+                {
+                    SteamDownloadManager.CancelAllDownload();
+                    var idList = _steamFacade.GetAddonContentList().Select(a => a.PublishedId);
+
+                    foreach (var id in idList)
+                    {
+                        _steamFacade.UnsubscribeById(id);
+                    }
+                    
+                    AddonSubscriptionAvailable = true;
+                    _steamFacade.BatchSubscriber.Reset();
+                }
+            });
+
+            UnsubscribeAllMods = new RelayCommand(async () =>
+            {
+                var result = ModernMessageBox.Show(MessageBoxTemplates.UnsubscribeAllMods);
+                if (result != MessageBoxResult.Yes)
+                {
+                    return;
+                }
+                IList<SteamFileInfoWrap> subscribedMods = _steamFacade.GetAddonContentList(true, false);
+
+                SteamDownloadManager.CancelAllDownload();
+                foreach (var file in subscribedMods)
+                {
+                    _steamFacade.UnsubscribeById(file.PublishedId);
+                }
+                if (ServersViewModel != null)
+                {
+                    await ServersViewModel.WaitForRefreshCompeletionIfRunningAsync();
+                    foreach (ServerBrowserItem server in ServersViewModel.Servers)
+                    {
+                        if (server.Version == null || server.Version.Mods.Count == 0 || server.RequiredSignatures.Count == 0 || server.Rules.ModsDifference == null)
+                        {
+                            continue;
+                        }
+                        server.Version.Mods
+                              .Where(m => !m.IsOptional && string.IsNullOrWhiteSpace(m.SteamID) && string.IsNullOrWhiteSpace(m.Url))
+                              .ToList()
+                              .ForEach(m => server.Version.Mods.Remove(m));
+                    }
+                }
+            });
+            
+            UnsubscribeAllScenarios = new RelayCommand(async () =>
+            {
+                var result = ModernMessageBox.Show(MessageBoxTemplates.UnsubscribeAllMods);
+                if (result != MessageBoxResult.Yes)
+                {
+                    return;
+                }
+                
+                await Task.Run(() => 
+                {
+                    IList<SteamFileInfoWrap> subscribedMods = _steamFacade.GetAddonContentList(false, true);
+
+                    SteamDownloadManager.CancelAllDownload();
+                    subscribedMods.ForEach(m => _steamFacade.UnsubscribeById(m.PublishedId));
+                });
+            });
+            if (IsDevModeEnabled)
+            {
+                SubscribeNext = new RelayCommand<string>(tag =>
+                {
+                    try
+                    {
+                        if (_steamFacade.GetSteamIsOnline())
+                        {
+                            var subscriber = _steamFacade.CreateSubscriber(tag);
+                            subscriber.SubscribeNext(50);
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        ModernMessageBox.Show(e.ToString(), "Error");
+                    }
+                });
+            }
+            CopyVersionInfoToClipboard = new RelayCommand(() =>
+            {
+                var sb = new StringBuilder();
+                sb.AppendFormat("Launcher version: {0}", LauncherVersion).AppendLine();
+                if(IsSafeModeEnabled)
+                {
+                    sb.AppendLine(@"- Safe mode enabled");
+                }
+
+                if (IsWpfHardwareAccelerationDisabled)
+                {
+                    sb.AppendLine(@"- Hardware acceleration disabled");
+                }
+                sb.AppendLine();
+                sb.AppendFormat("Game version: {0}", GameVersion).AppendLine();
+                sb.AppendLine();
+                sb.AppendFormat("Branch: {0}", SteamBranchName ?? @"main / beta branch not specified").AppendLine();
+
+                var success = ClipboardUtils.SetTextToClipboardSafe(sb.ToString());
+                if (success)
+                {
+                    ModernMessageBox.Show(MessageBoxTemplates.Launcher_VersionInfoCopiedToClipboard);
+                }
+            });
+
+            OpenNewsPost = new RelayCommand<DeveloperNewsPostViewModel>(p =>
+            {
+                NewsViewModel.NewsPosts.Where(t => t.IsExpanded)
+                    .ToList()
+                    .Apply(t => t.IsExpanded = false);
+
+                p.IsExpanded = true;
+                MainViewMode = MainViewMode.News;
+            });
+        }
+
+        private void OpenWebPageExecute(object urlKey)
+        {
+            var urlKeyStr = urlKey as string;
+            if (string.IsNullOrEmpty(urlKeyStr))
+            {
+                throw new ArgumentNullException(nameof(urlKey));
+            }
+
+            var url = Config.GetValue(urlKeyStr);
+            BrowserUtils.TryOpenUrl(url);
+        }
+
+        private void OpenWebPageTrackedExecute(object urlKey)
+        {
+            var urlKeyStr = urlKey as string;
+            if (string.IsNullOrEmpty(urlKeyStr))
+            {
+                throw new ArgumentNullException(nameof(urlKey));
+            }
+
+            var split = urlKeyStr.Split('|');
+            var url = Config.GetValue(split[0]);
+            var urlTag = split.ElementAtOrDefault(1) ?? "";
+            var urlTag2 = split.ElementAtOrDefault(2) ?? "";
+            var launcherTag = split.ElementAtOrDefault(3) ?? "";
+            LauncherWebBrowserHelper.Default.TryOpenUrl(url, urlTag, urlTag2, launcherTag);
+        }
+
+        private bool PlayArmaCommandCanExecute(object param)
+        {
+            return _enablePlayButton;
+        }
+        
+        public async Task PlayAsync(IGameParameterProcessorContext context, GameLauncherInvocationSource source)
+        {
+            await PlayArmaCore(context, source);
+        }
+        
+        private async Task PlayArmaCore([NotNull] IGameParameterProcessorContext context, GameLauncherInvocationSource source)
+        {
+            try
+            {
+                if (_gameExecutor != null && _gameExecutor.IsGameRunning)
+                {
+                    return;
+                }
+                UpdatePlayButton(false);
+                IsGameRunning = true;
+                MainProgressBarViewModel.Instance.NotifyProgressChangeEvent -= MainProgressBarViewModel_NotifyProgressChangeEvent;
+                
+                _statisticsFacade.NotifyGameLaunchTriggered();
+                
+                Config.SaveAll();
+                
+                Logger.Info("Launcher run Arma");
+
+                var start = DateTime.Now;
+
+
+                var tmpreset = ServersViewModel.JoinGameServer;
+                if (tmpreset == null)
+                {
+                    foreach (ServerBrowserItem listServer in ServersViewModel.ListServers)
+                    {
+                        if (listServer == null)
+                        {
+                            continue;
+                        }
+
+                        ServerBrowserItem currentSelectedServer = ServersViewModel.CurrentSelectedServer;
+                        if (currentSelectedServer == null || !currentSelectedServer.IsValid || !string.Equals(currentSelectedServer.ServerID, listServer.ServerID, StringComparison.Ordinal))
+                        {
+                            continue;
+                        }
+                        ServersViewModel.JoinGameServer = listServer;
+                        tmpreset = listServer;
+                        break;
+                    }
+                }
+
+                var gameServerAddress = ParametersViewModel.GameServerAddress;
+                if (ParametersViewModel.IsBattleEyeEnabled)
+                {
+                    // raw access because of server password persistance feature.
+                    if (tmpreset == null || !tmpreset.RequiredSignatures.Any())
+                    {
+                        BattlEyeViewModel.Instance.HandleRequireBattleEye(false, true);
+                    }
+                    else
+                    {
+                        BattlEyeViewModel.Instance.HandleRequireBattleEye(tmpreset.RequiredSignatures.Any());
+                    }
+
+                    // if we dont have servers with valid signatures - proceed
+                    if (!BattlEyeViewModel.Instance.VerifyMandatoryRequirement())
+                    {
+                        IsGameRunning =false;
+                        UpdatePlayButton(true);
+                        return;
+                    }
+                }
+
+                BisignRegistry.Clear();
+
+                var exception = await TaskFactory.Builder()
+                    .WithContext(progress => context.Process(progress, "Processing settings"))
+                    .StartAsync(() => context.Process(true));
+
+                if (exception != null)
+                {
+                    IsGameRunning = false;
+                    MainProgressBarViewModel.Instance.ShowError(exception.Message);
+                    MainProgressBarViewModel.Instance.NotifyProgressChangeEvent += MainProgressBarViewModel_NotifyProgressChangeEvent;
+
+                    UpdatePlayButton(true);
+                    
+                    return;
+                }
+
+                var executable = GameLocator.GetGameExecutablePath();
+                var platform = GetPlatformNullable(executable.ExeFilepath) ?? GamePlatform.Windows32;
+
+                var extensionLibraryResult = CheckExtensions(LoadedExtensionsManager.SelectedFolders, platform);
+                if (extensionLibraryResult == BitnessResolution.Cancel)
+                {
+                    IsGameRunning = false;
+                    UpdatePlayButton(true);
+                    return;
+                }
+
+                var exeParams = ParametersViewModel.GetParametersString(FileUtils.GetCommandLineArgumentValue);
+                var catchMemoryAllocatorError = CheckMemoryAllocator(exeParams, platform);
+                if (catchMemoryAllocatorError)
+                {
+                    IsGameRunning = false;
+                    UpdatePlayButton(true);
+                    return;
+                }
+
+                var selection = ActiveModSelection;
+                _gameParameterProcessor = new GameParameterProcessor(GameLocator, () => selection, KnownPathsService);
+                _gameParameterProcessor.AdditionalModFolders = ExtensionFolderViewModels;
+
+                var gameProcessInfo =
+                    _gameParameterProcessor.BuildGameProcessInfo(
+                        MainViewModel.IsCdlcPbosSigned,
+                        CdlcSourcesProvider.DlcCount,
+                        CdlcSourcesProvider.CdlcCount,
+                        GameConfig,
+                        _launcherHardConfig,
+                        ParametersViewModel.IsShadersEnabled,
+                        ParametersViewModel.IsBattleEyeEnabled,
+                        gameServerAddress,
+                        false,
+                        ServersViewModel.JoinGameServer);
+                AdditionalShaderPaksViewModel additionalShadersViewModel = ParametersViewModel.AdditionalShaderPaksViewModel;
+                gameProcessInfo.CustomShaderPaks = additionalShadersViewModel.CustomShaderPakSelections.Where(e => !string.IsNullOrEmpty(e.Value)).Select(e => e.Value).ToArray();
+                gameProcessInfo.ApplyPostProcessors();
+
+                Task projectedScenarioInstallationTask = Task.FromResult(true);
+                var installProjectedScenarios = gameProcessInfo.AdditionalParameters.InstallProjectedScenarios;
+                if (installProjectedScenarios.Length > 0)
+                {
+                    SteamLayerWrap.DownloadProgressWrap projectedScenarioInstallationResult = default(SteamLayerWrap.DownloadProgressWrap);
+                    const uint scenarioDownloadTimeout = 60000;
+                    projectedScenarioInstallationTask = TaskUtils.DelegateToTask(() =>
+                        {
+                            projectedScenarioInstallationResult = _steamFacade.InstallAndGetDownloadProgress(installProjectedScenarios, scenarioDownloadTimeout);
+                        })
+                        .ContinueWith(t =>
+                        {
+                            if (t.IsFaulted)
+                            {
+                                throw new Payload<string>(MessageBoxTemplates.ProjectedScenarioDownloadFailure);
+                            }
+
+                            if (projectedScenarioInstallationResult.Percentage != 1)
+                            {
+                                throw new Payload<string>(MessageBoxTemplates.ProjectedScenarioDownloadFailure);
+                            }
+
+                        }, TaskScheduler.FromCurrentSynchronizationContext());
+                }
+
+                var executableDirPath = Path.GetDirectoryName(executable.ExeFilepath);
+                var gameContentPboPlans = gameProcessInfo.InjectionContext.GameContentPlan.PboPlans;
+
+                var limitedPboPlansToSign = PboRegistry
+                    .GetLimitedSignature(new PboRegistry.QueryParameters(executableDirPath, BisignRegistry));
+
+                var signedFolderExcept = new FolderExcept(executableDirPath, "Addons", limitedPboPlansToSign.Except);
+
+                var pbosToSign = new PboRegistry.QueryBuilder()
+                    .WithPlans(gameContentPboPlans)
+                    .WithExcept(signedFolderExcept)
+                    .WithExcept(limitedPboPlansToSign.Except)
+                    .WithDefaultExtensions()
+                    .WithAdditionalPlans(limitedPboPlansToSign.AdditionalPlans)
+                    .WithDefaultSearchParameters()
+                    .Build()
+                    .FindPboPlans();
+
+                var frameworkPbos = pbosToSign.WhereAddonPath(PboPathFunctions.IsAddonPath);
+                var allSignablePbos = frameworkPbos.WithExtension(".pbo");
+                var pbosViaPrefix = frameworkPbos.WithExtension(".pbos");
+                var pboPrefixReplacer = new PboPrefixReplacer();
+                foreach (var plan in pbosViaPrefix.GetAllPlans())
+                {
+                    var pboFile = pboPrefixReplacer.EnrichToPboFile(plan);
+                    allSignablePbos.AddFile(pboFile.GetFileName(), pboFile);
+                }
+                
+                _gameExecutor = new GameExecutor(source, GameLocator,
+                    PreloadExecutablesViewModel.GetMonitoredExecutablesNames(),
+                    PreloadExecutablesViewModel.GetMonitoredFolders());
+
+                string gameArgumentsPreview;
+                
+                gameProcessInfo.LauncherParameters.KeepLauncherOpen = ConfigViewModel.General_KeepLauncherOpen;
+                
+                await projectedScenarioInstallationTask;
+
+                bool requirePboSign = true;
+                var signedInHeaderRecord = PboRegistry.TryGetRecord(executableDirPath, "userconfig");
+                if (signedInHeaderRecord.HasValue)
+                {
+                    var headerFile = DefaultPboFile.FromNameAndPrefix("userconfig", "");
+                    var assumedHeaderBisign = signedInHeaderRecord.Value.KeyHash;
+                    if (gameProcessInfo.AdditionalParameters.BisignKeys.Current.GetMd5().HasValue)
+                    {
+                        assumedHeaderBisign = gameProcessInfo.AdditionalParameters.BisignKeys.Current.GetMd5().Value;
+                    }
+                    if (PboRegistry.BuildChecker(executableDirPath).CheckPboHeaderSignature(headerFile, assumedHeaderBisign))
+                    {
+                        requirePboSign = true;
+                    }
+                }
+                
+                if(requirePboSign && pbosToSign.TotalCount > 0)
+                {
+                    try
+                    {
+                        PboRegistry.Clear(executableDirPath);
+                        PboRegistry.BuildSigningProcessInfo(gameProcessInfo, pbosToSign).AddSecondarySignature = true;
+                        gameProcessInfo.AdditionalParameters.AddSecondaryPboSignatures = true;
+                        var preBuildCache = MakePboArgumentCache(gameProcessInfo);
+                        string primaryPboKeyPath = preBuildCache.BiPrivateKeyResult.IsValid ? preBuildCache.BiPrivateKeyResult.Value : "";
+                        string secondaryPboKeyPath = preBuildCache.BiSecondaryKeyResult.IsValid ? preBuildCache.BiSecondaryKeyResult.Value : "";
+                        string gameExecutableFolder = gameProcessInfo.GetGameExecutableFolder();
+                        bool testSignWrote = PboRegistry.BuildChecker(gameExecutableFolder).WritePboSigningTest(primaryPboKeyPath, secondaryPboKeyPath, out string[] testSignedFiles);
+                        
+                        try
+                        {
+                            _statisticsFacade.NotifyGameLaunchPrepare();
+                            _statisticsFacade.NotifyPboSignStart();
+                            
+                            await TaskFactory.Builder()
+                                .WithContext(progress => context.Process(progress, Strings.LauncherViewModel_SigningStatus_ProgressBar))
+                                .StartAsync(() =>
+                                {
+                                    context.Process(PboRegistry.SignAll(pbosToSign));
+                                });
+                        }
+                        finally
+                        {
+                            _statisticsFacade.NotifyPboSignResult(GetAmountofPBOsToSign(executableDirPath));
+                            _statisticsFacade.NotifyGameLaunchPrepared();
+                        }
+                    }
+                    catch (Exception sigEx)
+                    {
+                        Logger.Info("PBO Registry get record fail due to: " + sigEx);
+                    }
+                }
+                else
+                {
+                    Logger.Info("PBO not required to be signed");
+                }
+                
+                gameArgumentsPreview = _gameExecutor.Start(gameProcessInfo, DetermineMode());
+                _statisticsFacade.NotifyGameStarted();
+                
+                if (MainViewModel != null)
+                {
+                    MainViewModel.IsGameRunning = true;
+                }
+
+                UpdatePlayButton(true);
+                #if !LAUNCHER_OPTION_HIDE_ARMA_COMMAND_LINE
+                var view = new FmtLogWindow(new FmtLogWindowViewModel(gameArgumentsPreview), _appLocator.Current.MainWindow, closeWindowIfMainWindowIsClosed:true);
+                view.Left = App.MainWindow.Left + App.MainWindow.Width + 5;
+                view.Top = App.MainWindow.Top;
+                var visibleOnNextRun = true;
+                if (visibleOnNextRun)
+                {
+                    view.Show();
+                }
+                #endif
+                DateTime inited = DateTime.Now;
+                DateTime ended;
+
+                using (_gameExecutor)
+                {
+                    App.NotifyMainWindow(() =>
+                    {
+                        App.NotifyGameLaunched();
+                        ended = DateTime.Now;
+                    
+                        TimeSpan elapsed = ended - inited;
+                        TimeSpan fromStartElapsed = ended - start;
+                        GameLaunchData.GetInstance().StartButtonToArmaLaunched = fromStartElapsed;
+                        GameLaunchData.GetInstance().InitToLaunched = elapsed;
+                    
+                        Logger.InfoFormat("LAUNCH: {0} {1}", Strings.Format_Perfomance_From_Start_To_Run(fromStartElapsed.Seconds, fromStartElapsed.Milliseconds), Strings.Format_Preperformance_Launch_And_Finish(elapsed.Seconds, elapsed.Milliseconds));
+                    }, InvocationMode.ExternalEvent);
+
+                    var executionResult = await _gameExecutor.WaitForExit();
+                    _unusualProcessExitDetected = executionResult.UnusualExit;
+                    IsGameRunning = false;
+                }
+                MainViewModel.IsGameRunning = false;
+                _gameExecutor = null;
+                _gameParameterProcessor = null;
+                ended = DateTime.Now;
+                
+                TimeSpan elapsed2 = ended - inited;
+                App.ExternalNotifyGameExited();
+                Logger.InfoFormat("LAUNCH: {0} {1}", Strings.Format_Perfomance_From_Start_To_Run(elapsed2.Seconds, elapsed2.Milliseconds), Strings.Format_Preperformance_Launch_And_Finish(elapsed2.Seconds, elapsed2.Milliseconds));
+                
+                var processEvaluationResult = ProcessEvaluationResult.NonZeroExitCode;
+                var applyNotification = true;
+                var afterGameRunActionPresenter = new AfterGameRunActionsPresenter(processEvaluationResult, _knownPathsService);
+                var afterGameRunActionsCommand = afterGameRunActionPresenter.Apply(_localExtensionStorage, out applyNotification, out var via);
+                _statisticsFacade.NotifyGameExited();
+            }
+            catch (Exception ex)
+            {
+                _statisticsFacade.NotifyGameExitedWithError();
+                Logger.Fatal(ex);
+            }
+        }
+        private BitnessResolution CheckExtensions(IList<LoadedModItem> folders, GamePlatform platform)
+        {
+            var checker = new ExtensionLibrariesChecker();
+
+            var mismatchedFiles = new List<Tuple<string, string, Bitness>>();
+            var x32 = folders.Any();
+            var x64 = folders.Any();
+            var checks = new Dictionary<LoadedModItem, ExtensionLibrariesCheckResult>();
+            foreach (var folder in folders)
+            {
+                var expectedBitness = platform == GamePlatform.Windows32 ? Bitness.Bitness32 : Bitness.Bitness64;
+                var extensionLibraries = checker.Check(folder.Path);
+                checks.Add(folder, extensionLibraries);
+                if (extensionLibraries.ExtensionLibraries.Any())
+                {
+                    foreach (var extensionLibrary in extensionLibraries.ExtensionLibraries)
+                    {
+                        x32 &= !extensionLibrary.Files.All(t => t.Bitness != Bitness.Bitness32 && t.IsCorrect);
+                        x64 &= !extensionLibrary.Files.All(t => t.Bitness != Bitness.Bitness64 && t.IsCorrect);
+                        if (extensionLibrary.Files.All(t => t.Bitness != expectedBitness && t.IsCorrect))
+                        {
+                            mismatchedFiles.Add(Tuple.Create(folder.DisplayName, extensionLibrary.InvariantName, expectedBitness));
+                        }
+                    }
+                }
+            }
+
+            if (mismatchedFiles.Any())
+            {
+                IsModalOverlayEnabled = true;
+                var view = new BitnessMismatchMessageBox(checks) { Owner = Application.Current.MainWindow };
+                if (view.ShowDialog() == true)
+                {
+                    IsModalOverlayEnabled = false;
+                    return view.Resolution;
+                }
+
+                IsModalOverlayEnabled = false;
+                return BitnessResolution.None;
+            }
+
+            return BitnessResolution.PlayAnyway;
+        }
+
+        private bool CheckMemoryAllocator(string exeParams, GamePlatform platform)
+        {
+            var cl = new CommandLineContainer(exeParams);
+            string error = "";
+            if (cl.HasParameter("malloc"))
+            {
+                var allocators = cl.GetValue("malloc");
+                foreach (var alloc in allocators)
+                {
+                    if (string.IsNullOrWhiteSpace(alloc) || string.Equals(alloc, "system", StringComparison.InvariantCultureIgnoreCase))
+                    {
+                        continue;
+                    }
+
+                    var dllPath = Path.Combine(_gameLocator.GetGameExecutablePath().GameFolder, "dll", alloc + ".dll");
+                    bool valid = false;
+                    if (File.Exists(dllPath))
+                    {
+                        try
+                        {
+                            var bitness = PortableExecutableParser.GetBitness(dllPath);
+                            if (bitness != null)
+                            {
+                                switch (platform)
+                                {
+                                    case GamePlatform.Windows32:
+                                        if (bitness.Value == Bitness.Bitness32)
+                                        {
+                                            valid = true;
+                                        }
+                                        else
+                                        {
+                                            error = Strings.MemoryAllocator_HasToBe32bit;
+                                        }
+                                        break;
+
+                                    case GamePlatform.Windows64:
+                                        if (bitness.Value == Bitness.Bitness64)
+                                        {
+                                            valid = true;
+                                        }
+                                        else
+                                        {
+                                            error = Strings.MemoryAllocator_HasToBe64bit;
+                                        }
+                                        break;
+                                }
+                            }
+                            else
+                            {
+                                error = Strings.MemoryAllocator_NotValidAllocatorDll;
+                            }
+                        }
+                        catch (Exception e)
+                        {
+                            error = Strings.MemoryAllocator_NotValidAllocatorDll;
+                            Logger.Warn(e);
+                        }
+                    }
+
+                    if (!valid && platform == GamePlatform.Windows64)
+                    {
+                        var dllPathx64 = Path.Combine(_gameLocator.GetGameExecutablePath().GameFolder, "dll", alloc + "_x64.dll");
+
+                        if (File.Exists(dllPathx64))
+                        {
+                            try
+                            {
+                                var bitness = PortableExecutableParser.GetBitness(dllPathx64);
+                                error = bitness != Bitness.Bitness64 ? Strings.MemoryAllocator_HasToBe64bit : null;
+                            }
+                            catch (Exception e)
+                            {
+                                error = Strings.MemoryAllocator_NotValidAllocatorDll;
+                                Logger.Warn(e);
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (!string.IsNullOrWhiteSpace(error))
+            {
+                MessageBox.Show(string.Format(Strings.MemoryAllocator_InvalidAllocatorMessage, error));
+                return true;
+            }
+
+            return false;
+        }
+        
+        private void UpdatePlayButton(bool b)
+        {
+            _enablePlayButton = b;
+            if (_uiContext != null)
+            {
+                _uiContext.Invoke(() => { ((RelayCommand<object>)PlayGame).Update(); });
+                return;
+            }
+
+            ((RelayCommand<object>)PlayGame).Update();
+        }
+        #region PlayArma methods
+        private async void PlayArmaVanillaExecute(object param)
+        {
+            var context = new GameParameterProcessorContext();
+            await PlayArmaCore(context, GameLauncherInvocationSource.PlayVanillaButton);
+        }
+        
+        private async void PlayArmaCommandExecute(object param)
+        {
+            await PlayAsync(new GameParameterProcessorContext(), GameLauncherInvocationSource.PlayButton);
+        }
+        
+        private async Task PlayArmaWithPresetExecuteAsync(PlayArmaWithPresetParameter tuple)
+        {
+            string result = tuple?.Preset.Name;
+
+            Logger.Info("TODO: PlayArmaWithPreset");
+            if (result == null)
+            {
+                return;
+            }
+            var context = new GameParameterProcessorContext();
+            await PlayArmaCore(context, GameLauncherInvocationSource.PlayButtonWithDialog);
+        }
+        #endregion
+    }
+}
