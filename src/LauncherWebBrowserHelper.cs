@@ -1,5 +1,4 @@
 using System;
-using JetBrains.Annotations;
 using Launcher.Statistics;
 using log4net;
 using Utils;

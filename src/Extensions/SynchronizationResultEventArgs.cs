@@ -1,5 +1,4 @@
 using System;
-using JetBrains.Annotations;
 using Launcher.Extensions.Models;
 using Utils;
 using Utils.Collections;
