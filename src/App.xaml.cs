@@ -156,8 +156,8 @@ namespace Launcher
           // The 32-bit game is picked when asked for on the command line or when the OS itself is
           // 32-bit; otherwise 64-bit.
           var detectedPlatform = _initArgs.IsPresentWin32 || !Environment.Is64BitOperatingSystem
-            ? GamePlatform.X32
-            : GamePlatform.X64;
+            ? GamePlatform.Windows32
+            : GamePlatform.Windows64;
           executor.RunGame(_initArgs.ExtraCommandLineArgs, beOptionAutomaticallyAgreed,
             BattlEyeLogMode.DisplayConsoleWindow, detectedPlatform);
           Shutdown();

@@ -279,7 +279,7 @@ namespace Launcher
             if (locatorResult.RunError != RunError.Ok)
                 return locatorResult.RunError;
 
-            var gameExecutablePath = platform == GamePlatform.X86 ? locatorResult.GameExecutablePath : locatorResult.GameExecutablePath64;
+            var gameExecutablePath = platform == GamePlatform.Windows32 ? locatorResult.GameExecutablePath : locatorResult.GameExecutablePath64;
 
             if (!File.Exists(gameExecutablePath))
                 return RunError.GameExecutableNotFound;
@@ -293,7 +293,7 @@ namespace Launcher
 
             if (useBattlEye)
             {
-                var processName = platform == GamePlatform.X86 ? _locator.Settings.GameExecutableName : _locator.Settings.GameExecutableName64;
+                var processName = platform == GamePlatform.Windows32 ? _locator.Settings.GameExecutableName : _locator.Settings.GameExecutableName64;
 
                 // The BattlEye launcher takes its own leading arguments, then "-exe" naming the
                 // game executable it should start; the user's parameters follow unchanged. The
@@ -332,7 +332,7 @@ namespace Launcher
                     {
                         Logger.InfoFormat("Elevation is required to run the game, falling back to shell execute. Communication with BattlEye or Game process will not be possible.");
                         
-                        var processName = platform == GamePlatform.X86 ? _locator.Settings.GameExecutableName : _locator.Settings.GameExecutableName64;
+                        var processName = platform == GamePlatform.Windows32 ? _locator.Settings.GameExecutableName : _locator.Settings.GameExecutableName64;
                         // The arguments are rebuilt from the user's original parameters, because
                         // the BattlEye prefix is already part of "parameters". The log mode is
                         // forced to 0 here.
@@ -376,7 +376,7 @@ namespace Launcher
                 var win32 = exc as Win32Exception;
                 // Native error 0x4C7 means the elevation prompt was cancelled, which is reported
                 // separately from other start failures.
-                return ((win32 != null) && (win32.NativeErrorCode == 0x4C7)) ? RunError.ElevationAborted : RunError.StartProcessFailed;
+                return ((win32 != null) && (win32.NativeErrorCode == 0x4C7)) ? RunError.Cancelled : RunError.Failed;
             }
 
             return wasElevated ? RunError.OkElevated : RunError.Ok;

@@ -69,11 +69,11 @@ namespace Launcher
             }
             // The BattlEye path is built from the folder name alone; whether that file exists is
             // not checked here.
-            string battlEyePath = gameFolder != null ? AssemblyExePath(true, gameFolder, Bitness.X86) : null;
+            string battlEyePath = gameFolder != null ? AssemblyExePath(true, gameFolder, Bitness.Bitness32) : null;
 
             return new GameLocatorResult
                        {
-                           RunError = gameFolder != null ? RunError.Success : RunError.GameNotFound,
+                           RunError = gameFolder != null ? RunError.Ok : RunError.InstallDirNotFound,
                            GameFolder = gameFolder,
                            GameExecutablePath = locator.Item1,
                            GameExecutablePath64 = locator.Item2,
@@ -84,7 +84,7 @@ namespace Launcher
         private Tuple<RunError, Tuple<string, string>> TryGetGamePath()
         {
             var paths = ProbeKnownPathsForGameExecutable();
-            return Tuple.Create(paths == null ? RunError.GameNotFound : RunError.Success, paths);
+            return Tuple.Create(paths == null ? RunError.InstallDirNotFound : RunError.Ok, paths);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace Launcher
                 return _settings.BattlEyeExecutableName;
             }
 
-            if (bitness == Bitness.X86)
+            if (bitness == Bitness.Bitness32)
             {
                 return _settings.GameExecutableName;
             }
@@ -139,8 +139,8 @@ namespace Launcher
                     continue;
                 }
 
-                string path = AssemblyExePath(false, folder, Bitness.X86);
-                string path64 = AssemblyExePath(false, folder, Bitness.X64);
+                string path = AssemblyExePath(false, folder, Bitness.Bitness32);
+                string path64 = AssemblyExePath(false, folder, Bitness.Bitness64);
 
                 bool found = !string.IsNullOrWhiteSpace(path) && File.Exists(path);
                 bool found64 = !string.IsNullOrWhiteSpace(path64) && File.Exists(path64);

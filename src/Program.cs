@@ -302,11 +302,11 @@ namespace Launcher
                         // the 64-bit build.
                         if (cmdParameters.IsPresentWin32 || !Environment.Is64BitOperatingSystem)
                         {
-                            platform = GamePlatform.Win32;
+                            platform = GamePlatform.Windows32;
                         }
                         else
                         {
-                            platform = GamePlatform.Win64;
+                            platform = GamePlatform.Windows64;
                         }
 
                         executor.RunGame(cmdParameters.NonLauncherParameters, beUsePresent, BattlEyeLogMode.DisplayConsoleWindow, platform);

@@ -943,7 +943,7 @@ namespace Launcher.ViewModels
         private async void PlayArmaVanillaExecute(object param)
         {
             var context = new GameParameterProcessorContext();
-            await PlayArmaCore(context, GameLauncherInvocationSource.PlayVanillaButton);
+            await PlayArmaCore(context, GameLauncherInvocationSource.PlayButtonVanilla);
         }
         
         private async void PlayArmaCommandExecute(object param)

@@ -114,10 +114,10 @@ namespace Launcher.Extensions.ViewModels
         /// </summary>
         private void UpdateBitnessInfo(ExtensionInfo extensionInfo)
         {
-            _platformViewModel.Is32BitSupported = extensionInfo.ExtensionLibraries.Any(t => t.Has(Bitness.Bit32));
-            _platformViewModel.Is32BitOk = extensionInfo.ExtensionLibraries.Any(t => t.HasCorrect(Bitness.Bit32));
-            _platformViewModel.Is64BitSupported = extensionInfo.ExtensionLibraries.Any(t => t.Has(Bitness.Bit64));
-            _platformViewModel.Is64BitOk = extensionInfo.ExtensionLibraries.Any(t => t.HasCorrect(Bitness.Bit64));
+            _platformViewModel.Is32BitSupported = extensionInfo.ExtensionLibraries.Any(t => t.Has(Bitness.Bitness32));
+            _platformViewModel.Is32BitOk = extensionInfo.ExtensionLibraries.Any(t => t.HasCorrect(Bitness.Bitness32));
+            _platformViewModel.Is64BitSupported = extensionInfo.ExtensionLibraries.Any(t => t.Has(Bitness.Bitness64));
+            _platformViewModel.Is64BitOk = extensionInfo.ExtensionLibraries.Any(t => t.HasCorrect(Bitness.Bitness64));
 
             _platformViewModel.ContainsGameExtensions = _platformViewModel.Is32BitSupported || _platformViewModel.Is64BitSupported;
 
@@ -182,14 +182,14 @@ namespace Launcher.Extensions.ViewModels
             GamePlatform platform = _parametersViewModel.CurrentGamePlatform;
             // A mod with no game libraries always matches. Otherwise a Windows32Bit platform needs
             // the 32-bit flag, and any other platform value is checked against the 64-bit flag.
-            MatchesPreferredPlatform = this.ContainsNoGameExtensionLibrary || (platform == GamePlatform.Windows32Bit ? this.ContainsGameExtensionLibrary32bit : this.ContainsGameExtensionLibrary64bit);
+            MatchesPreferredPlatform = this.ContainsNoGameExtensionLibrary || (platform == GamePlatform.Windows32 ? this.ContainsGameExtensionLibrary32bit : this.ContainsGameExtensionLibrary64bit);
             if (MatchesPreferredPlatform)
             {
                 // Only the match case clears the tooltip. The mismatch branches set just the
                 // message.
                 this.PreferredPlatformMismatchMessage = this.PreferredPlatformMismatchTooltip = "";
             }
-            else if (platform == GamePlatform.Windows32Bit)
+            else if (platform == GamePlatform.Windows32)
             {
                 this.PreferredPlatformMismatchMessage = Strings.ExtensionInfo_Flag64bitOnly;
             }

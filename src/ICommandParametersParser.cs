@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Launcher
+{
+    public interface ICommandParametersParser
+    {
+        ICommandParameters Parse(IList<string> parameters);
+    }
+}

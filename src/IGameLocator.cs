@@ -1,0 +1,9 @@
+namespace Launcher
+{
+    public interface IGameLocator
+    {
+        GameLocatorSettings Settings { get; }
+
+        GameLocatorResult GetGameExecutablePath();
+    }
+}

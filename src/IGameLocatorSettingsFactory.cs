@@ -1,0 +1,7 @@
+namespace Launcher
+{
+    public interface IGameLocatorSettingsFactory
+    {
+        GameLocatorSettings Create();
+    }
+}

@@ -1,0 +1,193 @@
+// Stand-in for the maker's SteamLayerWrap assembly, which wraps the Steam client (a host program
+// that is not rebuilt here). Statistics: events are accepted and kept in memory; processing them
+// (Simulate, ProcessAllEvents, AddEventForceSend) appends them, while events are enabled, to
+// statistics.log in the stand-in's state folder. Nothing is sent anywhere.
+namespace SteamLayerWrap
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+
+    public class StatisticsLayerWrap : IDisposable
+    {
+        private readonly StandInState _state = StandInState.FromEnvironment();
+        private readonly object _lock = new object();
+        private readonly List<StatItemEventWrap> _events = new List<StatItemEventWrap>();
+        private readonly Queue<StatItemEventWrap> _pending = new Queue<StatItemEventWrap>();
+        private bool _enabled = true;
+        private bool _disposed;
+
+        /// <param name="firstFlag">Meaning unknown from the launcher (it passes false); ignored.</param>
+        /// <param name="deleteOnSubmit">Ignored: the stand-in keeps no submit files.</param>
+        public StatisticsLayerWrap(bool firstFlag, bool deleteOnSubmit)
+        {
+        }
+
+        /// <summary>Every event accepted, in order.</summary>
+        public IList<StatItemEventWrap> Events
+        {
+            get
+            {
+                lock (_lock)
+                {
+                    return _events.ToList();
+                }
+            }
+        }
+
+        /// <summary>Events accepted and not yet processed.</summary>
+        public int PendingCount
+        {
+            get
+            {
+                lock (_lock)
+                {
+                    return _pending.Count;
+                }
+            }
+        }
+
+        public bool IsSteamInitialized { get; private set; }
+
+        public void InitIdManagerAndConfig(bool isSteamInitialized)
+        {
+            IsSteamInitialized = isSteamInitialized;
+        }
+
+        public bool AreEventsEnabled()
+        {
+            lock (_lock)
+            {
+                return _enabled;
+            }
+        }
+
+        /// <summary>The stand-in never resets the flag: false.</summary>
+        public bool AreEventsEnabledReset()
+        {
+            return false;
+        }
+
+        public void EnableEvents(bool enable)
+        {
+            lock (_lock)
+            {
+                _enabled = enable;
+            }
+        }
+
+        public void AddEvent(StatItemEventWrap item)
+        {
+            if (item == null)
+            {
+                return;
+            }
+            lock (_lock)
+            {
+                if (_disposed)
+                {
+                    return;
+                }
+                _events.Add(item);
+                _pending.Enqueue(item);
+            }
+        }
+
+        /// <summary>Accepts the event and processes every pending event at once.</summary>
+        public void AddEventForceSend(StatItemEventWrap item)
+        {
+            AddEvent(item);
+            Process();
+        }
+
+        /// <summary>One processing round (the launcher calls it every 5 s).</summary>
+        public void Simulate()
+        {
+            Process();
+        }
+
+        public void ProcessAllEvents(int timeoutSeconds)
+        {
+            Process();
+        }
+
+        public void Dispose()
+        {
+            lock (_lock)
+            {
+                _disposed = true;
+            }
+        }
+
+        private void Process()
+        {
+            List<StatItemEventWrap> batch;
+            bool enabled;
+            lock (_lock)
+            {
+                batch = _pending.ToList();
+                _pending.Clear();
+                enabled = _enabled;
+            }
+            if (!enabled || batch.Count == 0)
+            {
+                return;
+            }
+            try
+            {
+                Directory.CreateDirectory(_state.RootDirectory);
+                string stamp = DateTime.UtcNow.ToString("u", CultureInfo.InvariantCulture);
+                File.AppendAllLines(Path.Combine(_state.RootDirectory, "statistics.log"),
+                    batch.Select(t => stamp + "\t" + t));
+            }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+        }
+    }
+
+    /// <summary>One statistics event: a name and typed parameters, in the order added.</summary>
+    public class StatItemEventWrap
+    {
+        private readonly List<KeyValuePair<string, object>> _parameters = new List<KeyValuePair<string, object>>();
+
+        public string Name { get; set; }
+
+        public IList<KeyValuePair<string, object>> Parameters
+        {
+            get { return _parameters.AsReadOnly(); }
+        }
+
+        public void AddString(string name, string value)
+        {
+            _parameters.Add(new KeyValuePair<string, object>(name, value));
+        }
+
+        public void AddInt32(string name, int value)
+        {
+            _parameters.Add(new KeyValuePair<string, object>(name, value));
+        }
+
+        public void AddSingle(string name, float value)
+        {
+            _parameters.Add(new KeyValuePair<string, object>(name, value));
+        }
+
+        public void AddBoolean(string name, bool value)
+        {
+            _parameters.Add(new KeyValuePair<string, object>(name, value));
+        }
+
+        /// <summary>name followed by name=value pairs, separated by tabs.</summary>
+        public override string ToString()
+        {
+            return Name + string.Concat(_parameters.Select(t =>
+                "\t" + t.Key + "=" + Convert.ToString(t.Value, CultureInfo.InvariantCulture)));
+        }
+    }
+}
