@@ -42,7 +42,7 @@ namespace Launcher
         }
 
         /// <summary>
-        /// RunError is Success only when a folder with both executables was found; otherwise every
+        /// RunError is Ok only when a folder with both executables was found; otherwise every
         /// path in the result is null.
         /// </summary>
         public GameLocatorResult GetGameExecutablePath()

@@ -2,7 +2,7 @@ namespace Launcher
 {
     /// <summary>
     /// Outcome of one probe. Only GameFolder, the executable paths and the BattlEye path are set
-    /// when RunError is Success.
+    /// when RunError is Ok.
     /// </summary>
     public struct GameLocatorResult
     {

@@ -1,0 +1,140 @@
+namespace Launcher.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Threading;
+    using Launcher.ViewModels;
+    using Xunit;
+
+    /// <summary>
+    /// Runs the game stand-ins from a temporary folder made the working folder, where GameLocator
+    /// looks first.
+    /// </summary>
+    [Collection("Process-wide state")]
+    public class GameExecutorTests : IDisposable
+    {
+        private readonly string _previousDirectory = Directory.GetCurrentDirectory();
+        private readonly string _gameFolder = Path.Combine(Path.GetTempPath(), "launcher-game-" + Guid.NewGuid().ToString("N"));
+
+        public GameExecutorTests()
+        {
+            Directory.CreateDirectory(_gameFolder);
+            Directory.SetCurrentDirectory(_gameFolder);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_STANDIN_EXIT_CODE", null);
+            Directory.SetCurrentDirectory(_previousDirectory);
+            try
+            {
+                Directory.Delete(_gameFolder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        private class LoadedModsProcessor : GameParameterProcessorBase
+        {
+            protected override List<string> GetLoadedMods()
+            {
+                return new List<string> { "@a", "C:\\My Mods\\@b" };
+            }
+        }
+
+        private void CopyStandIns()
+        {
+            var standIns = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standins");
+            foreach (var file in Directory.GetFiles(standIns, "*.exe"))
+            {
+                File.Copy(file, Path.Combine(_gameFolder, Path.GetFileName(file)));
+            }
+        }
+
+        private string[] RecordedArguments(string exeName)
+        {
+            var file = Path.Combine(_gameFolder, exeName + ".args.txt");
+            for (int i = 0; i < 200 && !File.Exists(file); i++)
+            {
+                Thread.Sleep(50);
+            }
+
+            return File.ReadAllLines(file);
+        }
+
+        [Fact]
+        public void PlayStartsTheGameWithModsAndConnectAndReportsItsExit()
+        {
+            CopyStandIns();
+            Environment.SetEnvironmentVariable("GAME_STANDIN_EXIT_CODE", "3");
+            var context = new GameParameterProcessorContext
+                {
+                    DirectConnectIpAddress = "127.0.0.1",
+                    DirectConnectPort = 2302,
+                    DirectConnectPassword = "pw",
+                    ExtraParameters = "-nosplash"
+                };
+            var arguments = new LoadedModsProcessor { CanProcessMods = true }.ProcessParameters(context);
+
+            var executor = new GameExecutor(new GameLocator(new GameLocatorSettingsFactory()));
+            var exited = new ManualResetEventSlim();
+            int exitCode = -1;
+            executor.GameProcessExited += (sender, args) =>
+                {
+                    exitCode = args.ExitCode;
+                    exited.Set();
+                };
+
+            Assert.Equal(RunError.Ok, executor.RunGame(arguments, false, BattlEyeLogMode.DisplayConsoleWindow, GamePlatform.Windows64));
+            Assert.True(executor.IsGameRunning);
+            Assert.True(exited.Wait(TimeSpan.FromSeconds(20)));
+            Assert.Equal(3, exitCode);
+            Assert.Equal(
+                new[] { "-mod=@a;C:\\My Mods\\@b", "-connect=127.0.0.1", "-port=2302", "-password=pw", "-nosplash" },
+                RecordedArguments("Arma3_x64.exe"));
+        }
+
+        [Fact]
+        public void BattlEyeLauncherStartsTheGameAndItsStatusIsRead()
+        {
+            CopyStandIns();
+            var executor = new GameExecutor(new GameLocator(new GameLocatorSettingsFactory()));
+            var statuses = new List<BattlEyeStatusCode>();
+            var launching = new ManualResetEventSlim();
+            executor.BattlEyeStatusChanged += (sender, args) =>
+                {
+                    lock (statuses)
+                    {
+                        statuses.Add(args.Code);
+                    }
+
+                    if (args.Code == BattlEyeStatusCode.LaunchingGame)
+                    {
+                        launching.Set();
+                    }
+                };
+
+            Assert.Equal(RunError.Ok, executor.RunGame("-world=empty", true, BattlEyeLogMode.ReportStatusToOutput, GamePlatform.Windows32));
+            Assert.True(launching.Wait(TimeSpan.FromSeconds(20)));
+            lock (statuses)
+            {
+                Assert.Equal(new[] { BattlEyeStatusCode.Starting, BattlEyeStatusCode.LaunchingGame }, statuses.ToArray());
+            }
+
+            Assert.Equal(new[] { "2", "1", "1", "-exe", "Arma3.exe", "-world=empty" }, RecordedArguments("Arma3BattlEye.exe"));
+            Assert.Equal(new[] { "-world=empty" }, RecordedArguments("Arma3.exe"));
+        }
+
+        [Fact]
+        public void MissingGameIsReportedAndNothingStarts()
+        {
+            var executor = new GameExecutor(new GameLocator(new GameLocatorSettingsFactory()));
+
+            Assert.Equal(RunError.InstallDirNotFound, executor.RunGame("", false, BattlEyeLogMode.DisplayConsoleWindow, GamePlatform.Windows64));
+            Assert.False(executor.IsGameRunning);
+        }
+    }
+}
