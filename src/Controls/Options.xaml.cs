@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using Launcher;
-using Launcher.Helpers;
-using Utils.ModsDir;
-using Utils.ModsDir.Categories;
 using log4net;
 using Microsoft.Win32;
 using Utils;
-using Utils.UI;
 
 namespace Launcher.Controls
 {

@@ -7,10 +7,8 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Web;
 using Launcher.Units.Dto;
-using Launcher.Units.Mocks;
 using log4net;
 using Newtonsoft.Json;
-using Utils.Patterns;
 using Utils.Threading;
 
 namespace Launcher.Units

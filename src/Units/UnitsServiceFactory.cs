@@ -1,4 +1,3 @@
-using Launcher.Units.Mocks;
 
 namespace Launcher.Units
 {

@@ -3,7 +3,7 @@ using System.Windows.Input;
 using SharedResources;
 using SharedResources.Mvvm;
 using Utils;
-using Strings = Launcher.Resources.Strings;
+using Strings = Launcher.Strings;
 
 namespace Launcher.ViewModels
 {

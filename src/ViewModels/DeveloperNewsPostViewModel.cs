@@ -19,7 +19,7 @@ using SharedResources;
 using SharedResources.Mvvm;
 using Utils;
 using StringComparer = System.StringComparer;
-using Strings = Launcher.Resources.Strings;
+using Strings = Launcher.Strings;
 using XamlReader = System.Windows.Markup.XamlReader;
 
 namespace Launcher.ViewModels

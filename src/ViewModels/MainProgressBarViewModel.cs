@@ -7,7 +7,6 @@ using Launcher.Extensions.Models;
 using Launcher.Steam;
 using log4net;
 using Utils;
-using Utils.Wpf.NotifyPropertyHelpers;
 
 namespace Launcher.ViewModels {
     [Serializable]

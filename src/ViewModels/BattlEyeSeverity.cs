@@ -1,0 +1,12 @@
+namespace Launcher.ViewModels
+{
+    /// <summary>
+    /// How serious a BattlEye status message is.
+    /// </summary>
+    public enum BattlEyeSeverity
+    {
+        Info,
+        Warning,
+        Error
+    }
+}
