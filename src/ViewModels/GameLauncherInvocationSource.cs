@@ -8,7 +8,6 @@ namespace Launcher.ViewModels
         PlayButton,
         PlayButtonVanilla,
         PlayButtonPreset,
-        PlayButtonWithDialog,
         JoinServer,
         DirectConnect,
         HostServer

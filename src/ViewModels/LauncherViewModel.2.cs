@@ -207,17 +207,6 @@ namespace Launcher.ViewModels
             set { SetValue(ref _unitsViewModel, value); }
         }
 
-        public async Task ShowDialog(Window window, Action afterShow)
-        {
-            ActiveDialogPresenter = DialogPresenterFactory.Create(window);
-            var result = await ActiveDialogPresenter.Show();
-            IsModalOverlayEnabled = false;
-            Mouse.Capture(null, CaptureMode.None);
-            ActiveDialogPresenter = null;
-
-            if (afterShow != null) afterShow();
-        }
-
         public BattlEyeViewModel BattlEyeViewModel
         {
             get { return _battlEyeViewModel; }
@@ -756,41 +745,6 @@ namespace Launcher.ViewModels
             try
             {
                 initAction();
-                result.IsSuccessful = true;
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
-            }
-            Logger.Info("Initialized " + moduleName);
-            return result;
-        }
-
-        private async Task<ModuleInitializationResult> InitializeAsync(string moduleName, Action initAction)
-        {
-            var result = new ModuleInitializationResult(moduleName);
-            Logger.Info("Initializing module " + moduleName);
-            StatisticsSink.Enqueue(new { evt = "launcher", action = "init_action", module = moduleName });
-            try
-            {
-                await Task.Run(initAction);
-                result.IsSuccessful = true;
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
-            }
-            Logger.Info("Initialized " + moduleName);
-            return result;
-        }
-
-        private async Task<ModuleInitializationResult> InitializeAsync(string moduleName, Task initTask)
-        {
-            var result = new ModuleInitializationResult(moduleName);
-            Logger.Info("Initializing module " + moduleName);
-            try
-            {
-                await initTask;
                 result.IsSuccessful = true;
             }
             catch (Exception ex)

@@ -163,42 +163,6 @@ namespace Launcher.ViewModels
         }
 
         /// <summary>
-        /// Moves mod folders only when the helper's stored data says a transfer was requested. The
-        /// settings are saved even if the transfer threw, because the error is only logged.
-        /// </summary>
-        private async Task TransferModFolderIfRequestedAsync(SteamExtensionStorageSettings sesSettings)
-        {
-            var helper = new DirectoryTransferHelper(_knownPathsService.AppDataFolderPath);
-            helper.LoadData();
-            var oldFolder = sesSettings.ModFolder;
-            if (helper.IsTransferRequested)
-            {
-                _uiContext.Invoke(() =>
-                {
-                    Logger.InfoFormat("Start transfering folder");
-                    try
-                    {
-                        var allMods = _loadManager.AllExtensions.Where(CanBeTransfered);
-
-                        // Several extensions can resolve to the same folder. Null or empty folders
-                        // are filtered out, and duplicates are removed so each folder is
-                        // transferred once.
-                        var toBeTransfered = allMods.Select(SelectCorrectFolder).Where(it => !string.IsNullOrEmpty(it)).Distinct();
-
-                        helper.Transfer(sesSettings.ModFolder, toBeTransfered);
-                        Logger.InfoFormat("Transfering folder finished");
-                    }
-                    catch (Exception e)
-                    {
-                        Logger.Error(string.Format("Transfering folder error: {0}", e.Message), e);
-                    }
-                });
-                var settingsSource = new SteamExtensionStorageSettingsSource(_knownPathsService);
-                settingsSource.Save(sesSettings);
-            }
-        }
-
-        /// <summary>
         /// Only Steam-stored extensions that are not in situ and do not live under Steam's
         /// workshop\content folder may be moved. The folder check is case-insensitive.
         /// </summary>

@@ -294,7 +294,7 @@ namespace Launcher.ViewModels
             }
         }
 
-        public async void PlayArmaVanilla()
+        private async void PlayArmaVanillaAsync()
         {
             var context = new GameParameterProcessorContext
                           {
@@ -314,7 +314,7 @@ namespace Launcher.ViewModels
             await PlayArmaCore(context, GameLauncherInvocationSource.PlayButton).ConfigureAwait(false);
         }
 
-        public async Task PlayArmaWithPreset(PlayArmaWithPresetParameter tuple)
+        private async Task PlayArmaWithPresetAsync(PlayArmaWithPresetParameter tuple)
         {
             // The preset is activated before the context is built, so the launch uses the mods the
             // preset selects.

@@ -239,17 +239,5 @@ namespace Launcher.ViewModels
             await ConnectToServerAsync(inviteEventArgs.ConnectAddress, inviteEventArgs.Password, false,
                 ConstructionReason.SteamInvite); 
         }
-
-        struct ModuleInitializationResult
-        {
-            public string ModuleName { get; }
-            public bool IsSuccessful { get; set; }
-
-            public ModuleInitializationResult(string moduleName, bool isSuccessful)
-            {
-                ModuleName = moduleName;
-                IsSuccessful = isSuccessful;
-            }
-        }
     }
 }
