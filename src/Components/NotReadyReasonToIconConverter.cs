@@ -2,7 +2,6 @@ using Launcher.Views;
 
 namespace Launcher.Components
 {
-    using Launcher.UserControls;
     using System;
     using System.Globalization;
     using System.Windows;

@@ -326,16 +326,14 @@ namespace Launcher.Extensions
             baseExtensionList.AddRange(diff);
 
             // Each subgraph is sorted into layers, where the add-ons in one HashSet have no order
-            // among themselves. The layers of all subgraphs are joined into one sequence for
-            // Orderning.
+            // among themselves. Each subgraph's layers become one chain of Orderning.
             Dictionary<DependencyGraph<ExtensionInfo>, IList<HashSet<ExtensionInfo>>> orders =
                 breaked.ToDictionary(c => c, c => c.SortTopologically());
 
             var orderning = new Orderning(
                 orders.Select(
                     order =>
-                    order.Value.Select(t => new List<IAddonIdentifier>(t.Select(s => s.Identifier))))
-                    .SelectMany(t => t));
+                    order.Value.Select(t => new List<IAddonIdentifier>(t.Select(s => s.Identifier)))));
 
             int i = 0;
             // Takes one entry at a time in dependency order. After each take, i resets to 0 so the
@@ -423,8 +421,7 @@ namespace Launcher.Extensions
             var orderning = new Orderning(
                 orders.Select(
                     order =>
-                    order.Value.Select(t => new List<IAddonIdentifier>(t.Select(s => s.Identifier))))
-                    .SelectMany(t => t));
+                    order.Value.Select(t => new List<IAddonIdentifier>(t.Select(s => s.Identifier)))));
 
             // Any exception from the ordering is logged and swallowed. The method still returns a
             // complete list, only less ordered.

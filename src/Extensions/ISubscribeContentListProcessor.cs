@@ -5,7 +5,6 @@ namespace Launcher.Extensions
     using Models;
     using Steam;
     using Utils;
-    using Utils.Logging;
 
     /// <summary>
     /// Merges the Steam subscription list with the registry to decide what to add, update or

@@ -15,7 +15,6 @@ namespace Launcher.Extensions
     using Utils;
     using Utils.Collections;
     using Utils.Fun;
-    using Utils.Tasks;
     using Utils.Threading;
 
 	[SuppressMessage("ReSharper", "ParameterHidesMember")]
@@ -195,6 +194,42 @@ namespace Launcher.Extensions
             GetLoadedExtensions();
 
             return _cacheLoadedListIndexes;
+        }
+
+        /// <summary>
+        /// A snapshot of the load order, cached with each identifier's index until the list
+        /// changes.
+        /// </summary>
+        public IReadOnlyList<IAddonIdentifier> GetLoadedExtensions()
+        {
+            _cacheSynchronizationLock.EnterUpgradeableReadLock();
+            try
+            {
+                if (_cachedLoadedList == null)
+                {
+                    _cacheSynchronizationLock.EnterWriteLock();
+                    try
+                    {
+                        var list = _loadedExtensions.ToList();
+                        _cacheLoadedListIndexes.Clear();
+                        for (int i = 0; i < list.Count; i++)
+                        {
+                            _cacheLoadedListIndexes[list[i]] = i;
+                        }
+                        _cachedLoadedList = list;
+                    }
+                    finally
+                    {
+                        _cacheSynchronizationLock.ExitWriteLock();
+                    }
+                }
+
+                return _cachedLoadedList;
+            }
+            finally
+            {
+                _cacheSynchronizationLock.ExitUpgradeableReadLock();
+            }
         }
 
         public void Unload(IEnumerable<ExtensionInfo> extensions)

@@ -1,11 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using Launcher.Extensions.Management;
 using Launcher.Extensions.Models;
 using log4net;
 using SharedResources;
 using SharedResources.Mvvm;
-using Utils.Files;
 
 namespace Launcher.ViewModels
 {

@@ -140,7 +140,7 @@ namespace Launcher.Extensions.Models
             {
                 return _shortHash ?? (_shortHash = _hash == null
                                                        ? 0
-                                                       : BitConverter.ToUInt32(_hash.Reverse().ToArray(), 0))
+                                                       : BitConverter.ToUInt32(Enumerable.Reverse(_hash).ToArray(), 0))
                     .Value;
             }
         }

@@ -3,10 +3,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Utils;
-using Utils.Arma;
 using Utils.Collections;
-using Utils.Config;
-using Utils.Config.Json;
 using Utils.IO;
 
 namespace Launcher.Extensions.Models

@@ -1,14 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using Launcher.Extensions.Management;
-using Launcher.Processes;
 using Launcher.ViewModels;
 using log4net;
 using SharedResources;
 using SharedResources.Mvvm;
-using Utils.Extensions;
-using Utils.Files;
-using Utils.Http;
 
 namespace Launcher.Extensions.ViewModels
 {

@@ -8,6 +8,11 @@ namespace Utils.Collections
 
     public class SynchronizationResult<T>
     {
+        /// <summary>A result without changes.</summary>
+        public SynchronizationResult() : this(new List<T>(), new List<T>(), new List<T>())
+        {
+        }
+
         public SynchronizationResult(IList<T> added, IList<T> removed, IList<T> updated)
         {
             Added = added;

@@ -25,7 +25,7 @@ namespace Utils.IO
             };
         }
 
-        public static string SerializeToString(object value)
+        public static string SerializeToString(this object value)
         {
             return JsonConvert.SerializeObject(value, CreateSettings());
         }

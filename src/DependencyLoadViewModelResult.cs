@@ -1,0 +1,12 @@
+namespace Launcher
+{
+    /// <summary>
+    /// How the dependency dialog was closed.
+    /// </summary>
+    public enum DependencyLoadViewModelResult
+    {
+        None,
+        NothingToSolve,
+        SubscribeAll
+    }
+}

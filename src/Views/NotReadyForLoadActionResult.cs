@@ -1,0 +1,13 @@
+namespace Launcher.Views
+{
+    /// <summary>
+    /// Choice made in ModsNotLoadableMessageBox.
+    /// </summary>
+    public enum NotReadyForLoadActionResult
+    {
+        None,
+        LoadAvailable,
+        UnloadAll,
+        Cancel
+    }
+}
