@@ -22,7 +22,6 @@ using SharedResources.Mvvm;
 using SharedResources.Win32.FileDialogs;
 using Utils;
 using Utils.Collections;
-using Utils.Steam;
 using Utils.Threading;
 
 namespace Launcher.Extensions.ViewModels

@@ -19,14 +19,12 @@ using Launcher.ViewModels;
 using Launcher.Views;
 using SharedResources;
 using SharedResources.Mvvm;
-using SharedResources.NotifyingProperties;
 using SharedResources.Win32.FileDialogs;
 using SharedResources.Win32.FileOperations;
 using Utils;
 using Utils.Fun;
 using Utils.GameData;
 using Utils.IO;
-using Utils.IO.FileSystemWatching;
 using Utils.IO.PortableExecutable;
 using Utils.Presentation;
 
