@@ -56,12 +56,14 @@ namespace Launcher.Tests
 
         private string[] RecordedArguments(string exeName)
         {
+            // The stand-in may still be writing the file when it first appears.
             var file = Path.Combine(_gameFolder, exeName + ".args.txt");
-            for (int i = 0; i < 200 && !File.Exists(file); i++)
+            for (int i = 0; i < 200 && (!File.Exists(file) || new FileInfo(file).Length == 0); i++)
             {
                 Thread.Sleep(50);
             }
 
+            Thread.Sleep(100);
             return File.ReadAllLines(file);
         }
 
