@@ -306,7 +306,7 @@ namespace Launcher
 
     private bool SetCulture(string lang)
     {
-      var cultureInfo = Localization.GetSpecificCulture(lang);
+      var cultureInfo = Utils.Localization.GetSpecificCulture(lang);
       // Only the UI culture of the calling thread is changed; the formatting culture stays as it
       // was.
       if (cultureInfo != null)

@@ -23,6 +23,15 @@ namespace Launcher
             }
         }
 
+        /// <summary>
+        /// The Logs folder under the app-data folder, the one the logger writes to and the
+        /// program clears of dated logs at start.
+        /// </summary>
+        public string LauncherLogsFolderPath
+        {
+            get { return System.IO.Path.Combine(AppDataFolderPath, "Logs"); }
+        }
+
         public string AppDirectory
         {
             get { return _appDirectory; }

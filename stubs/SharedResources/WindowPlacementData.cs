@@ -22,7 +22,15 @@ namespace SharedResources
 
         public double Height { get; set; }
 
-        public WindowState WindowState { get; set; }
+        // Held as a number, so the class (which the launcher's settings class refers to) loads
+        // where WPF is absent.
+        private int _windowState;
+
+        public WindowState WindowState
+        {
+            get { return (WindowState)_windowState; }
+            set { _windowState = (int)value; }
+        }
     }
 
     /// <summary>

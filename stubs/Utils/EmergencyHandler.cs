@@ -1,5 +1,5 @@
-// Stand-in for the maker's Utils library (not available): EmergencyHandler, which repairs a
-// corrupt user settings file before the application reads its settings.
+// Stand-in for the maker's Utils library (not available): EmergencyHandler, which removes a
+// corrupt application configuration file before the application reads its settings.
 namespace Utils
 {
     using System;
@@ -9,14 +9,15 @@ namespace Utils
     public static class EmergencyHandler
     {
         /// <summary>
-        /// Opens the per-user configuration; if it is corrupt, the broken file is deleted so the
-        /// application starts with default settings instead of crashing.
+        /// Opens the application's own configuration (not the per-user one, which the application
+        /// repairs itself); if it is corrupt, the broken file is deleted so the application starts
+        /// with default settings instead of failing on every start.
         /// </summary>
         public static void CheckAppConfig()
         {
             try
             {
-                ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
+                ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             }
             catch (ConfigurationErrorsException ex)
             {
