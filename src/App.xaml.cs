@@ -16,7 +16,6 @@ using log4net;
 using SharedResources;
 using Utils;
 using Utils.IO;
-using Utils.Xml;
 
 namespace Launcher
 {
