@@ -16,7 +16,6 @@ using log4net;
 using SharedResources;
 using Utils;
 using Utils.IO;
-using Utils.Xml;
 
 namespace Launcher
 {
@@ -306,7 +305,7 @@ namespace Launcher
 
     private bool SetCulture(string lang)
     {
-      var cultureInfo = Localization.GetSpecificCulture(lang);
+      var cultureInfo = Utils.Localization.GetSpecificCulture(lang);
       // Only the UI culture of the calling thread is changed; the formatting culture stays as it
       // was.
       if (cultureInfo != null)

@@ -1,17 +1,23 @@
-// Stand-in for the maker's Utils library (not available): LazyControlInitialization, which
-// controls call instead of InitializeComponent.
+// Stand-in for the maker's Utils library (not available): runs a XAML control's generated
+// InitializeComponent for controls whose constructors don't call it themselves.
 namespace Utils.Presentation
 {
+    using System;
     using System.Windows;
     using System.Windows.Markup;
 
     public static class LazyControlInitialization
     {
+        public static void ForceInitialize(FrameworkElement control)
+        {
+            ForceInitialize(control, null, null);
+        }
+
         /// <summary>
-        /// Loads the control's XAML now, then, when given, runs the initialized handler and
-        /// subscribes the loaded handler.
+        /// Initializes the control now, then hooks the handlers given: initialized runs at once,
+        /// loaded on the control's Loaded event.
         /// </summary>
-        public static void ForceInitialize(FrameworkElement control, RoutedEventHandler initializedHandler = null, RoutedEventHandler loadedHandler = null)
+        public static void ForceInitialize(FrameworkElement control, Action initialized, RoutedEventHandler loaded)
         {
             var connector = control as IComponentConnector;
             if (connector != null)
@@ -19,14 +25,14 @@ namespace Utils.Presentation
                 connector.InitializeComponent();
             }
 
-            if (initializedHandler != null)
+            if (initialized != null)
             {
-                initializedHandler(control, new RoutedEventArgs());
+                initialized();
             }
 
-            if (loadedHandler != null)
+            if (loaded != null)
             {
-                control.Loaded += loadedHandler;
+                control.Loaded += loaded;
             }
         }
     }
