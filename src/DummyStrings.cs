@@ -398,7 +398,7 @@ namespace Launcher
 
     public virtual string UnusualProcessExit_Feedback_Tracker { get => @"DUMMY_UnusualProcessExit_Feedback_Tracker_DUMMY"; }
 
-    public virtual string UnusualProcessExit_LansaVelSupport { get => @"DUMMY_UnusualProcessExit_LansaVelSupport_DUMMY"; }
+    public virtual string UnusualProcessExit_SelrovelInteractiveSupport { get => @"DUMMY_UnusualProcessExit_SelrovelInteractiveSupport_DUMMY"; }
 
     public virtual string UnusuaProcessExit_ShowDetailButtonText { get => @"DUMMY_UnusuaProcessExit_ShowDetailButtonText_DUMMY"; }
 

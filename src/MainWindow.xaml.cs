@@ -19,7 +19,7 @@ using Launcher.Properties;
 using Launcher.Statistics.Events;
 using Microsoft.Win32;
 using SharedResources;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using Utils;
 using Utils.IO;
 using Utils.Messaging;

@@ -223,7 +223,7 @@ namespace Launcher
 		public static string UnusualProcessExit_Heading { get { return _instance.UnusualProcessExit_Heading; } }
 		public static string UnusualProcessExit_ShowMoreInfoOnWiki { get { return _instance.UnusualProcessExit_ShowMoreInfoOnWiki; } }
 		public static string UnusualProcessExit_Feedback_Tracker { get { return _instance.UnusualProcessExit_Feedback_Tracker; } }
-		public static string UnusualProcessExit_LansaVelSupport { get { return _instance.UnusualProcessExit_LansaVelSupport; } }
+		public static string UnusualProcessExit_SelrovelInteractiveSupport { get { return _instance.UnusualProcessExit_SelrovelInteractiveSupport; } }
 		public static string UnusuaProcessExit_ShowDetailButtonText { get { return _instance.UnusuaProcessExit_ShowDetailButtonText; } }
 		public static string UnusuaProcessExit_Instruction { get { return _instance.UnusuaProcessExit_Instruction; } }
 		public static string UnusualProcessExit_ExitCodeLabel { get { return _instance.UnusualProcessExit_ExitCodeLabel; } }
