@@ -113,8 +113,7 @@ namespace Launcher.Steam {
         }
 
         /// <summary>
-        /// This does nothing before InitSteam has created the runner. Values other than Normal and
-        /// Slow are ignored.
+        /// This does nothing before InitSteam has created the runner.
         /// </summary>
         public void SetSpeed(SteamFacadeUpdateSpeed steamFacadeUpdateSpeed) {
             if (_steamApiRunner == null) {

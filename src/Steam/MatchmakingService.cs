@@ -35,7 +35,7 @@ namespace Launcher.Steam
         {
             _steamFacade = steamFacade;
             _endPoint = endPoint;
-            _endPointNumAddress = BitConverter.ToInt32(_endPoint.Address.GetAddressBytes().Reverse().ToArray(), 0);
+            _endPointNumAddress = BitConverter.ToInt32(_endPoint.Address.GetAddressBytes().AsEnumerable().Reverse().ToArray(), 0);
 
             _filter = new ServerFilterWrap();
             // The server list is narrowed to this one server by matching "address:port".
@@ -56,7 +56,7 @@ namespace Launcher.Steam
             if (rulesRetryCounter < RulesRetryLimit)
             {
                 rulesRetryCounter++;
-                var endPointNumAddress = BitConverter.ToInt32(_endPoint.Address.GetAddressBytes().Reverse().ToArray(), 0);
+                var endPointNumAddress = BitConverter.ToInt32(_endPoint.Address.GetAddressBytes().AsEnumerable().Reverse().ToArray(), 0);
                 // Rules are requested on port + 1, the same as the first request in GetInfoAsync.
                 // After RulesRetryLimit retries, the next failure faults the task.
                 _srs.RequestServerRules(endPointNumAddress, _endPoint.Port + 1);

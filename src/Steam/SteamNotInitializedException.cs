@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Launcher.Extensions;
-using Launcher.QueryResults;
 using SteamLayerWrap;
 using Utils;
 

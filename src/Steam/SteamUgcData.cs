@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Arma3Launcher;
 using Launcher.Extensions.Models;
 using log4net;
 using SteamLayerWrap;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Arma3Launcher;
 using Launcher.Extensions.Models;
 using log4net;
 using SteamLayerWrap;

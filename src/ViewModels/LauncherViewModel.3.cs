@@ -146,7 +146,7 @@ namespace Launcher.ViewModels {
                 _steamFacade.SetSpeed((isAppActive ||
                                        (currentViewMode == MainViewMode.Servers &&
                                         !isGameRunning))
-                    ? SteamFacadeUpdateSpeed.Fast
+                    ? SteamFacadeUpdateSpeed.Normal
                     : SteamFacadeUpdateSpeed.Slow);
             }
         }
