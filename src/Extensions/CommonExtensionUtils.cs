@@ -22,7 +22,7 @@ namespace Launcher.Extensions
             }
 
             // Items in the workshop cache are never deleted here, yet are reported as removed.
-            if (ViewModels.WorkshopCacheHelper.IsPathInWorkshopCache(addon.FileSystemObject.FullName))
+            if (Launcher.ViewModels.WorkshopCacheHelper.IsPathInWorkshopCache(addon.FileSystemObject.FullName))
             {
                 return true;
             }

@@ -39,7 +39,7 @@ namespace Launcher.Extensions
         {
             var destination = extension.FileSystemObject is DirectoryInfo
                                   ? extension.FileSystemObject.As<DirectoryInfo>().FullName
-                                  : extension.DisplayName.CombineDirSteamAddonDownloadPath(_modFolder);
+                                  : Steam.SteamDownloadManagerExtensions.CombineDirSteamAddonDownloadPath(extension.DisplayName, _modFolder);
             return destination;
         }
 
@@ -274,7 +274,7 @@ namespace Launcher.Extensions
                 // The folder is not deleted when it is a junction or lies inside the workshop
                 // cache, as deleting it would remove the workshop data itself.
                 if (!dirInfo.Attributes.HasFlag(FileAttributes.ReparsePoint) &&
-                    !ViewModels.WorkshopCacheHelper.IsPathInWorkshopCache(modDestinationPath))
+                    !Launcher.ViewModels.WorkshopCacheHelper.IsPathInWorkshopCache(modDestinationPath))
                 {
                     Directory.Delete(modDestinationPath, true);
                 }

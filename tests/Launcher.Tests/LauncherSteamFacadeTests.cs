@@ -177,5 +177,44 @@ namespace Launcher.Tests
 
             Assert.True(_facade.IsDlcInstalled((uint) SteamDlcAppIds.Apex));
         }
+
+        private sealed class DeletingFileSystem : Utils.IO.IFileSystem
+        {
+            public void DeleteFileSystemObject(string path, IProgress<Utils.IO.FileProgressData> progress)
+            {
+                if (File.Exists(path))
+                {
+                    File.Delete(path);
+                }
+                else if (Directory.Exists(path))
+                {
+                    Directory.Delete(path, true);
+                }
+            }
+        }
+
+        [Fact]
+        public async Task BackgroundDownloadCopiesTheItemFileAndSkipsADuplicate()
+        {
+            _folder.AddItem(42);
+            Init();
+            var manager = new SteamDownloadManager(_facade, new ImmediateContext(), new DeletingFileSystem(), _mediator);
+            var completed = new TaskCompletionSource<SteamDownloadCompleteEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
+            manager.BackgroundDownloadCompleted += (s, e) => completed.TrySetResult(e);
+            string destination = Path.Combine(_folder.Root, "download");
+            Directory.CreateDirectory(destination);
+
+            // Under the facade's lock no tick runs, so the second request meets the first one queued.
+            lock (_facade.SyncRoot)
+            {
+                manager.EnqueueItemForBackgroundDownload(new SteamFileIdentity(42, 42), destination);
+                manager.EnqueueItemForBackgroundDownload(new SteamFileIdentity(42, 42), destination);
+                Assert.Single(manager.BackgroundDownloadQueue);
+            }
+            SteamDownloadCompleteEventArgs e = await Within(completed.Task);
+            Assert.Equal(DownloadItemStatus.Downloaded, e.DownloadQueueItem.Status);
+            Assert.True(File.Exists(e.DownloadQueueItem.DownloadedFileSystemObject));
+            Assert.Empty(manager.BackgroundDownloadQueue);
+        }
     }
 }
