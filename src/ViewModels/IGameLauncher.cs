@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace Launcher.ViewModels
+{
+    /// <summary>
+    /// Starts the game for the server browser and the other places that join or host a game.
+    /// </summary>
+    internal interface IGameLauncher
+    {
+        Task PlayAsync(IGameParameterProcessorContext context, GameLauncherInvocationSource source);
+    }
+}
