@@ -9,8 +9,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
-using Launcher.Logging;
-using Launcher.Standalone;
 using Launcher.Statistics;
 using System.ComponentModel;
 using Launcher.Extensions.ViewModels;
@@ -23,18 +21,10 @@ using Launcher.ViewModels.Units;
 using Newtonsoft.Json.Linq;
 using SharedResources.Mvvm;
 using Utils;
-using Utils.DataStore;
-using Utils.Instrumentation;
-using Utils.JsonStorage;
 using Utils.Messaging;
-using Utils.Messaging.Messages;
 using Utils.Threading;
-using ViewModels.LauncherEvents;
 using Launcher;
 using Launcher.Extensions;
-using Launcher.ViewModels.News;
-using Launcher.ViewModels.Steam;
-using Launcher.Wpf;
 
 namespace Launcher.ViewModels
 {
@@ -543,7 +533,7 @@ namespace Launcher.ViewModels
             _launcherHardConfig = _launcherHardConfigProvider.GetHardConfig();
             InitializeCommands();
             _comServer = new LauncherComServer();
-            _comServer.InviteReceived += ServerInviteReceived;
+            _comServer.InviteReceived += OnInviteReceived;
             _comServer.FocusMessageReceieved += ComServerOnFocusMessageReceieved;
             _comServer.Listen();
         }
@@ -595,30 +585,13 @@ namespace Launcher.ViewModels
         {
             Logger.Info("Shutdown initiliazed.");
 
-            // Save session properties
-            Task.Run(async () =>
-            {
-                Logger.Info("Saving session properties.");
-                AppSettings.Default.OpenedWindowName = (ActiveDialogPresenter == null)
-                    ? WindowNameSessionProperty.Main
-                    : ((ActiveDialogPresenter.PresentedWindow as IIdentificableWindow)
-                          .Maybe(_ => _.WindowName)
-                       ?? "Unknown:" + ActiveDialogPresenter.PresentedWindow.GetType().Name);
-
-                await _sessionPropertyRepository.SaveSessionPropertyAsync(AppSettings.Default)
-                    .ConfigureAwait(false);
-
-                Logger.Info("Session properties has been saved.");
-            });
-
             if (_statisticsFacade != null)
             {
                 try
                 {
                     Task.Run(async () =>
                     {
-                        await _statisticsFacade.EnqueueAsync(new { evt = "launcher", action = "main", value = "stop" })
-                            .ConfigureAwait(false);
+                        await ShutDownStatisticsServicePolitelyAsync().ConfigureAwait(false);
                         Logger.Info("Shutdown from main statistics done.");
                     });
                 }
@@ -755,6 +728,10 @@ namespace Launcher.ViewModels
             return result;
         }
 
+        /// <summary>
+        /// Runs the start-up flow once the main window has loaded: the modules are built and
+        /// initialised by InitializeAsync, then the default page is shown.
+        /// </summary>
         public async Task ViewLoadedAsync()
         {
             await Task.Run(() =>
@@ -763,440 +740,12 @@ namespace Launcher.ViewModels
                 Logger.Info("Minimize memory call from ViewLoaded");
             });
 
-            bool isInitializationSuccessful;
-            string gameSettingsFolder;
-
             Logger.Info("Starting main window initialization.");
-            Logger.StatisticsConsole<StatisticsEventLogViewModel>(new {}, "startup");
 
             try
             {
-                var launcherData = await Task.Run(() => Utils.ProfileHelper.GetData(_knownPathsService, Logger));
-                var launcherDataObj = JObject.Parse(launcherData);
-                gameSettingsFolder = GameFolderLocator.GetResult(_knownPathsService, _gameLocator).GameEnvironmentSettingsFolder;
-
-                await _appSettings.LoadSettingsAsync();
-
-                _appSettings.LastUsedVersion = LauncherVersion;
-
-                
-                _appSettings.ApplicationSettings.PropertyChanged += (sender, args) => _appSettings.Save();
-
-                var sw = new Stopwatch();
-                sw.Start();
-
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "start" });
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "config", settings = ""} );
-
-                var initResults = new List<ModuleInitializationResult>();
-
-                var stepsCount = 0;
-                Action progressIncreaseAction = () => MainProgressBarViewModel.CurrentStep = ++stepsCount;
-
-                // sort of a eventual consistency don't fire each
-                // stage 2 times because of the initial selection
-                IDisposable disp = null;
-                Action settingsSubscribe =
-                    () =>
-                    {
-                        disp = null;
-                        disp = _appSettings.SubscribeChanges(pi =>
-                        {
-                            if (pi == "Value")
-                                return;
-                            Task.Run(async () => await _appSettings.SaveSettingsAsync());
-                        });
-                    };
-                Action settingsUnsubscribe = () => { if (disp != null) disp.Dispose(); };
-
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-                progressIncreaseAction();
-
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "language", name = _appSettings.Language });
-
-                await Task.Run(() => LoadAvailableLanguages());
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "language-load" });
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-                progressIncreaseAction();
-
-                var sesKey = _launcherHardConfig.SteamExtensionStorage.IsActive ? _launcherHardConfig.SteamExtensionStorage.Key : _launcherHardConfig.SteamExtensionStorage.TestKey;
-                var sesSettings = new SteamExtensionStorageSettings
-                {
-                    Key = sesKey,
-                    AppId = _launcherHardConfig.SteamExtensionStorage.SteamAppId,
-                    CallbackEndpoint = _launcherHardConfig.SteamExtensionStorage.CallbackEndpoint
-                };
-
-                var extensionServicesInitTask = Task.Run(() =>
-                {
-                    _ses = new SteamExtensionStorageService(Environment.CurrentDirectory, sesSettings, _statisticsFacade);
-
-                    LocalExtensionStorage = new LocalExtensionStorage(_statisticsFacade);
-
-                    SteamDownloadManager = new SteamDownloadManagerWrapper(_mediator, _steamUgcManager);
-
-                    ExtensionManager = new ExtensionManager(_mediator, LocalExtensionStorage, _ses, SteamDownloadManager, _knownPathsService, _statisticsFacade);
-
-                    ExtensionManager.Initialize();
-                });
-                StatisticsSink.Enqueue(new {evt = "launcher", action = "ext-service-init"});
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                var steamManagerTask = Task.Run(InitializeSteam);
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "steam-init"});
-
-                await Task.Factory.ContinueWhenAll(new[] {extensionServicesInitTask, steamManagerTask}, async tasks =>
-                {
-                    progressIncreaseAction();
-                    settingsUnsubscribe();
-                    settingsSubscribe();
-
-                    _ses.OnlineStatusChanged += SesOnOnlineStatusChanged;
-
-                    // change default steam branch after connection
-                    var gameFolder = GameFolderLocator.GetResult(_knownPathsService, _gameLocator).GameFolder;
-                    var appInfo = _steamFacade.GetAppInfo(gameFolder);
-                    _steamBranchesConfiguration = _appLocator.Current.LoadSteamBranchesConfiguration();
-                    var steamBranch = SteamUtils.DetectSteamBranch(gameFolder, _steamBranchesConfiguration, appInfo, _appSettings.ApplicationSettings.SteamBranch);
-                    _appSettings.ApplicationSettings.SteamBranch = steamBranch.Name;
-
-                    InitializeOptions(sesSettings);
-                    StatisticsSink.Enqueue(new { evt = "launcher", action = "options-init" });
-                    progressIncreaseAction();
-                });
-
-                var versionCheckInitTask = InitializeAsync(ModuleNames.VersionCheckModuleName, () =>
-                {
-                    // version check
-                    try
-                    {
-                        _gameVersionChecker = new GameVersionChecker();
-                        var armaUpdateData = _gameVersionChecker.CheckArmaVersion()
-                            .Subscribe(newVersion => GameVersion = newVersion);
-                        var armaUpdateTimer = _gameVersionChecker.GetArmaUpdatesPollingTimer()
-                            .ObserveOn(_uiContext.RxContext)
-                            .Subscribe(newVersion => { if (_isGameRunning) GameVersion = newVersion; });
-
-                        // first time attempt to recognize branch name for ganames
-                        var appinfo = _steamFacade.GetAppInfo(_gameLocator.GetGameExecutablePath().GameFolder);
-                        if (appinfo != null)
-                        {
-                            var branch =
-                                SteamUtils.GetBranches(_appLocator.Current.LoadSteamBranchesConfiguration(), appinfo)
-                                    .FirstOrDefault(b => b.BuildId == appinfo.BuildId);
-                            if (branch != null)
-                                SteamBranchName = branch.ShortAlias;
-                        }
-                        _gameVersionChecker.Check(GetGameVersion());
-
-                        StatisticsSink.Enqueue(new {evt = "launcher", action = "version-check"});
-                        progressIncreaseAction();
-                        settingsUnsubscribe();
-                        settingsSubscribe();
-                    }
-                    catch (Exception ex)
-                    {
-                        Logger.Error(ex);
-                    }
-                });
-                initResults.Add(await versionCheckInitTask);
-
-                var pboInitTask = InitializeAsync(ModuleNames.PboRegistryModuleName, InitializePboRegistry);
-                initResults.Add(await pboInitTask);
-
-                var bisignInitTask = InitializeAsync(ModuleNames.BisignRegistryModuleName, InitializeBisignRegistry);
-                initResults.Add(await bisignInitTask);
-
-                var ugcInitTask = InitializeAsync(ModuleNames.UgcModuleName, () =>
-                {
-                    SteamUgcManager = new SteamUgcDownloadManager(_knownPathsService, _gameLocator, _appLocator, _mediator);
-                    SteamUgcManager.LoadData(File.ReadAllText(GetUgcConfigPath()) ?? "");
-                    SteamUgcManager.CheckInstalledItems();
-                    SteamUgcManager.PropertyChanged += SteamUgcManagerOnPropertyChanged;
-                    SteamUgcManagerOnPropertyChanged(this, new PropertyChangedEventArgs("SubscribedItemsCount"));
-                    StatisticsSink.Enqueue(new {evt = "launcher", action = "ugc"});
-                    progressIncreaseAction();
-                    settingsUnsubscribe();
-                    settingsSubscribe();
-                });
-                initResults.Add(await ugcInitTask);
-
-                var userGameProfilesInitTask = InitializeAsync(ModuleNames.GameUserProfilesModuleName, InitializeUserGameProfiles);
-                initResults.Add(await userGameProfilesInitTask);
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                var serversInitTask = InitializeAsync(ModuleNames.ServersModuleName, () =>
-                {
-                    ServersViewModel = new ServersViewModel(_appLocator, _knownPathsService, Parameters, _launcherHardConfigProvider, Profiles, IsSteamOnline, _statisticsFacade, _appSettings);
-                    UpdateProfilesList();
-                    StatisticsSink.Enqueue(new {evt = "launcher", action = "servers-init"});
-                });
-                initResults.Add(await serversInitTask);
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                var bannerVmInitTask = BannersViewModel.InitInNewUiThreadContextAsync(_statisticsFacade);
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "banners-init" });
-                initResults.Add(await InitializeAsync(ModuleNames.BannersModuleName, bannerVmInitTask));
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                var liveBrowserInstance = CefBrowserDispatcher.AppDomainDefaultInstance;
-                var globalSessionToken = await _gameDataService.GetGlobalSessionId();
-
-                liveBrowserInstance
-                    .SetContextValue("launcherDataTemp", launcherData)
-                    .SetContextValue("gameSettingsFolderTemp", gameSettingsFolder)
-                    .SetContextValue("startupExtendedSessionPropertiesTemp", Utils.ProfileHelper.GetWebData(Logger))
-                    .SetContextValue("batshId", _gameDataService.SelrovelId)
-                    .SetContextValue("batshSessionToken", _gameDataService.SessionToken)
-                    .SetContextValue("globalSessionToken", globalSessionToken)
-                    .Eval(@"
-if (!window.laGameContext)
-{
-    laGameContext =
-    {
-        launcherData: JSON.parse(unescape(launcherDataTemp)),
-        gameSettingsFolder: gameSettingsFolderTemp,
-        startupExtendedSessionProperties: JSON.parse(unescape(startupExtendedSessionPropertiesTemp)),
-        batsh: {},
-        globalSession: {}
-    };
-}
-
-if (batshId)
-{
-    laGameContext.batsh.id = batshId;
-    laGameContext.batsh.sessionToken = batshSessionToken;
-    laGameContext.globalSession.sessionToken = globalSessionToken;
-}")
-                    .Logger(s => Logger.Info("[CEF] [AD]\t" + s));
-                
-                var newsInitTask = Task.Factory.ContinueWhenAll(new Task[] { versionCheckInitTask, userGameProfilesInitTask }, times => NewsViewModel.InitializeAsync());
-                StatisticsSink.Enqueue(new {evt = "launcher", action = "news-init"});
-
-                PresetsViewModel = new PresetsViewModel(_appLocator, _knownPathsService, GetGamePath, Parameters, _launcherHardConfigProvider, _mediator, _statisticsFacade);
-
-                // Define default banner option
-                if (_appSettings.ApplicationSettings.DoNotShowNewsPageOnStartup)
-                {
-                    _mainViewMode = DefaultMainViewMode = MainViewMode.Options;
-                }
-
-                var initializeNavigationItemsTask = Task.Run(() =>
-                {
-                    _uiContext.Invoke(() =>
-                    {
-                        NavigationItems = new ObservableCollection<NavigationItem>(NavigationItem.CreateAll(this));
-                        UpdateNavigatioItems(MainViewMode);
-                    });
-                });
-
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                await Task.Factory.ContinueWhenAll(new Task[] { newsInitTask, initializeNavigationItemsTask }, tasks =>
-                {
-                    isInitializationSuccessful = !initResults.Any(r => r.IsSuccessful == false);
-
-                    if (!isInitializationSuccessful || IsDevModeEnabled)
-                    {
-                        IsAnalyticsResetNotificationBarEnabled = true;
-                    }
-
-                    progressIncreaseAction();
-                    settingsUnsubscribe();
-                    settingsSubscribe();
-                    MemoryUtils.MinimizeMemoryWorkingSet();
-                    Logger.Info("Minimize memory call from ViewLoaded");
-
-                    IsExtensionManagementInitialized = true;
-                    // start of initialisation will skipped until now
-                    _appSettings.EnableConfigurationChangeImmediateSaving = true;
-
-                    TryStartFirstBanner();
-                });
-                await newsInitTask;
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                await PresetsViewModel.InitializeAsync();
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                await Task.Run(() =>
-                {
-                    _uiContext.Invoke(() =>
-                    {
-                        ExtensionManagementViewModel =
-                            new ExtensionManagementViewModel(ExtensionManager,
-                                _knownPathsService.AppDataFolderPath,
-                                _appSettings,
-                                _statisticsFacade);
-                        ExtensionManagementViewModel.UpdateInstalledExtensions();
-                        ExtensionManagementViewModel.RefreshAddonCountInPresetsCommand.Execute(null);
-                    });
-                });
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                if (!Directory.Exists(sesSettings.RulesFolderPath))
-                {
-                    Directory.CreateDirectory(sesSettings.RulesFolderPath);
-                }
-
-                ExtensionsCheckResult checkRes = ExtensionManager.InitialSyncExtensions();
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "sync-extensions" });
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                // wait for steam initialisation to start watch for changes
-                if (!_isSteamInitialized) await Task.Delay(500);
-#if !AddonSubscriptionDisabled
-                var watchComplete = new Action(() => { progressIncreaseAction(); settingsUnsubscribe(); settingsSubscribe(); });
-                await LocalExtensionStorage.WatchExtensionChanges(sesSettings.RulesFolderPath, checkRes)
-                    .ContinueWith(task => watchComplete())
-                    .ContinueWith( task => StatisticsSink.Enqueue(new { evt = "launcher", action = "watch" } ));
-#endif
-
-                // start listen for remote changes
-                await ExtensionManager.InitConsistencyMonitorLoop();
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                Parameters.InitSummary();
-                Parameters.SummaryUnits.UpdateItemsSource(_unitsService, UnitsViewModel);
-                Parameters.PropertyChanged += ParametersOnPropertyChanged;
-                UnitsViewModel.PropertyChanged += UnitsViewModelOnPropertyChanged;
-                UnitsViewModel.OnChangedCooldownFinished += SummaryUnitsViewModelOnOnChangedCooldownFinished;
-                progressIncreaseAction();
-                settingsUnsubscribe();
-                settingsSubscribe();
-
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "completed" });
-
-                sw.Stop();
-
-                // check for update after everything is done
-                var singleInstanceSub = new CompositeDisposable();
-
-                Action singleInstancesInit = () =>
-                {
-                    if (_appLocator != null && !IsDevModeEnabled && _appLocator.Current.IsSingleInstanceSupported())
-                    {
-                        if (!_appLocator.Current.IsSingleInstance)
-                        {
-                            new SingleInstanceEnforcer(_appLocator.Current, _uiContext, _statisticsFacade,
-                                _knownPathsService).Enforce();
-                            singleInstanceSub.Dispose();
-                        }
-                    }
-                };
-
-                bool skip = true;
-                singleInstanceSub.Add(_mediator.Subscribe(RequestMinimizeMessage.Name, msg => RequestMinimize.Invoke(this, EventArgs.Empty)));
-                singleInstanceSub.Add(_mediator.Subscribe(RequestUnminimizeMessage.Name, msg => RequestUnminimize.Invoke(this, EventArgs.Empty)));
-                singleInstanceSub.Add(_mediator.Subscribe(ApplicationWindowDisplayedMessage.Name, msg => singleInstancesInit())); 
-                singleInstanceSub.Add(_mediator.Subscribe(UpdateCheckCompletedMessage.Name, msg =>
-                {
-                    singleInstancesInit();
-                    singleInstanceSub.Dispose();
-                    _mediator.Publish(new DismissNotificationMessage { Id = 2});
-                    if (((UpdateCheckCompletedMessage)msg).UpdateInfo != null && !skip)
-                        _mediator.Publish(new ShowNotificationMessage
-                        {
-                            Id = 2,
-                            Type = NotificationTypes.NewVersionAvailable,
-                            Importance = 100,
-                            Content = new JObject { { "version", ((UpdateCheckCompletedMessage)msg).UpdateInfo.NewVersion } },
-                            MessageClass = ApplicationBuildInfoHelper.GetMessageClass(_appSettings)
-                        });
-                     
-                }));
-                var checkUpWindow = _uiContext.Invoke(
-                    () =>
-                        (singleInstanceSub != null) &&
-                            singleInstanceSub.Subscribe(ms => ms.Id == MessageBoxViewModel.IdMessageBox,
-                                ms =>
-                                {
-                                    singleInstanceSub.Dispose();
-                                    if (skip)
-                                        return;
-                                    _mediator.Publish(new DismissNotificationMessage { Id = 2 });
-                                    _mediator.Publish(new ShowNotificationMessage
-                                    {
-                                        Id = 2,
-                                        Type = NotificationTypes.NewVersionAvailable,
-                                        Importance = 100,
-                                        MessageClass = ApplicationBuildInfoHelper.GetMessageClass(_appSettings)
-                                    });
-                                }
-                            )
-                ); // listen to check update message (key 1001)
-                
-                // initialize model for wpf notifications
-                NotificationsViewModel.Init();
-
-                StatisticsSink.Enqueue(new { evt = "launcher", action = "main", value = "start" });
-
-                // make banner visit for not external banners
-
-                BannersViewModel.SaveLastVisit(DefaultMainViewMode);
+                await InitializeAsync().ConfigureAwait(true);
                 MainViewMode = DefaultMainViewMode;
-
-                skip = false;
-
-                await _mediator.RequestAsync<GarContentServerClientSettings, object>(null, "GarContentServerClient.Restart");
-
-                MainProgressBarViewModel.IsSeen = false;
-
-                await Task.Factory.ContinueWhenAll(tasksToWaitForWindowDisplayed.Select(ensurePrerequestsCompleted => ensurePrerequestsCompleted.WaitAll(TimeSpan.FromSeconds(2))).ToArray(),
-                    printWarningsMessages =>
-                    {
-                        try
-                        {
-                            if (printWarningsMessages.Any(_ => _.Exception != null))
-                                Logger.Warn("Exceptions thrown while closing extra windows (see following log records).");
-
-                            foreach (var printExc in printWarningsMessages
-                                .Where(_ => _.Exception != null))
-                            {
-                                Action<string> printToLog = Console.WriteLine;
-                                if (IsDevModeEnabled)
-                                    printToLog = Logger.Warn;
-
-                                printToLog("Error occured during closing of warning extra windows: " + printExc.Exception.DumpToString());
-                            }
-                        }
-                        catch (Exception exc)
-                        {
-                            if (IsDevModeEnabled)
-                                Logger.Warn("Failed to print errors about warning extra windows", exc);
-                        }
-                    })
-                    .ConfigureAwait(false);
-
-                Logger.StatisticsConsole<StatisticsEventLogViewModel>(new { }, "done");
-
-                ViewModelReady(this, EventArgs.Empty);
-
-                ConnectedToSteam(() => EnqueueStatsSummary());
             }
             catch (Exception exc)
             {

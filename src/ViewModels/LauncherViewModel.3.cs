@@ -16,7 +16,6 @@ namespace Launcher.ViewModels {
     using System.Windows.Media.Imaging;
     using Extensions;
     using Extensions.Models;
-    using Messages;
     using Reporting;
     using SharedResources;
     using SharedResources.Mvvm;
@@ -51,10 +50,10 @@ namespace Launcher.ViewModels {
                     // ReSharper disable once SwitchStatementMissingSomeCases
                     switch (_appSettings.ApplicationSettings.LauncherShutdownMode) {
                         case LauncherShutdownMode.CloseAfter:
-                            awq.Raise(this, EventArgs.Empty);
+                            RequestClose.Raise(this, EventArgs.Empty);
                             break;
                         case LauncherShutdownMode.Minimize:
-                            awt.Raise(this, EventArgs.Empty);
+                            RequestMinimize.Raise(this, EventArgs.Empty);
                             break;
                     }
                 });
@@ -238,7 +237,7 @@ namespace Launcher.ViewModels {
 
         private void ComServerOnFocusMessageReceieved(object sender,
             FocusMessageReceievedEventArgs e) {
-            awt.Raise(this, EventArgs.Empty);
+            RequestUnminimize.Raise(this, EventArgs.Empty);
         }
 
         #region Game executor
@@ -421,7 +420,7 @@ namespace Launcher.ViewModels {
             _mediator.Register<SteamClientStatusChangedMessage>(
                 this, SteamFacadeOnClientStatusChanged);
             _mediator.Register<GameJoinRequestedMessage>(
-                this, SteamFacadeOnGameJoinRequested);
+                this, HandleSteamJoinRequested);
 
             // The init-in-progress flag is cleared before the stats summary and banners are
             // handled.

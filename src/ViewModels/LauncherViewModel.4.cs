@@ -13,7 +13,6 @@ using Launcher.Steam.Messages;
 using Launcher.ViewModels.Servers;
 using Launcher.ViewModels.Shell;
 using Launcher.ViewModels.Shell.Banners;
-using Launcher.ViewModels.User;
 using Launcher.ViewModels.Units;
 using log4net;
 using SharedResources;
@@ -23,7 +22,7 @@ using Utils.Messaging;
 using Utils.Threading;
 using IContext = Utils.Threading.IContext;
 using static Launcher.Properties.Settings;
-using static Launcher.ViewModels.MessageBoxTemplates;
+using static Launcher.MessageBoxTemplates;
 
 namespace Launcher.ViewModels
 {
@@ -338,36 +337,6 @@ namespace Launcher.ViewModels
             await PlayArmaWithPresetExecuteAsync(tuple).ConfigureAwait(true);
         }
 
-        private async void ExportLogsExecute()
-        {
-            try
-            {
-                var generator = new LogArchiveGenerator();
-                string archivePath = await Task.Run(() => generator.Generate()).ConfigureAwait(true);
-                // A different message names the file when the archive landed on the desktop.
-                // Explorer is then opened with the archive selected.
-                if (archivePath.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)))
-                {
-                    ModernMessageBox.Show(MessageBoxTemplates.ExportLogsToDesktop, Path.GetFileName(archivePath));
-                }
-                else
-                {
-                    ModernMessageBox.Show(MessageBoxTemplates.ExportLogs, Path.GetFileName(archivePath));
-                }
-                var startInfo = new ProcessStartInfo
-                {
-                    FileName = "explorer",
-                    Arguments = string.Format("/e, /select, \"{0}\"", archivePath)
-                };
-                Process.Start(startInfo);
-            }
-            catch (Exception e)
-            {
-                Logger.Error(e);
-                ModernMessageBox.Show(MessageBoxTemplates.ExportLogsFailed);
-            }
-        }
-
         private void InitExecutorAndMonitor()
         {
             InitializeExecutorAndMonitor();
@@ -423,14 +392,14 @@ namespace Launcher.ViewModels
         /// </summary>
         private async void UnsubscribeAllModsAsync()
         {
-            if (ModernMessageBox.Show(UnsubscribeAllMods) == MessageBoxResult.Yes)
+            if (ModernMessageBox.Show(MessageBoxTemplates.UnsubscribeAllMods) == MessageBoxResult.Yes)
             {
                 SteamDownloadManager.CancelAllDownload();
                 IList<ulong> subscribedItems = _steamFacade.GetSubscribedItems();
                 if (subscribedItems != null)
                 {
                     var ids = subscribedItems.ToArray();
-                    var ugc = await _steamFacade.RequestUgcDetailAsync(ids).ConfigureAwait(false);
+                    var ugc = await _steamFacade.RequestUgcDetailAsync(ids, UgcDetailRequestFlags.None).ConfigureAwait(false);
                     foreach (SteamFileInfo item in ugc.List)
                     {
                         if (item.HasTag("Mod"))
@@ -440,102 +409,6 @@ namespace Launcher.ViewModels
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// Runs on the UI context and blocks the raising thread with Wait until the whole dialog
-        /// flow ends. args.Roots must not be empty, because First is called.
-        /// </summary>
-        private void ExtensionManagerOnDependencyUnloaded(object sender, DependencyChangeByUnloadEventArgs args)
-        {
-            _uiContext.Invoke(async () =>
-            {
-                ExtensionInfo root = args.Roots.First();
-                List<string> paths = args.Roots.Where(HasFileSystemObject).Select(GetFileSystemObjectFullName).ToList();
-                bool idCanceled = false;
-                // Loads the root's .pbo files and the remaining roots' folders into Steam, then
-                // waits up to 30 seconds for the content consumer. A timeout sets idCanceled. If
-                // the result still reports mods, the root is marked as missed.
-                await SteamInvoker.SteamInvokeAsync(() =>
-                {
-                    ulong consumer;
-                    SteamSpaceWarsInvoker steamInvoker = _steamFacade.RootArma;
-                    SteamSpaceWarsLoadContent loadedContentList = steamInvoker.LoadedContentList;
-                    // Requires the first root to have a FileSystemObject. Only the other roots are
-                    // filtered with HasFileSystemObject.
-                    List<ArmaContent> paths1 = root.FileSystemObject.EnumerateFiles("*.pbo", SearchOption.AllDirectories).Select(t => new ArmaContent()
-                    {
-                        Location = t.FullName
-                    }).ToList();
-                    var loadItems = new List<LoadItem>
-                    {
-                        new LoadItem(
-                            ((SteamStorageInfo) root.StorageInfo).PublishedId,
-                            (uint) ((root.AppInfo as SteamItemEntry)?.AppId ?? 0),
-                            false,
-                            "My fake mod",
-                            paths1)
-                    };
-                    int num = loadedContentList.Load(loadItems);
-                    SteamSpaceWarsInvoker steamSpaceWarsInvoker = _steamFacade.RootArma;
-                    SteamSpaceWarsLoadContent steamSpaceWarsLoadContent = steamSpaceWarsInvoker.LoadedMultiplayerServer;
-                    List<ArmaContent> armaContents = new List<ArmaContent>();
-                    foreach (string path in paths)
-                    {
-                        ArmaContent armaContent = new ArmaContent()
-                        {
-                            Location = path
-                        };
-                        armaContents.Add(armaContent);
-                    }
-                    List<ArmaContent> list = armaContents;
-                    List<LoadItem> loadItems1 = new List<LoadItem>();
-                    LoadItem item = new LoadItem(0uL, 0u, false, "My fake mod", list);
-                    loadItems1.Add(item);
-                    int num1 = steamSpaceWarsLoadContent.Load(loadItems1);
-                    consumer = _steamFacade.RootArma.LoadUserContentConsumer(0uL, GetGameVersion2(), ArmaContentType.All);
-                    DateTime started = DateTime.Now;
-                    TimeSpan elapsed = DateTime.Now - started;
-                    while (_steamFacade.RootArma.LoadUserContentConsumerBusy(consumer, GetGameVersion2()))
-                    {
-                        Task.Delay(100).Wait();
-                        elapsed = DateTime.Now - started;
-                        if (elapsed > TimeSpan.FromSeconds(30))
-                        {
-                            idCanceled = true;
-                            break;
-                        }
-                    }
-                    LoadUserContentResultInternal result = _steamFacade.RootArma.LoadUserContentConsumerResult(consumer, GetGameVersion2(), false);
-                    if (result.Mods.Count > 0)
-                    {
-                        ExtensionManager.MarkAsMissed(root);
-                    }
-                });
-                _loadManager.MarkAsUnused(args.Roots);
-                ExtensionManager.TryUpdateDependencies();
-                // A single Steam root whose load timed out shows the offline error instead of the
-                // unload notice.
-                if (args.Roots.Count == 1 && args.Roots.First().StorageInfo.IsSteamItem && idCanceled)
-                {
-                    ModernMessageBox.Show(MessagesAndQuestions.UnloadModReference_Error_MayBeSteamOffline_Text, MessagesAndQuestions.UnloadModReference_Error_Title);
-                    return;
-                }
-                string text = "";
-                // Several roots are listed by published name, one per line, followed by the count.
-                // A single root uses the dependency message.
-                if (args.Roots.Count > 1)
-                {
-                    text = string.Join(",\r\n", args.Roots.Select(t => string.Format("\"{0}\"", t.MetaInfo.PublishedName)));
-                    text += string.Format(Strings._1_mods_will_be_unloaded, args.Roots.Count);
-                }
-                else
-                {
-                    ExtensionInfo extensionInfo = args.Roots.First();
-                    text = string.Format(Strings._1_will_be_unloaded_as_a_dependency_of_the_selected_mod, extensionInfo.MetaInfo.PublishedName);
-                }
-                ModernMessageBox.Show(text, Strings.Information);
-            }).Wait();
         }
 
         private static bool HasFileSystemObject(ExtensionInfo t)

@@ -11,17 +11,12 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Windows;
 using System.Windows.Threading;
-using Launcher.GameProperties;
-using Launcher.Messaging;
-using Launcher.Models;
-using Launcher.Services;
 using Launcher.Statistics;
 using Launcher.Statistics.Events;
 using Launcher.Steam.Servers;
 using Launcher.Views;
 using Launcher.ViewModels.Servers;
 using Launcher.ViewModels.Units;
-using Launcher.ViewModels.Units.Source;
 using Newtonsoft.Json;
 using SharedResources.Mvvm;
 using SteamLayerWrap;
@@ -119,7 +114,7 @@ namespace Launcher.ViewModels
                 var initTasks = new List<Task>();
                 initTasks.Add(InitializeAsync("News", NewsViewModel.InitializeAsync()));
                 initTasks.Add(InitializeAsync("Units", _unitsService.Initialize()));
-                initTasks.Add(InitializeAsync("Game executor and monitor", Task.Run(GameExecutorCreateAndSubscribe)));
+                initTasks.Add(InitializeAsync("Game executor and monitor", Task.Run(InitializeExecutorAndMonitor)));
 
                 Initialize("Game profiles", InitializeUserGameProfiles);
                 SteamExtensionStorageSettings sesSettings = null;
@@ -128,14 +123,6 @@ namespace Launcher.ViewModels
                     Logger.Info("Constructing extension management...");
                     _fileSystem = new FileSystemUtils2(new FileService(), new DirectoryService(), new PathService());
                     _steamFacade = new LauncherSteamFacade(new SteamAPIWrap(), _mediator, _uiContext);
-                    try
-                    {
-                        _uiContext.Invoke(FailIfSteamNotRunning);
-                    }
-                    catch (Exception exc)
-                    {
-                        Logger.Warn(exc);
-                    }
                     _pboRegistry = new PboRegistry();
                     _bisignRegistry = new BisignRegistry();
                     SteamDownloadManager = new SteamDownloadManager(_steamFacade, _uiContext, _fileSystem, _mediator);
@@ -181,7 +168,7 @@ namespace Launcher.ViewModels
                     });
                     try
                     {
-                        await InitializeExtensionManagerAsync(ses, sesSettings).ConfigureAwait(true);
+                        await HandleExtensionsInitialize(ses, sesSettings).ConfigureAwait(true);
                         IsExtensionManagementInitialized = true;
                     }
                     catch (Exception e)
@@ -190,8 +177,9 @@ namespace Launcher.ViewModels
                         IsExtensionManagementInitialized = false;
                     }
 
+                    InitializeBanners();
                     Logger.Info("- Initializing connection to Steam client...");
-                    await Task.Run(ConnectToSteam).ConfigureAwait(true); // allow resume on UI thread!
+                    await Task.Run(InitSteam).ConfigureAwait(true); // allow resume on UI thread!
                     MainProgressBarViewModel.AttachExtensionManager();
                     BattlEyeProgressBarViewModel.SetExecutor(GameExecutor);
                     try
@@ -222,11 +210,12 @@ namespace Launcher.ViewModels
                 }
 
                 Initialize("Options", () => InitializeOptions(sesSettings));
-                var serverBrowserInitTask = InitServerBrowserAsync(); // start server browser init
+                CreateServerBrowserViewModel();
+                var serverBrowserInitTask = AppOnStartup(); // start server browser init
                 initTasks.Add(InitializeAsync("Server browser", serverBrowserInitTask));
                 await Task.WhenAll(initTasks);
                 Logger.Info("All initialization tasks completed.");
-                InitializationCompleted.Raise(this, EventArgs.Empty);
+                ViewModelReady.Raise(this, EventArgs.Empty);
             }
             finally
             {
@@ -236,7 +225,7 @@ namespace Launcher.ViewModels
 
         async void OnInviteReceived(object sender, InviteEventArgs inviteEventArgs)
         {
-            await ConnectToServerAsync(inviteEventArgs.ConnectAddress, inviteEventArgs.Password, false,
+            await HandleSteamClientIntegrationServerJoinRequest(inviteEventArgs.ConnectAddress, false,
                 ConstructionReason.SteamInvite); 
         }
     }

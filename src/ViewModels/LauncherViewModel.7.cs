@@ -96,10 +96,6 @@ namespace Launcher.ViewModels
 
         private async Task AppOnStartup()
         {
-            _uiContext.Invoke(() =>
-            {
-                Topmost = false;
-            });
             CommandLineContainer cmdLine = new CommandLineContainer(Environment.CommandLine);
             // skipserverbrowser wins over connect, so no server is joined even if connect is
             // given.
@@ -221,7 +217,7 @@ namespace Launcher.ViewModels
             {
                 return;
             }
-            await this.ConnectToServerAsync(msg.Args.Server, msg.Args.Password, true, ConstructionReason.SteamGameJoin);
+            await this.HandleSteamClientIntegrationServerJoinRequest(msg.Args.Server, true, ConstructionReason.SteamGameJoin);
         }
 
         private async Task OnAffectedDependencies(Launcher.Extensions.DependencyChangeByUnloadEventArgs args)

@@ -26,7 +26,7 @@ namespace Launcher.ViewModels
 			_dependencyManager.Initialize(ExtensionManager, _loadManager);
 			// The load manager gets a delegate, so it reads the current extension list on each
 			// call rather than a snapshot taken now.
-			_loadManager.Initialize(() => ExtensionManager.Extensions.ToArray());
+			_loadManager.Initialize(() => ExtensionManager.ObservableExtensions.ToArray());
 
 			ExtensionManagementViewModel = new ExtensionManagementViewModel(
 				ExtensionManager
@@ -47,7 +47,7 @@ namespace Launcher.ViewModels
 			// it completes.
 			await Task.Run(() =>
 			{
-				ExtensionManager.Initialize();
+				ExtensionManager.Init();
 			});
 
 			if (ExtensionManager != null)
@@ -56,20 +56,6 @@ namespace Launcher.ViewModels
 				PresetsViewModel = new PresetsViewModel(_knownPathsService.AppDataFolderPath, _loadManager);
 				await PresetsViewModel.InitializeAsync();
 
-				// Fire-and-forget: exceptions inside these tasks are not observed here, and the
-				// method does not wait for them.
-				Task.Factory.StartNew(async () =>
-				{
-					ExtensionManager.RestoreLastModInFolder();
-				}).Forget();
-
-				Task.Factory.StartNew(async () =>
-				{
-					if (ExtensionManager == null)
-						return;
-
-					ExtensionManager.RefreshModInfo();
-				}).Forget();
 			}
 
 			//. enable preset sharing
@@ -100,7 +86,7 @@ namespace Launcher.ViewModels
 				await ExtensionManager.Run();
 				// Workshop mod paths are excluded from local storage so the same files are not
 				// listed twice.
-				LocalExtensionStorage.UpdateExcludedFiles(ses.Extensions.Where(ext => ext.Source.IsSteamWorkshop).Select(ext => ext.FullPath).ToArray());
+				LocalExtensionStorage.UpdateExcludedFiles(ses.Extensions.Where(t => t.FileSystemObject != null).Select(t => t.FileSystemObject.FullName).ToArray());
 			}
 			catch (Exception exc)
 			{
@@ -110,7 +96,7 @@ namespace Launcher.ViewModels
 
 			#endregion
 
-			_dependencyManager.DependencyChangeByUnload += _dependencyManager_DependencyChangeByUnload;
+			_dependencyManager.DependencyChangeByUnload += async (sender, args) => await OnAffectedDependencies(args);
 
 			ExtensionManager.ModInstalled += ExtensionManagerOnModInstalled;
 		}
@@ -121,8 +107,12 @@ namespace Launcher.ViewModels
 		/// </summary>
 		async Task TransferModFolderIfRequestedAsync(SteamExtensionStorageSettings sesSettings)
 		{
-			var helper = new DirectoryTransferHelper(knownPathsService: _knownPathsService);
-			var oldFolder = _ses.ModFolder;
+			var helper = new DirectoryTransferHelper(_knownPathsService.AppDataFolderPath);
+			helper.LoadData();
+			if (!helper.IsTransferRequested)
+				return;
+
+			var oldFolder = sesSettings.ModFolder;
 			var newFolder = helper.NewFolder;
 
 			var checkResult = helper.CheckSpace(_ses.Extensions, newFolder);

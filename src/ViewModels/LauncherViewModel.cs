@@ -12,13 +12,10 @@ using Launcher.Configuration;
 using Launcher.Extensions;
 using Launcher.Extensions.Models;
 using Launcher.Extensions.ViewModels;
-using Launcher.Security;
 using Launcher.Steam;
-using Launcher.Steam.Exceptions;
 using Launcher.Statistics;
 using Launcher.ViewModels.Servers;
 using Launcher.ViewModels.Shell.Banners;
-using Launcher.ViewModels.Steam;
 using Launcher.ViewModels.Units;
 using Launcher.Views;
 using Launcher.Views.MessageBoxes;
@@ -27,12 +24,10 @@ using SharedResources;
 using SharedResources.Mvvm;
 using SteamLayerWrap;
 using Utils;
-using Utils.Diagnostics;
 using Utils.GameData;
 using Utils.IO;
 using Utils.IO.PortableExecutable;
 using Utils.Messaging;
-using Utils.Net;
 using Utils.Threading;
 using IContext = Utils.Threading.IContext;
 
@@ -147,104 +142,7 @@ namespace Launcher.ViewModels
             _playButtonSlowdownTimer = new DispatcherTimer(PlayButtonCoolDownDelay, DispatcherPriority.Input, OnPlaySlowDownTimerTick, Dispatcher.CurrentDispatcher);
             _playButtonSlowdownTimer.Stop();
            
-            CloseArmaInstancies = new RelayCommand(async () =>
-            {
-                const int TryKillsQuantity = 3;
-
-                var processWithArguments = new Func<Process, Tuple<Process, string>>(process =>
-                {
-                    string exe = null;
-                    try
-                    {
-                        // this can fail if process has exited
-                        exe = process.MainModule.FileName;
-                    }
-                    catch (Exception e)
-                    {
-                        Logger.Warn("Failed to get MainModule.FileName", e);
-                    }
-
-                    var allProcessor = ArgumentProcessor.Process(_gameLocator, g => ActiveModSelection, _knownPathsService);
-                    var arguments = allProcessor.BuildArguments(exe, GamePlatform.Windows32);
-                    return Tuple.Create(process, string.Join(" ", arguments.Select(a => a.EscapedValue).ToArray()));
-                });
-
-                var findArmaInstancies = new Action<Action<Process[]>>(action =>
-                {
-                    var result = GameLocator.GetGameExecutablePath();
-                    if (!File.Exists(result.ExeFilepath))
-                        return;
-                    foreach (var p in Process.GetProcesses())
-                    {
-                        string filepath = string.Empty;
-                        try
-                        {
-                            filepath = p.MainModule.FileName;
-                        }
-                        catch (Exception)
-                        {
-                        }
-
-                        if (string.Equals(result.ExeFilepath, filepath, StringComparison.InvariantCultureIgnoreCase))
-                        {
-                            action(new[] { p });
-                        }
-                    }
-                });
-
-                var tryKill = new Func<Process, bool>(process =>
-                {
-                    try
-                    {
-                        if (!process.CloseMainWindow())
-                        {
-                            return false;
-                        }
-                        process.WaitForExit(3000);
-                        return true;
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.WriteLine(e);
-                    }
-                    return false;
-                });
-
-                var processes = new List<Process>();
-
-                findArmaInstancies(processes.AddRange);
-
-                var processesWithArguments = processes.Select(processWithArguments).ToList();
-
-                var processesString = string.Join("", processesWithArguments.Select(item => $"Process pid {item.Item1.Id}{Environment.NewLine} launched with:{Environment.NewLine}{item.Item2}{Environment.NewLine}").ToArray());
-
-                SharedResources.ModernMessageBox.Show(processesString, "");
-
-                if (processes.Count == 0)
-                    return;
-
-                foreach (var process in processes)
-                {
-                    tryKill(process);
-                }
-
-                for (int i = 0; i < TryKillsQuantity; i++)
-                {
-                    findArmaInstancies(list =>
-                    {
-                        if (0 < list.Length)
-                        {
-                            foreach (var process in list)
-                            {
-                                tryKill(process);
-                            }
-                        }
-                    });
-                    await Task.Delay(100);  
-                }
-
-                SharedResources.ModernMessageBox.Show("Success", "");
-            });
+            CloseArmaInstancies = new RelayCommand(CloseGameExecute);
 
             ShowUnitsServers = new RelayCommand(()=> {
                 MainViewMode = MainViewMode.Servers;
@@ -302,17 +200,9 @@ namespace Launcher.ViewModels
                 var now = DateTime.Now;
                 var zipFilepath = Path.Combine(reportsFolder, $"log_{now.Year:D4}-{now.Month:D2}-{now.Day:D2}-{now.Hour:D2}-{now.Minute:D2}-{now.Second:D2}.zip");
                 var b = false;
-                await TaskFactory.Builder()
-                    .WithEvasiveConfiguration()
-                    .WithOnSuccess(async t =>
-                    {
-                        var msgBoxResult = ModernMessageBox.Show(MessageBoxTemplates.LogsArchiveCreated, new object[0]);
-                        if (msgBoxResult == MessageBoxResult.OK)
-                        {
-                            ProcessUtils.TryShowFolderInExplorer(reportsFolder);
-                        }
-                    })
-                    .BuildAndStart(() =>
+                try
+                {
+                    await Task.Run(() =>
                     {
                         if (File.Exists(zipFilepath))
                         {
@@ -325,6 +215,17 @@ namespace Launcher.ViewModels
                         CompressionUtils.CreateZip(zipFilepath, files, 9, true);
                         b = true;
                     });
+
+                    var msgBoxResult = ModernMessageBox.Show(MessageBoxTemplates.LogsArchiveCreated, new object[0]);
+                    if (msgBoxResult == MessageBoxResult.OK)
+                    {
+                        ProcessUtils.TryShowFolderInExplorer(reportsFolder);
+                    }
+                }
+                catch (Exception e)
+                {
+                    Logger.Warn(e);
+                }
 
                 if (!b)
                 {
@@ -352,53 +253,9 @@ namespace Launcher.ViewModels
                 }
             });
 
-            UnsubscribeAllMods = new RelayCommand(async () =>
-            {
-                var result = ModernMessageBox.Show(MessageBoxTemplates.UnsubscribeAllMods);
-                if (result != MessageBoxResult.Yes)
-                {
-                    return;
-                }
-                IList<SteamFileInfoWrap> subscribedMods = _steamFacade.GetAddonContentList(true, false);
+            UnsubscribeAllMods = new RelayCommand(UnsubscribeAllModsAsync);
 
-                SteamDownloadManager.CancelAllDownload();
-                foreach (var file in subscribedMods)
-                {
-                    _steamFacade.UnsubscribeById(file.PublishedId);
-                }
-                if (ServersViewModel != null)
-                {
-                    await ServersViewModel.WaitForRefreshCompeletionIfRunningAsync();
-                    foreach (ServerBrowserItem server in ServersViewModel.Servers)
-                    {
-                        if (server.Version == null || server.Version.Mods.Count == 0 || server.RequiredSignatures.Count == 0 || server.Rules.ModsDifference == null)
-                        {
-                            continue;
-                        }
-                        server.Version.Mods
-                              .Where(m => !m.IsOptional && string.IsNullOrWhiteSpace(m.SteamID) && string.IsNullOrWhiteSpace(m.Url))
-                              .ToList()
-                              .ForEach(m => server.Version.Mods.Remove(m));
-                    }
-                }
-            });
-            
-            UnsubscribeAllScenarios = new RelayCommand(async () =>
-            {
-                var result = ModernMessageBox.Show(MessageBoxTemplates.UnsubscribeAllMods);
-                if (result != MessageBoxResult.Yes)
-                {
-                    return;
-                }
-                
-                await Task.Run(() => 
-                {
-                    IList<SteamFileInfoWrap> subscribedMods = _steamFacade.GetAddonContentList(false, true);
-
-                    SteamDownloadManager.CancelAllDownload();
-                    subscribedMods.ForEach(m => _steamFacade.UnsubscribeById(m.PublishedId));
-                });
-            });
+            UnsubscribeAllScenarios = new RelayCommand(StopSubscribing);
             if (IsDevModeEnabled)
             {
                 SubscribeNext = new RelayCommand<string>(tag =>

@@ -26,6 +26,12 @@ namespace SharedResources
             return Show(null, text, caption, MessageBoxButton.OK, MessageBoxImage.None);
         }
 
+        /// <summary>Shows <paramref name="text"/> with the given buttons and no caption.</summary>
+        public static MessageBoxResult Show(string text, MessageBoxButton buttons)
+        {
+            return Show(null, text, "", buttons, MessageBoxImage.None);
+        }
+
         /// <summary>
         /// Shows a message box owned by <paramref name="owner"/> (null: the application's active
         /// or main window) and returns the pressed button. Runs on the UI thread.
