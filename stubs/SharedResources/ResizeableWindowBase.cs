@@ -14,6 +14,32 @@ namespace SharedResources
 {
     public class ResizeableWindowBase : Window
     {
+        /// <summary>Safe mode of the window; the derived window sets and reads it.</summary>
+        public bool UserDebugMode { get; set; }
+
+        /// <summary>The window's DPI scale on each axis (1 at 96 dpi).</summary>
+        public Size DpiScale
+        {
+            get
+            {
+                var dpi = VisualTreeHelper.GetDpi(this);
+                return new Size(dpi.DpiScaleX, dpi.DpiScaleY);
+            }
+        }
+
+        /// <summary>The screen area not taken by the taskbar.</summary>
+        public Rect WorkArea
+        {
+            get { return SystemParameters.WorkArea; }
+        }
+
+        /// <summary>Brings a minimized window back and activates it.</summary>
+        public void Unminimize()
+        {
+            WindowState = WindowState.Normal;
+            Activate();
+        }
+
         /// <summary>Placement to restore when the window is created; null keeps the XAML/default placement.</summary>
         protected virtual WindowPlacementData LoadPlacementSettings()
         {
@@ -77,7 +103,7 @@ namespace SharedResources
             ApplyPlacement(LoadPlacementSettings());
         }
 
-        protected override void OnDpiChanged(DpiScale oldDpi, DpiScale newDpi)
+        protected override void OnDpiChanged(System.Windows.DpiScale oldDpi, System.Windows.DpiScale newDpi)
         {
             base.OnDpiChanged(oldDpi, newDpi);
             UpdateWindowConstrains(newDpi.DpiScaleX, newDpi.DpiScaleY);
