@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using CustomControls.Buttons;
 using Microsoft.Win32;
 
 namespace CustomControls {

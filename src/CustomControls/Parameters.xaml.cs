@@ -174,8 +174,19 @@ namespace CustomControls {
             return true;
         }
 
-        public string GetCommandLine() {
+        /// <summary>
+        /// The parameters here are the same on every platform.
+        /// </summary>
+        public string GetCommandLine(GamePlatform platform) {
             return ToString();
+        }
+
+        /// <summary>
+        /// The stored platform, as the parameters page reads it: "win32" or a 32-bit OS means
+        /// 32-bit.
+        /// </summary>
+        public GamePlatform GetCurrentPlatform() {
+            return Launcher.Properties.Settings.Default.Platform == "win32" || !Environment.Is64BitOperatingSystem ? GamePlatform.Windows32 : GamePlatform.Windows64;
         }
 
 

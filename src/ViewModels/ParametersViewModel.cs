@@ -20,7 +20,6 @@ using Utils.IO;
 using Utils.IO.PortableExecutable;
 using Utils.Presentation;
 using System.Configuration;
-using Utils.Win32;
 
 namespace Launcher.ViewModels
 {

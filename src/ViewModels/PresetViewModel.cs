@@ -5,7 +5,7 @@ using Launcher.Extensions.Models;
 using Launcher.Presets;
 using SharedResources;
 using SharedResources.Mvvm;
-using Strings = Launcher.Resources.Strings;
+using Strings = Launcher.Strings;
 
 namespace Launcher.ViewModels
 {

@@ -8,7 +8,6 @@ namespace Launcher.ViewModels
     using Presets;
     using Properties;
     using Servers;
-    using Shared;
     using SharedResources;
     using SharedResources.Mvvm;
     using Steam;
