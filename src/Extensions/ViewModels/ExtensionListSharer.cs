@@ -120,7 +120,7 @@ namespace Launcher.Extensions.ViewModels
         var missingMods = details.Where(steamFileInfoWrap =>
             steamFileInfoWrap.Tags.Contains(@"Mod", StringComparer.InvariantCultureIgnoreCase))
           .ToHashSet();
-        return Tuple.Create(true, missingMods);
+        return Tuple.Create<bool, ISet<SteamFileInfo>>(true, missingMods);
       }
       return Tuple.Create<bool, ISet<SteamFileInfo>>(true, new HashSet<SteamFileInfo>());
     }
