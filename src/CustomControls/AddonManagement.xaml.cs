@@ -122,7 +122,7 @@ namespace CustomControls
                     {
                         // An available extension is checked before loading and not loaded if found
                         // corrupted.
-                        vm.ExtensionManager.CheckExtensionIntegrity(source.Model);
+                        vm.ExtensionManager.CheckExtensionIntegrity(source.ExtensionInfo);
                         if (source.IsCorrupted)
                         {
                             return;

@@ -296,7 +296,7 @@ namespace Launcher.Extensions.ViewModels
                         // does nothing.
                         if (result == DeleteLocalAddonResult.Remove)
                         {
-                            _parent.ExtensionManager.DeleteAddon(addon, deleteEmptyParentFolder: true);
+                            _parent.ExtensionManager.DeleteAddon(addon);
                         }
                         else if (result == DeleteLocalAddonResult.RemoveAndDeleteFile)
                         {
@@ -306,9 +306,7 @@ namespace Launcher.Extensions.ViewModels
                                 return;
                             }
                             // The mod is removed from the manager before its files are deleted.
-                            // With deleteEmptyParentFolder set, an emptied parent folder is also
-                            // deleted.
-                            _parent.ExtensionManager.DeleteAddon(addon, deleteEmptyParentFolder: true);
+                            _parent.ExtensionManager.DeleteAddon(addon);
                             CommonExtensionUtils.DeleteFromFileSystem(addon);
                         }
                     }
@@ -1165,7 +1163,7 @@ namespace Launcher.Extensions.ViewModels
                     
                     // Loading also pulls in the mod's dependencies, and the change is announced
                     // for this mod.
-                    _parent.LoadWithDependencies(ExtensionInfo.Identifier);
+                    _parent.LoadWithDependencies(new[] { ExtensionInfo.Identifier });
                     NotifyPropertyChanged("IsLoaded");
                 }
                 else
