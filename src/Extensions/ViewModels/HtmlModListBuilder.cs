@@ -17,13 +17,11 @@ namespace Launcher.Extensions.ViewModels
     {
         private const string WorkshopItemUrl = "https://steamcommunity.com/sharedfiles/filedetails/?id={0}";
 
-        public HtmlModListBuilder()
-        {
-            Mods = new List<ExtensionInfo>();
-        }
-
         public string PresetName { get; set; }
 
+        /// <summary>
+        /// Null until SetMods is called; a document built before that lists no mods.
+        /// </summary>
         public IList<ExtensionInfo> Mods { get; private set; }
 
         public bool IsPreset
@@ -48,9 +46,12 @@ namespace Launcher.Extensions.ViewModels
             head.Add(new XElement("title", IsPreset ? PresetName : "Mods"));
 
             var table = new XElement("table");
-            foreach (var mod in Mods)
+            if (Mods != null)
             {
-                table.Add(BuildModContainer(mod));
+                foreach (var mod in Mods)
+                {
+                    table.Add(BuildModContainer(mod));
+                }
             }
 
             var body = new XElement("body");
