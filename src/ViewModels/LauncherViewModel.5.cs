@@ -267,7 +267,7 @@ namespace Launcher.ViewModels
         {
             var context = new GameParameterProcessorContext
                           {
-                              ParameterProvider = Parameters,
+                              ParameterProvider = ParametersProvider,
                               ForceVanilla = true,
                           };
             await PlayArmaCore(context, GameLauncherInvocationSource.PlayButtonVanilla).ConfigureAwait(false);
@@ -277,7 +277,7 @@ namespace Launcher.ViewModels
         {
             var context = new GameParameterProcessorContext
                           {
-                              ParameterProvider = Parameters,
+                              ParameterProvider = ParametersProvider,
                               ForceVanilla = false,
                           };
             await PlayArmaCore(context, GameLauncherInvocationSource.PlayButton).ConfigureAwait(false);
@@ -291,7 +291,7 @@ namespace Launcher.ViewModels
                 PresetsViewModel.ActivatePresetCommand.Execute(tuple.PresetViewModel);
             var context = new GameParameterProcessorContext
                           {
-                              ParameterProvider = Parameters,
+                              ParameterProvider = ParametersProvider,
                               ForceVanilla = false,
                           };
             await PlayArmaCore(context, GameLauncherInvocationSource.PlayButtonPreset).ConfigureAwait(false);

@@ -188,7 +188,7 @@ namespace Launcher.ViewModels
                         {
                             _statsSummary.TotalLocalMods = _localExtensionStorage.Extensions.Count();
                             _statsSummary.TotalWorkshopMods = ses.Extensions.Count();
-                            _statsSummary.TotalPresets = PresetsViewModel.PresetsSorted.Count();
+                            _statsSummary.TotalPresets = PresetsViewModel.PresetsSorted.Cast<object>().Count();
                             _statsSummary.WatchedLocalPathsCount = _localExtensionStorage.Directories.Count;
                             _statsSummary.EmDataSet = true;
                         }
