@@ -36,6 +36,8 @@ namespace Launcher
       _initArgs = initArgs;
       SetCulture();
       Exit += App_Exit;
+      AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException_ShowWindow;
+      TaskScheduler.UnobservedTaskException += TaskSchedulerOnUnobservedTaskException;
       AnotherInstanceAlreadyRunning += App_AnotherInstanceAlreadyRunning_CheckServerInvite;
       Logger.Info("WELCOME TO GAME LAUNCHER");
       Logger.InfoFormat("Version: {0}", GetVersion());
