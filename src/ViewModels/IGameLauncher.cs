@@ -5,7 +5,7 @@ namespace Launcher.ViewModels
     /// <summary>
     /// Starts the game for the server browser and the other places that join or host a game.
     /// </summary>
-    internal interface IGameLauncher
+    public interface IGameLauncher
     {
         Task PlayAsync(IGameParameterProcessorContext context, GameLauncherInvocationSource source);
     }

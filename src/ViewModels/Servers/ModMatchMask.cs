@@ -46,7 +46,7 @@ namespace Launcher.ViewModels.Servers
             Add(new ModMatchMask(displayName, possibleModNames, data, null, null));
         }
 
-        public void Add(string displayName, IEnumerable<string> possibleModNames, SuggestedModsRegistryItemData data, string[] signatures)
+        public void Add(string displayName, IEnumerable<string> possibleModNames, SuggestedModsRegistryItemData data, params string[] signatures)
         {
             Add(new ModMatchMask(displayName, possibleModNames, data, signatures, null));
         }

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using log4net;
 using Utils;
-using Utils.Base.Extensions;
 using Utils.Collections;
 using Utils.GameData;
 using Launcher.Extensions.Models;
-using Launcher.Repositories.ExtensionCache;
 
 namespace Launcher.ViewModels.Servers
 {

@@ -7,7 +7,6 @@ using log4net;
 using Launcher.Steam;
 using Launcher.Steam.Servers;
 using Utils;
-using Utils.Base.Extensions;
 using Utils.Collections.Concurrent;
 
 namespace Launcher.ViewModels.Servers

@@ -19,7 +19,6 @@ using SharedResources;
 using SharedResources.Mvvm;
 using SteamLayerWrap;
 using Utils;
-using Utils.Annotations;
 using Utils.Collections;
 using Launcher.ViewModels.Units;
 
@@ -716,6 +715,22 @@ namespace Launcher.ViewModels.Servers
                 && serverRowViewModelCreationContext.FavoriteToggleRequestHandler(s);
 
             return result;
+        }
+
+        /// <summary>
+        /// Server-side and data mods (a name containing one of <see cref="IgnoredModPartialName"/>)
+        /// and the game's own content (a name equal to one of <see cref="IgnoredModExactName"/>)
+        /// are not asked of the player; names compare ignoring case.
+        /// </summary>
+        private static bool IsIgnoredMod(string name)
+        {
+            if (string.IsNullOrWhiteSpace(name))
+            {
+                return true;
+            }
+            name = name.Trim();
+            return IgnoredModPartialName.Any(t => name.IndexOf(t, StringComparison.InvariantCultureIgnoreCase) > -1)
+                || IgnoredModExactName.Any(t => string.Equals(name, t, StringComparison.InvariantCultureIgnoreCase));
         }
 
         public bool IsSignatureListOverflowed { get; private set; }

@@ -1,11 +1,9 @@
 using Utils;
-using Utils.Updating;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
 using Launcher.Extensions.Models;
-using PboUtils;
 using log4net;
 using Utils.GameData;
 
@@ -76,7 +74,7 @@ namespace Launcher.ViewModels.Servers
 
                 foreach (var pboData in modViewModel.MatchedExtension.Files)
                 {
-                    var matching = pboData.MatchingKeys.Select(t => t.KeyName)
+                    var matching = pboData.MatchingKeys.Select(t => t.Name)
                                     .Intersect(acceptedSignatures)
                                     .ToArray();
                     if (!matching.Any())

@@ -7,7 +7,7 @@ namespace SharedResources.Mvvm
     /// Base of view models: PropertyChanged, NotifyPropertyChanged and the GetValue/SetValue
     /// helpers all come from <see cref="ObservableObject"/>.
     /// </summary>
-    public class ViewModel : ObservableObject
+    public partial class ViewModel : ObservableObject
     {
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using Launcher.FileLogging;
 using Launcher.ViewModels.Servers;
-using Launcher.ViewModels.Servers.DataGridAtributes;
 using SharedResources;
 using Utils;
 using System.Windows;
