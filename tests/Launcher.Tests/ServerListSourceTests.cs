@@ -1,0 +1,76 @@
+namespace Launcher.Tests
+{
+    using System;
+    using System.IO;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using Launcher.Steam.Servers;
+    using Launcher.ViewModels.Servers;
+    using SteamLayerWrap;
+    using Utils;
+    using Xunit;
+
+    /// <summary>
+    /// The server browser's list sources over the Steam stand-in's servers.json. The servers they
+    /// hand on in batches become ServerRowViewModels, which hold a WPF image field and do not load
+    /// under Mono, so these tests follow a refresh to its end and its cancellation.
+    /// </summary>
+    [Collection("Process-wide state")]
+    public class ServerListSourceTests : IDisposable
+    {
+        private readonly SteamStandInFolder _folder = new SteamStandInFolder();
+        private SteamAPIRunner _runner;
+
+        public void Dispose()
+        {
+            if (_runner != null)
+            {
+                _runner.Stop();
+            }
+            _folder.Dispose();
+        }
+
+        private ServerBrowserService CreateService()
+        {
+            File.WriteAllText(Path.Combine(_folder.Root, "servers.json"), @"[
+  { ""address"": ""10.0.0.1"", ""gamePort"": 2302, ""name"": ""Alpha"", ""players"": 3, ""maxPlayers"": 10 },
+  { ""address"": ""10.0.0.2"", ""gamePort"": 2402, ""name"": ""Bravo"", ""players"": 0, ""maxPlayers"": 20 },
+  { ""address"": ""10.0.0.3"", ""gamePort"": 2502, ""name"": ""Charlie"", ""players"": 5, ""maxPlayers"": 5 }
+]");
+            var api = new SteamAPIWrap();
+            Assert.Equal(InitResult.Success, api.Init(new ManagerConfigWrap()));
+            _runner = new SteamAPIRunner(new LockedWrapper<ISteamAPIWrap>(api));
+            _runner.Run();
+            return new ServerBrowserService(api.MatchmakingService, api.ServerRulesService, new Version(2, 0),
+                api.ServerFavoritesService);
+        }
+
+        [Fact]
+        public async Task InternetRefreshCompletesWhenTheListHasEnded()
+        {
+            ServerBrowserService service = CreateService();
+            var source = new InternetServerListSource(info => null, service);
+            var completed = new TaskCompletionSource<bool>();
+            source.Completed += (s, e) => completed.TrySetResult(true);
+
+            source.RefreshAsync(CancellationToken.None);
+
+            Assert.Same(completed.Task, await Task.WhenAny(completed.Task, Task.Delay(5000)));
+        }
+
+        [Fact]
+        public void CancelledRefreshReportsCancelled()
+        {
+            ServerBrowserService service = CreateService();
+            var source = new FavoriteServerListSource(info => null, service);
+            bool cancelled = false;
+            source.Cancelled += (s, e) => cancelled = true;
+            var cts = new CancellationTokenSource();
+
+            source.RefreshAsync(cts.Token);
+            cts.Cancel();
+
+            Assert.True(cancelled);
+        }
+    }
+}
