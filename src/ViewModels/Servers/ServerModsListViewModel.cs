@@ -598,7 +598,7 @@ namespace Launcher.ViewModels.Servers
                     // Core, Maps, CWA where the original entry was.
                     var index = missingMods.IndexOf(tuple.Item1);
                     missingMods.RemoveAt(index);
-                    foreach (var modViewModel in tuple.Item2.Reverse())
+                    foreach (var modViewModel in Enumerable.Reverse(tuple.Item2))
                     {
                         missingMods.Insert(index, modViewModel);
                     }

@@ -9,12 +9,10 @@ using System.Windows.Input;
 
 using Launcher.Extensions;
 using Launcher.Extensions.Models;
-using Launcher.Messages.GameInstance;
 using Launcher.Steam;
 using Launcher.Steam.Messages;
 using Launcher.Steam.Servers;
 using Launcher.ViewModels.Units;
-using Launcher.ViewModels.Units.Messages;
 using Launcher.Views.Servers;
 
 using log4net;
@@ -23,7 +21,6 @@ using SharedResources;
 using SharedResources.Mvvm;
 
 using Utils;
-using Utils.Cryptography;
 using Utils.IO;
 using Utils.Messaging;
 using Utils.Threading;
