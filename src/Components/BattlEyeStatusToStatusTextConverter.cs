@@ -8,7 +8,7 @@ namespace Launcher.Components
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var statusCode = (BattlEyeStatusCode) value;
+            var statusCode = (BattlEyeStatusCode?) value;
             switch (statusCode)
             {
                 case BattlEyeStatusCode.InstallingService:

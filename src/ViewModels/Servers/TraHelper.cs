@@ -74,7 +74,7 @@ namespace Launcher.ViewModels.Servers
 
                 foreach (var pboData in modViewModel.MatchedExtension.Files)
                 {
-                    var matching = pboData.MatchingKeys.Select(t => t.Name)
+                    var matching = pboData.MatchingKeys.Select(t => t.KeyName)
                                     .Intersect(acceptedSignatures)
                                     .ToArray();
                     if (!matching.Any())

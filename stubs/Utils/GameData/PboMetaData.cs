@@ -128,13 +128,13 @@ namespace Utils.GameData
     /// </summary>
     public class BiKey
     {
-        public BiKey(string name, byte[] publicKey)
+        public BiKey(string keyName, byte[] publicKey)
         {
-            Name = name;
+            KeyName = keyName;
             PublicKey = publicKey;
         }
 
-        public string Name { get; private set; }
+        public string KeyName { get; private set; }
 
         public byte[] PublicKey { get; private set; }
     }
