@@ -98,13 +98,15 @@ namespace Launcher.ViewModels
             RenameItemRenameCommand = new RelayCommand<PresetViewModel>(param => RenamePreset(this), param => CanRenamePreset(this));
         }
 
-        private void RenamePreset(PresetViewModel presetViewModel)
+        private async void RenamePreset(PresetViewModel presetViewModel)
         {
             if (presetViewModel.Name != presetViewModel.RequestNewName)
             {
                 var couldBeActivePreset = ParentViewModel.ActivePreset == presetViewModel;
 
-                ParentViewModel.DeletePresetCoreAsync(presetViewModel);
+                // Awaited: for the active preset the deletion first switches to a default preset,
+                // and the old name must be gone before the new one is saved and listed.
+                await ParentViewModel.DeletePresetCoreAsync(presetViewModel);
 
                 presetViewModel.Name = presetViewModel.RequestNewName;
 

@@ -664,7 +664,7 @@ namespace Launcher.ViewModels
             return true;
         }
 
-        private void DeletePreset(PresetViewModel p)
+        private async void DeletePreset(PresetViewModel p)
         {
             // The default preset cannot be deleted, and deletion needs an explicit "Yes".
             if (p == null || p is DefaultPresetViewModel)
@@ -676,10 +676,10 @@ namespace Launcher.ViewModels
             {
                 return;
             }
-            DeletePresetCoreAsync(p);
+            await DeletePresetCoreAsync(p);
         }
 
-        internal async void DeletePresetCoreAsync(PresetViewModel p)
+        internal async Task DeletePresetCoreAsync(PresetViewModel p)
         {
             // When the active preset is deleted, the current add-ons move into a fresh default
             // preset first, so the loaded mods stay the same.
