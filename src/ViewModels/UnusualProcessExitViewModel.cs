@@ -133,6 +133,7 @@ namespace Launcher.ViewModels
             IsProgressBarVisible = false;
 
             ExitCode = processExitData.ExitCode;
+            RunTime = processExitData.RunningTime;
             // Negative exit codes are cast to their unsigned bit pattern so they match the name
             // table.
             ExitCodeConstName = ExitCodesToNameConverter.GetErrorCodeName((uint)processExitData.ExitCode);

@@ -35,6 +35,7 @@ namespace Launcher.Tests
             var viewModel = new UnusualProcessExitViewModel(_folder, Exit(AccessViolation));
 
             Assert.Equal("STATUS_ACCESS_VIOLATION", viewModel.ExitCodeConstName);
+            Assert.Equal(TimeSpan.FromMinutes(5), viewModel.RunTime);
             Assert.Contains("0xC0000005", viewModel.SystemInformation);
             Assert.Contains("STATUS_ACCESS_VIOLATION", viewModel.SystemInformation);
             Assert.Contains("-noSplash", viewModel.SystemInformation);
