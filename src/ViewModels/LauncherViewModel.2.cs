@@ -1,3 +1,5 @@
+#define FEATURE_STATISTICS
+
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

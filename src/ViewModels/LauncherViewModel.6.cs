@@ -1,3 +1,5 @@
+#define FEATURE_STATISTICS
+
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -26,7 +28,6 @@ using Clipboard = System.Windows.Clipboard;
 
 #if FEATURE_STATISTICS
 using System.Management;
-using Launcher.Models.GithubModels;
 
 #endif
 

@@ -96,7 +96,9 @@ namespace Launcher.ViewModels
 
 			#endregion
 
-			_dependencyManager.DependencyChangeByUnload += async (sender, args) => await OnAffectedDependencies(args);
+			// Raised on the load manager's worker thread, which reads the resolution as soon as the
+			// handlers return: the dialog runs on the UI context and the worker waits until it closes.
+			_dependencyManager.DependencyChangeByUnload += (sender, args) => _uiContext.Invoke(() => OnAffectedDependencies(args)).Wait();
 
 			ExtensionManager.ModInstalled += ExtensionManagerOnModInstalled;
 		}
