@@ -293,6 +293,14 @@ namespace Launcher {
       get { return (MessageBoxTemplate)GetResource( "ModListImport_NothingNewToSubscribe" ); }
     }
 
+    public static MessageBoxTemplate LogsArchiveCreated {
+      get { return (MessageBoxTemplate)GetResource( "LogsArchiveCreated" ); }
+    }
+
+    public static MessageBoxTemplate LogsCreationFailure {
+      get { return (MessageBoxTemplate)GetResource( "LogsCreationFailure" ); }
+    }
+
     #endregion // Properties
 
     /// <summary>

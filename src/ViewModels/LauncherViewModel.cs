@@ -216,7 +216,7 @@ namespace Launcher.ViewModels
                         b = true;
                     });
 
-                    var msgBoxResult = ModernMessageBox.Show(MessageBoxTemplates.ExportLogs, Path.GetFileName(zipFilepath));
+                    var msgBoxResult = ModernMessageBox.Show(MessageBoxTemplates.LogsArchiveCreated, new object[0]);
                     if (msgBoxResult == MessageBoxResult.OK)
                     {
                         ProcessUtils.TryShowFolderInExplorer(reportsFolder);
@@ -229,7 +229,7 @@ namespace Launcher.ViewModels
 
                 if (!b)
                 {
-                    ModernMessageBox.Show(MessageBoxTemplates.ExportLogsFailed, new object[0]);
+                    ModernMessageBox.Show(MessageBoxTemplates.LogsCreationFailure, new object[0]);
                 }
 
                 ClipboardUtils.TrySetText(zipFilepath);
