@@ -411,16 +411,6 @@ namespace Launcher.ViewModels
             }
         }
 
-        private static bool HasFileSystemObject(ExtensionInfo t)
-        {
-            return t.FileSystemObject != null;
-        }
-
-        private static string GetFileSystemObjectFullName(ExtensionInfo t)
-        {
-            return t.FileSystemObject.FullName;
-        }
-
         private class ModuleInitializationResult
         {
             public string ModuleName { get; set; }
