@@ -106,8 +106,12 @@ namespace Utils.IO
     /// <summary>
     /// The services on the local disk.
     /// </summary>
-    public class FileSystemServiceContainer : IFileSystemServicesContainer, IFileService, IDirectoryService, IPathService
+    public class FileSystemServiceContainer : IFileSystemServicesContainer
     {
+        private readonly FileService _fileService = new FileService();
+        private readonly DirectoryService _directoryService = new DirectoryService();
+        private readonly PathService _pathService = new PathService();
+
         public static IFileSystemServicesContainer FromDefault()
         {
             return new FileSystemServiceContainer();
@@ -115,17 +119,17 @@ namespace Utils.IO
 
         public IFileService FileService
         {
-            get { return this; }
+            get { return _fileService; }
         }
 
         public IDirectoryService DirectoryService
         {
-            get { return this; }
+            get { return _directoryService; }
         }
 
         public IPathService PathService
         {
-            get { return this; }
+            get { return _pathService; }
         }
 
         public SmartFileInfo GetSmartFile(string path)
@@ -136,26 +140,6 @@ namespace Utils.IO
         public SmartDirectoryInfo GetSmartDirectory(string path)
         {
             return new SmartDirectoryInfo(path);
-        }
-
-        bool IFileService.Exists(string path)
-        {
-            return File.Exists(path);
-        }
-
-        void IFileService.Copy(string sourcePath, string destinationPath, bool overwrite)
-        {
-            File.Copy(sourcePath, destinationPath, overwrite);
-        }
-
-        bool IDirectoryService.Exists(string path)
-        {
-            return Directory.Exists(path);
-        }
-
-        string IPathService.Combine(params string[] paths)
-        {
-            return Path.Combine(paths);
         }
     }
 

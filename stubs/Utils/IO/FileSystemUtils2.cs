@@ -1,5 +1,5 @@
-// Stand-in for the maker's Utils library (not available): FileSystemUtils2, the IFileSystem the
-// launcher builds from the plain file, directory and path services.
+// Stand-in for the maker's Utils library (not available): the plain file, directory and path
+// services on the local disk, and FileSystemUtils2, the IFileSystem the launcher builds from them.
 namespace Utils.IO
 {
     using System;
