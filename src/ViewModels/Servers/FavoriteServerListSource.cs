@@ -1,43 +1,17 @@
 using System;
-using System.Threading;
-using log4net;
 using Launcher.Steam.Servers;
 using Utils;
 
 namespace Launcher.ViewModels.Servers
 {
     /// <summary>
-    /// Server source listing the player's favourite servers.
+    /// Server source listing the player's favourite servers; it is fetched like the Internet list.
     /// </summary>
-    public class FavoriteServerListSource : ServerListSource
+    public class FavoriteServerListSource : InternetServerListSource
     {
         public FavoriteServerListSource([NotNull] Func<IServerInfo, ServerRowViewModel> factory, IServerBrowserService ses)
-            : base(factory, ses)
+            : base(factory, ses, ListType.Favorite)
         {
         }
-
-        /// <summary>
-        /// Async void: exceptions cannot reach the caller, so all of them are caught and logged
-        /// here.
-        /// </summary>
-        protected override async void RefreshAsyncCore(CancellationToken cancellationToken)
-        {
-            try
-            {
-                var future = ServerBrowserService.GetList(ListType.Favorite, cancellationToken);
-                HookFuture(future);
-                await future.CompletionTask;
-            }
-            catch (OperationCanceledException)
-            {
-                Logger.DebugFormat("Refresh cancelled");
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
-            }
-        }
-
-        private static readonly ILog Logger = LogManager.GetLogger("ServersTabViewModel");
     }
 }

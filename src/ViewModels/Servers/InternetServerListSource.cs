@@ -7,13 +7,22 @@ using Utils;
 namespace Launcher.ViewModels.Servers
 {
     /// <summary>
-    /// Server source listing the Internet servers.
+    /// Server source listing the Internet servers, or, for a derived source, the servers of
+    /// another list of the server browser.
     /// </summary>
     public class InternetServerListSource : ServerListSource
     {
+        private readonly ListType _listType;
+
         public InternetServerListSource([NotNull] Func<IServerInfo, ServerRowViewModel> factory, IServerBrowserService ses)
+            : this(factory, ses, ListType.Internet)
+        {
+        }
+
+        protected InternetServerListSource([NotNull] Func<IServerInfo, ServerRowViewModel> factory, IServerBrowserService ses, ListType listType)
             : base(factory, ses)
         {
+            _listType = listType;
         }
 
         /// <summary>
@@ -24,7 +33,7 @@ namespace Launcher.ViewModels.Servers
         {
             try
             {
-                var future = ServerBrowserService.GetList(ListType.Internet, cancellationToken);
+                var future = ServerBrowserService.GetList(_listType, cancellationToken);
                 HookFuture(future);
                 await future.CompletionTask;
             }
