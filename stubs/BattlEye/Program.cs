@@ -8,6 +8,8 @@
 //   next to its own exe, replacing the file of an earlier run;
 // - writes status bytes (the values of Launcher.BattlEyeStatusCode) as raw bytes to standard
 //   output, flushing after each: Starting (3); then LaunchingGame (8) once the game is started;
+//   when nobody reads them any more (the launcher in no-launcher mode returns once it has started
+//   this stand-in), a failing write or close of the output is ignored and the game still starts;
 // - starts "<game exe name>" from its own folder with exactly the arguments after
 //   "-exe <game exe name>" (arguments with spaces, tabs or quotes are quoted again), waits for it
 //   to exit, then exits with 0;
@@ -38,7 +40,8 @@ namespace BattlEyeStandIn
             string folder = Path.GetDirectoryName(exePath);
             File.WriteAllLines(Path.Combine(folder, Path.GetFileName(exePath) + ".args.txt"), args, new UTF8Encoding(false));
 
-            using (Stream output = Console.OpenStandardOutput())
+            Stream output = Console.OpenStandardOutput();
+            try
             {
                 WriteStatus(output, Starting);
 
@@ -83,14 +86,33 @@ namespace BattlEyeStandIn
                     game.WaitForExit();
                 }
             }
+            finally
+            {
+                Ignoring(output.Dispose);
+            }
 
             return 0;
         }
 
         private static void WriteStatus(Stream output, byte status)
         {
-            output.WriteByte(status);
-            output.Flush();
+            Ignoring(() =>
+            {
+                output.WriteByte(status);
+                output.Flush();
+            });
+        }
+
+        /// <summary>Runs an action on the status output; a write fault (no reader) is ignored.</summary>
+        private static void Ignoring(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (IOException)
+            {
+            }
         }
 
         /// <summary>
