@@ -1,8 +1,9 @@
 // Stand-in for the maker's SteamLayerWrap assembly, which wraps the Steam client (a host program
 // that is not rebuilt here). This file holds the stand-in's state: a folder on this machine named by
 // the STEAM_STANDIN_DIR environment variable (default %LOCALAPPDATA%\SteamStandIn), with
-// subscribed.txt, items/<id>/ folders, optional items/<id>.json metadata, servers.json and
-// favorites.txt. Every answer of the stand-in is computed from these files.
+// subscribed.txt, items/<id>/ folders, optional items/<id>.json metadata, servers.json,
+// favorites.txt and one-value files (language.txt, branch.txt, build-id.txt). Every answer of the
+// stand-in is computed from these files.
 namespace SteamLayerWrap
 {
     using System;
@@ -348,6 +349,18 @@ namespace SteamLayerWrap
         {
             return string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}",
                 (ip >> 24) & 0xFF, (ip >> 16) & 0xFF, (ip >> 8) & 0xFF, ip & 0xFF);
+        }
+
+        #endregion
+
+        #region one-value files
+
+        /// <summary>The first line of a file of the state folder, trimmed; fallback when it is absent or empty.</summary>
+        public string ReadValue(string fileName, string fallback)
+        {
+            string path = Path.Combine(RootDirectory, fileName);
+            string value = File.Exists(path) ? File.ReadLines(path).Select(t => t.Trim()).FirstOrDefault() : null;
+            return string.IsNullOrEmpty(value) ? fallback : value;
         }
 
         #endregion

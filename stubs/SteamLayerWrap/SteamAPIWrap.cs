@@ -30,7 +30,7 @@ namespace SteamLayerWrap
         private SteamAPIWrap(StandInState state)
         {
             _state = state;
-            SteamApps = new SteamAppsWrap();
+            SteamApps = new SteamAppsWrap(_state);
             SteamStatusChecker = new SteamStatusCheckerWrap();
             FileDownloader = new FileDownloaderWrap(_state, _pump);
             UGCDownloadMonitor = new UGCDownloadMonitorWrap(_state, _pump);

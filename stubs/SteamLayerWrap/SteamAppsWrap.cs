@@ -1,35 +1,43 @@
 // Stand-in for the maker's SteamLayerWrap assembly, which wraps the Steam client (a host program
-// that is not rebuilt here). App facts of the stand-in: fixed language, branch and build id, and
-// every app or DLC "not owned" unless a test's own call to SetOwnedForTest says otherwise.
+// that is not rebuilt here). App facts of the stand-in: language, branch and build id from
+// language.txt, branch.txt and build-id.txt in the state folder ("english", "public" and 0 when
+// absent), and every app or DLC "not owned" unless a test's own call to SetOwnedForTest says
+// otherwise.
 namespace SteamLayerWrap
 {
     using System.Collections.Generic;
+    using System.Globalization;
 
     public class SteamAppsWrap
     {
         private readonly object _lock = new object();
         private readonly HashSet<uint> _ownedForTest = new HashSet<uint>();
+        private readonly StandInState _state;
 
-        internal SteamAppsWrap()
+        internal SteamAppsWrap(StandInState state)
         {
+            _state = state;
         }
 
-        /// <summary>"english".</summary>
+        /// <summary>language.txt, or "english".</summary>
         public string GetCurrentGameLanguage()
         {
-            return "english";
+            return _state.ReadValue("language.txt", "english");
         }
 
-        /// <summary>"public".</summary>
+        /// <summary>branch.txt, or "public".</summary>
         public string GetCurrentBetaName()
         {
-            return "public";
+            return _state.ReadValue("branch.txt", "public");
         }
 
-        /// <summary>0.</summary>
+        /// <summary>build-id.txt, or 0.</summary>
         public int GetAppBuildId()
         {
-            return 0;
+            int buildId;
+            return int.TryParse(_state.ReadValue("build-id.txt", null), NumberStyles.Integer, CultureInfo.InvariantCulture, out buildId)
+                ? buildId
+                : 0;
         }
 
         public bool BIsDlcInstalled(uint appId)
