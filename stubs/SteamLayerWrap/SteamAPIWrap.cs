@@ -31,7 +31,7 @@ namespace SteamLayerWrap
         {
             _state = state;
             SteamApps = new SteamAppsWrap(_state);
-            SteamStatusChecker = new SteamStatusCheckerWrap();
+            SteamStatusChecker = new SteamStatusCheckerWrap(_state, _pump);
             FileDownloader = new FileDownloaderWrap(_state, _pump);
             UGCDownloadMonitor = new UGCDownloadMonitorWrap(_state, _pump);
             DetailClient = new UGCDetailClientWrap(_state, _pump, DefaultAppId);
@@ -54,12 +54,12 @@ namespace SteamLayerWrap
 
         public bool IsSteamRunning
         {
-            get { return IsInitialized; }
+            get { return SteamStatusChecker.CurrentState.IsRunning; }
         }
 
         public bool IsSteamOnline
         {
-            get { return IsInitialized; }
+            get { return SteamStatusChecker.CurrentState.IsOnline; }
         }
 
         public uint AppID
@@ -83,7 +83,7 @@ namespace SteamLayerWrap
             }
             IsInitialized = true;
             AuthorNameService.IsInitialized = true;
-            SteamStatusChecker.CurrentState = new SteamStatusWrap(true, true);
+            SteamStatusChecker.Start();
             return InitResult.Success;
         }
 
@@ -91,7 +91,7 @@ namespace SteamLayerWrap
         {
             IsInitialized = false;
             AuthorNameService.IsInitialized = false;
-            SteamStatusChecker.CurrentState = new SteamStatusWrap(false, false);
+            SteamStatusChecker.Stop();
         }
 
         public void RunCallbacks()

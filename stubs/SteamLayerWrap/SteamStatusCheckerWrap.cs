@@ -1,29 +1,55 @@
 // Stand-in for the maker's SteamLayerWrap assembly, which wraps the Steam client (a host program
-// that is not rebuilt here). Client status: the stand-in client is running and online from a
-// successful Init until Shutdown. Also the game-join callback, which only a test raises.
+// that is not rebuilt here). Client status: from a successful Init until Shutdown, the state that
+// client.txt in the state folder gives (see StandInState.ReadClientStatus), read again on each tick;
+// not running before and after. Also the game-join callback, which only a test raises.
 namespace SteamLayerWrap
 {
     using System;
 
     public class SteamStatusCheckerWrap
     {
+        private readonly StandInState _state;
+        private readonly CallbackPump _pump;
         private SteamStatusWrap _currentState = new SteamStatusWrap(false, false);
 
-        internal SteamStatusCheckerWrap()
+        internal SteamStatusCheckerWrap(StandInState state, CallbackPump pump)
         {
+            _state = state;
+            _pump = pump;
         }
 
         public SteamStatusWrap CurrentState
         {
             get { return _currentState; }
-            internal set { _currentState = value; }
         }
 
-        /// <summary>Not raised by the stand-in: its status changes only by Init and Shutdown.</summary>
-        public event EventHandler<SteamStatusChangedArgs> StatusChanged
+        /// <summary>Raised on a tick when the state read from client.txt differs from CurrentState.</summary>
+        public event EventHandler<SteamStatusChangedArgs> StatusChanged;
+
+        /// <summary>Init: takes the state of client.txt and checks it again on each tick.</summary>
+        internal void Start()
         {
-            add { }
-            remove { }
+            _currentState = _state.ReadClientStatus();
+            _pump.Remove(this);
+            _pump.Post(this, Check);
+        }
+
+        /// <summary>Shutdown: no more checks; not running.</summary>
+        internal void Stop()
+        {
+            _pump.Remove(this);
+            _currentState = new SteamStatusWrap(false, false);
+        }
+
+        private void Check()
+        {
+            SteamStatusWrap state = _state.ReadClientStatus();
+            _pump.Post(this, Check);
+            if (state.IsRunning != _currentState.IsRunning || state.IsOnline != _currentState.IsOnline)
+            {
+                _currentState = state;
+                StatusChanged?.Invoke(this, new SteamStatusChangedArgs(state));
+            }
         }
     }
 
