@@ -2,8 +2,8 @@
 // that is not rebuilt here). This file holds the stand-in's state: a folder on this machine named by
 // the STEAM_STANDIN_DIR environment variable (default %LOCALAPPDATA%\SteamStandIn), with
 // subscribed.txt, items/<id>/ folders, optional items/<id>.json metadata, servers.json,
-// favorites.txt and one-value files (language.txt, branch.txt, build-id.txt, client.txt). Every
-// answer of the stand-in is computed from these files.
+// favorites.txt and one-value files (language.txt, branch.txt, build-id.txt, client.txt and the
+// statistics flags). Every answer of the stand-in is computed from these files.
 namespace SteamLayerWrap
 {
     using System;
@@ -361,6 +361,22 @@ namespace SteamLayerWrap
             string path = Path.Combine(RootDirectory, fileName);
             string value = File.Exists(path) ? File.ReadLines(path).Select(t => t.Trim()).FirstOrDefault() : null;
             return string.IsNullOrEmpty(value) ? fallback : value;
+        }
+
+        /// <summary>"true" or "false" on the first line of a file of the state folder; fallback otherwise.</summary>
+        public bool ReadFlag(string fileName, bool fallback)
+        {
+            bool value;
+            return bool.TryParse(ReadValue(fileName, null), out value) ? value : fallback;
+        }
+
+        public void WriteFlag(string fileName, bool value)
+        {
+            lock (_lock)
+            {
+                Directory.CreateDirectory(RootDirectory);
+                File.WriteAllText(Path.Combine(RootDirectory, fileName), value ? "true" : "false");
+            }
         }
 
         /// <summary>client.txt: "stopped" (not running), "offline" (running, not online); else running and online.</summary>

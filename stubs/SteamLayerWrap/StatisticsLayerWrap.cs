@@ -1,7 +1,9 @@
 // Stand-in for the maker's SteamLayerWrap assembly, which wraps the Steam client (a host program
 // that is not rebuilt here). Statistics: events are accepted and kept in memory; processing them
 // (Simulate, ProcessAllEvents, AddEventForceSend) appends them, while events are enabled, to
-// statistics.log in the stand-in's state folder. Nothing is sent anywhere.
+// statistics.log in the stand-in's state folder. Nothing is sent anywhere. The events-enabled flag
+// is kept in statistics-enabled.txt (enabled when absent) and the flag telling that it was reset in
+// statistics-reset.txt (not reset when absent; EnableEvents clears it), both in the state folder.
 namespace SteamLayerWrap
 {
     using System;
@@ -16,7 +18,6 @@ namespace SteamLayerWrap
         private readonly object _lock = new object();
         private readonly List<StatItemEventWrap> _events = new List<StatItemEventWrap>();
         private readonly Queue<StatItemEventWrap> _pending = new Queue<StatItemEventWrap>();
-        private bool _enabled = true;
         private bool _disposed;
 
         /// <param name="firstFlag">Meaning unknown from the launcher (it passes false); ignored.</param>
@@ -56,26 +57,23 @@ namespace SteamLayerWrap
             IsSteamInitialized = isSteamInitialized;
         }
 
+        /// <summary>statistics-enabled.txt, or true.</summary>
         public bool AreEventsEnabled()
         {
-            lock (_lock)
-            {
-                return _enabled;
-            }
+            return _state.ReadFlag("statistics-enabled.txt", true);
         }
 
-        /// <summary>The stand-in never resets the flag: false.</summary>
+        /// <summary>statistics-reset.txt, or false.</summary>
         public bool AreEventsEnabledReset()
         {
-            return false;
+            return _state.ReadFlag("statistics-reset.txt", false);
         }
 
+        /// <summary>Keeps the flag in statistics-enabled.txt and clears statistics-reset.txt.</summary>
         public void EnableEvents(bool enable)
         {
-            lock (_lock)
-            {
-                _enabled = enable;
-            }
+            _state.WriteFlag("statistics-enabled.txt", enable);
+            _state.WriteFlag("statistics-reset.txt", false);
         }
 
         public void AddEvent(StatItemEventWrap item)
@@ -124,14 +122,12 @@ namespace SteamLayerWrap
         private void Process()
         {
             List<StatItemEventWrap> batch;
-            bool enabled;
             lock (_lock)
             {
                 batch = _pending.ToList();
                 _pending.Clear();
-                enabled = _enabled;
             }
-            if (!enabled || batch.Count == 0)
+            if (!AreEventsEnabled() || batch.Count == 0)
             {
                 return;
             }

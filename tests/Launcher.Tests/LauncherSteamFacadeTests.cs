@@ -5,6 +5,7 @@ namespace Launcher.Tests
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
+    using Launcher.Statistics;
     using Launcher.Steam;
     using Launcher.Steam.Messages;
     using SteamLayerWrap;
@@ -176,6 +177,24 @@ namespace Launcher.Tests
             _api.SetOwnedForTest((uint) SteamDlcAppIds.Apex, true);
 
             Assert.True(_facade.IsDlcInstalled((uint) SteamDlcAppIds.Apex));
+        }
+
+        [Fact]
+        public void AnalyticsTurnedOffStaysOffForTheNextStatisticsFacade()
+        {
+            Init();
+            using (var statistics = new StatisticsFacade())
+            {
+                statistics.Init(_facade.IsSteamInitialized);
+                statistics.IsSendingEnabled = false;
+            }
+
+            using (var statistics = new StatisticsFacade())
+            {
+                statistics.Init(_facade.IsSteamInitialized);
+                Assert.True(statistics.IsInitialized);
+                Assert.False(statistics.IsSendingEnabled);
+            }
         }
 
         private sealed class DeletingFileSystem : Utils.IO.IFileSystem
