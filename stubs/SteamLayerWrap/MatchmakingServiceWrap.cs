@@ -1,7 +1,8 @@
 // Stand-in for the maker's SteamLayerWrap assembly, which wraps the Steam client (a host program
 // that is not rebuilt here). The server browser: list requests are answered on the next tick from
 // servers.json in the stand-in's state folder (no file: no servers), with the filters of
-// ServerFilterWrap applied; the favorites list is the servers named in favorites.txt.
+// ServerFilterWrap applied; the favorites list is the servers named in favorites.txt. A request for
+// one server ("gameaddr") that servers.json does not hold fails to respond.
 namespace SteamLayerWrap
 {
     using System;
@@ -22,12 +23,8 @@ namespace SteamLayerWrap
         /// <summary>Raised once per matching server, with its index in the answer.</summary>
         public event EventHandler<ServerRespondedEventArgs> ServerResponded;
 
-        /// <summary>Not raised by the stand-in: every server in servers.json responds.</summary>
-        public event EventHandler<ServerFailedToRespondEventArgs> ServerFailedToRespond
-        {
-            add { }
-            remove { }
-        }
+        /// <summary>Raised with index 0 before RefreshComplete when a "gameaddr" request matches no server.</summary>
+        public event EventHandler<ServerFailedToRespondEventArgs> ServerFailedToRespond;
 
         /// <summary>Raised after the last ServerResponded of a request, with the number of servers.</summary>
         public event EventHandler<RefreshCompletedEventArgs> RefreshComplete;
@@ -100,6 +97,10 @@ namespace SteamLayerWrap
                 {
                     ServerResponded?.Invoke(this, new ServerRespondedEventArgs(i, GameServerItemWrap.From(servers[i])));
                 }
+                if (servers.Count == 0 && filter != null && filter.HasGameAddress)
+                {
+                    ServerFailedToRespond?.Invoke(this, new ServerFailedToRespondEventArgs(0));
+                }
                 RefreshComplete?.Invoke(this, new RefreshCompletedEventArgs(servers.Count));
             });
         }
@@ -117,6 +118,11 @@ namespace SteamLayerWrap
         public void AddFilter(string key, string value)
         {
             _filters.Add(new KeyValuePair<string, string>(key, value));
+        }
+
+        internal bool HasGameAddress
+        {
+            get { return _filters.Any(t => string.Equals(t.Key, "gameaddr", StringComparison.OrdinalIgnoreCase)); }
         }
 
         internal bool Matches(ServerEntry server)
