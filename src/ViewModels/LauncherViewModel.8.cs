@@ -105,7 +105,7 @@ namespace Launcher.ViewModels
 
 		/// <summary>
 		/// Checks free space at the target, moves eligible mods and reports the outcome; the
-		/// settings and helper data are saved in every branch.
+		/// helper data is saved in every branch, the settings where the folder changes.
 		/// </summary>
 		async Task TransferModFolderIfRequestedAsync(SteamExtensionStorageSettings sesSettings)
 		{
@@ -166,6 +166,7 @@ namespace Launcher.ViewModels
 
 						// The new folder is saved even when the transfer failed.
 						sesSettings.ModFolder = newFolder;
+						new SteamExtensionStorageSettingsSource(_knownPathsService).Save(sesSettings);
 						helper.SaveData();
 
 						break;
