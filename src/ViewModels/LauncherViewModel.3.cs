@@ -53,7 +53,7 @@ namespace Launcher.ViewModels {
                             RequestClose.Raise(this, EventArgs.Empty);
                             break;
                         case LauncherShutdownMode.Minimize:
-                            RequestMinimize.Raise(this, EventArgs.Empty);
+                            RequestUnminimize.Raise(this, EventArgs.Empty);
                             break;
                     }
                 });
