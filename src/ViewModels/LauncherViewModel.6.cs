@@ -226,7 +226,7 @@ namespace Launcher.ViewModels
 
         async void OnInviteReceived(object sender, InviteEventArgs inviteEventArgs)
         {
-            await HandleSteamClientIntegrationServerJoinRequest(inviteEventArgs.ConnectAddress, false,
+            await HandleSteamClientIntegrationServerJoinRequest(inviteEventArgs.ConnectAddress, inviteEventArgs.Password, false,
                 ConstructionReason.SteamInvite); 
         }
     }

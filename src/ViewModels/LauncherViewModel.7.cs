@@ -18,7 +18,7 @@ namespace Launcher.ViewModels
 {
     internal partial class LauncherViewModel
     {
-        private async Task HandleSteamClientIntegrationServerJoinRequest(string ip, bool isSteamPort, ConstructionReason constructionReason)
+        private async Task HandleSteamClientIntegrationServerJoinRequest(string ip, string password, bool isSteamPort, ConstructionReason constructionReason)
         {
             // A null ip is treated as empty text, so Split never runs on null.
             string[] dir = (ip ?? "").Split(':');
@@ -82,7 +82,7 @@ namespace Launcher.ViewModels
                             _uiContext.Invoke(() =>
                             {
                                 ServerRowViewModel serverViewModel = ServersViewModel.ServerViewModelFactoryMethod(info);
-                                serverViewModel.Join(constructionReason);
+                                serverViewModel.Join(constructionReason, password);
                             });
                         }
                     }
@@ -217,7 +217,7 @@ namespace Launcher.ViewModels
             {
                 return;
             }
-            await this.HandleSteamClientIntegrationServerJoinRequest(msg.Args.Server, true, ConstructionReason.SteamGameJoin);
+            await this.HandleSteamClientIntegrationServerJoinRequest(msg.Args.Server, msg.Args.Password, true, ConstructionReason.SteamGameJoin);
         }
 
         private async Task OnAffectedDependencies(Launcher.Extensions.DependencyChangeByUnloadEventArgs args)

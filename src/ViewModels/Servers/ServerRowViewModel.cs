@@ -127,9 +127,9 @@ namespace Launcher.ViewModels.Servers
         }
 
         /// <summary>
-        ///     Raised when a user attempts to join a server.
+        ///     Raised when a user attempts to join a server; the argument is the password already known, or null.
         /// </summary>
-        public event EventHandler RequestJoin;
+        public event EventHandler<string> RequestJoin;
 
         public event Func<ServerRowViewModel, bool> RequestToggleFavorite;
 
@@ -699,11 +699,11 @@ namespace Launcher.ViewModels.Servers
 
             // The handler is looked up from the context on each join, and nothing happens if it is
             // null.
-            result.RequestJoin += (s, a) =>
+            result.RequestJoin += (s, password) =>
             {
                 if (serverRowViewModelCreationContext.JoinRequestHandler != null)
                 {
-                    serverRowViewModelCreationContext.JoinRequestHandler((ServerRowViewModel) s);
+                    serverRowViewModelCreationContext.JoinRequestHandler((ServerRowViewModel) s, password);
                 }
             };
 
@@ -747,7 +747,7 @@ namespace Launcher.ViewModels.Servers
                 IServerStatusDecider ssd,
                 IGameExecutor gameExecutor,
                 IGameLauncher gameLauncher,
-                Action<ServerRowViewModel> joinRequestHandler,
+                Action<ServerRowViewModel, string> joinRequestHandler,
                 IServerBrowserService serverBrowserService,
                 Func<ServerRowViewModel, bool> favoriteToggleRequestHandler,
                 Version currentGameVersion,
@@ -777,7 +777,7 @@ namespace Launcher.ViewModels.Servers
 
             public IGameLauncher GameLauncher { get; private set; }
 
-            public Action<ServerRowViewModel> JoinRequestHandler { get; private set; }
+            public Action<ServerRowViewModel, string> JoinRequestHandler { get; private set; }
 
             public IServerBrowserService ServerBrowserService { get; private set; }
 
@@ -821,14 +821,14 @@ namespace Launcher.ViewModels.Servers
             UnknownModCount = decision.UnknownCount;
         }
 
-        public void Join(ConstructionReason constructionReason)
+        public void Join(ConstructionReason constructionReason, string password = null)
         {
-            RequestJoin.Raise(this);
+            RequestJoin.Raise(this, password);
         }
 
         private void ExecuteJoinCommand()
         {
-            RequestJoin.Raise(this);
+            RequestJoin.Raise(this, null);
         }
 
         /// <summary>

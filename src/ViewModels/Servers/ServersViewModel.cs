@@ -275,9 +275,9 @@ namespace Launcher.ViewModels.Servers
 		/// <summary>
 		/// The checks run in order: mods dialog, file patching, anti-cheat, running game, password.
 		/// Each one can abort the join. A declined prompt returns without starting the game, but
-		/// settings changed by earlier prompts stay changed.
+		/// settings changed by earlier prompts stay changed. A known password skips its prompt.
 		/// </summary>
-		private async void JoinRequestHandlerAsync(ServerRowViewModel serverRowViewModel)
+		private async void JoinRequestHandlerAsync(ServerRowViewModel serverRowViewModel, string password)
 		{
 			if (serverRowViewModel != null && _launcherViewModel != null && _launcherViewModel.Parameters != null)
 			{
@@ -363,9 +363,9 @@ namespace Launcher.ViewModels.Servers
 						return;
 					}
 				}
-				var passwordOrNull = (string)null;
+				var passwordOrNull = password;
 
-				if (serverRowViewModel.IsPasswordRequired)
+				if (serverRowViewModel.IsPasswordRequired && string.IsNullOrEmpty(passwordOrNull))
 				{
 					var viewModel = new ServerPasswordViewModel(serverRowViewModel);
 					var window = new ServerPasswordWindow(viewModel)
