@@ -288,7 +288,7 @@ namespace Launcher.ViewModels
             // The preset is activated before the context is built, so the launch uses the mods the
             // preset selects.
             if (tuple.PresetViewModel != null)
-                PresetsViewModel.ActivatePresetCommand.Execute(tuple.PresetViewModel);
+                await ((PresetsViewModel) PresetsViewModel).ActivatePresetAsync(tuple.PresetViewModel);
             var context = new GameParameterProcessorContext
                           {
                               ParameterProvider = ParametersProvider,

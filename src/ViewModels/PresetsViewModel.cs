@@ -350,7 +350,7 @@ namespace Launcher.ViewModels
             }
         }
 
-        private async Task ActivatePresetAsync(PresetViewModel preset)
+        internal async Task ActivatePresetAsync(PresetViewModel preset)
         {
             // Add-ons are switched before ActivePreset changes. If SetExactly throws, the previous
             // preset stays active.
