@@ -331,7 +331,6 @@ namespace Launcher.ViewModels
         private void InitializeOptions(SteamExtensionStorageSettings sesSettings)
         {
             OptionsViewModel = new OptionsViewModel(LocalExtensionStorage, _ses, _knownPathsService, _gameLocator, sesSettings, _statisticsFacade);
-            LoadAvailableLocalization();
         }
 
         public bool FirstTimeInitInProgress

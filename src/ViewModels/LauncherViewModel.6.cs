@@ -118,6 +118,7 @@ namespace Launcher.ViewModels
                 initTasks.Add(InitializeAsync("Game executor and monitor", Task.Run(InitializeExecutorAndMonitor)));
 
                 Initialize("Game profiles", InitializeUserGameProfiles);
+                Initialize("Languages", LoadAvailableLocalization);
                 SteamExtensionStorageSettings sesSettings = null;
                 try
                 {
