@@ -1112,9 +1112,10 @@ namespace Launcher.Extensions
 
         private void SteamFacadeOnSteamInitialized(object sender, SteamInitializedEventArgs e)
         {
-            // The watchdog starts one second after Steam is up. The refresh timer then polls the
+            // The watchdog starts one second after Steam is up, timed on the application's dispatcher
+            // since this handler runs on a pool thread. The refresh timer then polls the
             // subscription list every 10 s, repeating.
-            _delayedTimer = new global::System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+            _delayedTimer = new global::System.Windows.Threading.DispatcherTimer(global::System.Windows.Threading.DispatcherPriority.Normal, Application.Current.Dispatcher) { Interval = TimeSpan.FromSeconds(1) };
             _delayedTimer.Tick += delegate
             {
                 _watchDog.Start();
