@@ -841,6 +841,12 @@ namespace Launcher.ViewModels.Servers
                 }
             }
 
+            // Each row starts on its first action, the default; saved choices below replace it.
+            foreach (var item in listOfMods1.Concat(addtionalMods).Concat(unsupportedMods))
+            {
+                item.CurrentAction = item.AvailableActions.FirstOrDefault();
+            }
+
             foreach (var pair in oldActions)
             {
                 var relMods = listOfMods1.FirstOrDefault(t => t.DisplayName == pair.Key);
