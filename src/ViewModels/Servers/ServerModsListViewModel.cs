@@ -153,7 +153,11 @@ namespace Launcher.ViewModels.Servers
 
         public ObservableCollection<ServerDlcItem> Dlcs { get; private set; }
 
-        public ListCollectionView MissingDlcs { get; private set; }
+        public ListCollectionView MissingDlcs
+        {
+            get => _missingDlcs;
+            private set => SetValue(ref _missingDlcs, value, nameof(MissingDlcs));
+        }
 
         public WaitScreen CurrentWaitScreen
         {
@@ -260,6 +264,7 @@ namespace Launcher.ViewModels.Servers
         private string _hostName;
         private WaitScreen _currentWaitScreen;
         private bool _dlcRequired;
+        private ListCollectionView _missingDlcs;
         private bool _isExpansionTerrainRequired;
         private bool _isRequiredExpansionTerrainMissing;
         private ServerJoinButtonMode _serverJoinButtonMode;
