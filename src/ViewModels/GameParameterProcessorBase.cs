@@ -106,7 +106,7 @@ namespace Launcher.ViewModels
 
         private static void RemoveModParamters(CommandLineContainer clc)
         {
-            clc.Reduce("mod");
+            clc.Parameters.RemoveWhere(t => t.MatchName("mod"));
         }
 
         private static void RemoveConnectParameter(CommandLineContainer clc)
