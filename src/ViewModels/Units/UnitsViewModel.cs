@@ -97,9 +97,12 @@ namespace Launcher.ViewModels.Units
         public void Shutdown()
         {
             // Saves the choice; an empty id with IsUnitPreselected true means the player chose no
-            // unit.
-            _settings.ApplicationSettings.PreselectedUnitValue = SelectedUnitId;
-            _settings.ApplicationSettings.PreselectedUnit = IsUnitPreselected;
+            // unit. Before any list has loaded the saved choice stays as it is.
+            if (Units.Any())
+            {
+                _settings.ApplicationSettings.PreselectedUnitValue = SelectedUnitId;
+                _settings.ApplicationSettings.PreselectedUnit = IsUnitPreselected;
+            }
         }
 
         public void InitializationFailed()
@@ -329,9 +332,13 @@ namespace Launcher.ViewModels.Units
                 if (_unitsService.IsInitialized)
                 {
                     // The current choice is saved before Refresh replaces Units, then read back
-                    // and applied to the new list, so the selection survives a refresh.
-                    _settings.ApplicationSettings.PreselectedUnitValue = SelectedUnitId;
-                    _settings.ApplicationSettings.PreselectedUnit = IsUnitPreselected;
+                    // and applied to the new list, so the selection survives a refresh. Before any
+                    // list has loaded, the saved choice is the one read back.
+                    if (Units.Any())
+                    {
+                        _settings.ApplicationSettings.PreselectedUnitValue = SelectedUnitId;
+                        _settings.ApplicationSettings.PreselectedUnit = IsUnitPreselected;
+                    }
 
                     SetStatus(UnitsViewStatus.InProgress);
 
