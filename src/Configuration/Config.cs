@@ -179,38 +179,6 @@ namespace Launcher.Configuration
             return dictionary;
         }
 
-        /// <summary>
-        /// Writes the current values, those read from .\Launcher\Config.json and those set since,
-        /// back to that file. As with loading, a file that can't be written is left as it is.
-        /// </summary>
-        public static void SaveAll()
-        {
-            try
-            {
-                SaveSettings(@".\Launcher\Config.json", "appSettings", _keys);
-            }
-            catch
-            {
-            }
-        }
-
-        private static void SaveSettings(string path, string innerObjectName, IDictionary<string, string> settings)
-        {
-            var appSettings = new XElement(innerObjectName, new XAttribute("type", "object"));
-            foreach (var setting in settings)
-            {
-                appSettings.Add(new XElement(setting.Key, new XAttribute("type", "string"), setting.Value));
-            }
-
-            var root = new XElement("root", new XAttribute("type", "object"), appSettings);
-
-            using (var stream = File.Create(path))
-            using (var writer = JsonReaderWriterFactory.CreateJsonWriter(stream, Encoding.UTF8, true, true, "  "))
-            {
-                root.WriteTo(writer);
-            }
-        }
-
         public static string GetValue(string key)
         {
             key = GetName(key);

@@ -37,12 +37,6 @@ namespace Launcher.Tests
             FreshAppDomain.Result = Config.LauncherNewsUrl + "|" + Config.GetValue("HwaBlockingDirectories");
         }
 
-        private static void SetAndSaveNewsUrl()
-        {
-            Config.SetValue("LauncherNewsUrl", (string)FreshAppDomain.Argument);
-            Config.SaveAll();
-        }
-
         [Fact]
         public void ConfigJsonOverridesABuiltInValueAndMissingKeysFallBack()
         {
@@ -55,14 +49,6 @@ namespace Launcher.Tests
         public void WithoutConfigJsonEveryValueFallsBack()
         {
             Assert.Equal("http://dev.game.example/loadDev?count=10&page={0}&absolute=1|SweetFX", FreshAppDomain.Run(ReadValues));
-        }
-
-        [Fact]
-        public void SavedValuesAreReadAtTheNextStart()
-        {
-            FreshAppDomain.Run(SetAndSaveNewsUrl, "http://127.0.0.1:2/news?page={0}");
-
-            Assert.Equal("http://127.0.0.1:2/news?page={0}|SweetFX", FreshAppDomain.Run(ReadValues));
         }
     }
 }
