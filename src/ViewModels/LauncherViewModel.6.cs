@@ -118,6 +118,7 @@ namespace Launcher.ViewModels
                 initTasks.Add(InitializeAsync("Game executor and monitor", Task.Run(InitializeExecutorAndMonitor)));
 
                 Initialize("Game profiles", InitializeUserGameProfiles);
+                Initialize("Languages", LoadAvailableLocalization);
                 SteamExtensionStorageSettings sesSettings = null;
                 try
                 {
@@ -226,7 +227,7 @@ namespace Launcher.ViewModels
 
         async void OnInviteReceived(object sender, InviteEventArgs inviteEventArgs)
         {
-            await HandleSteamClientIntegrationServerJoinRequest(inviteEventArgs.ConnectAddress, false,
+            await HandleSteamClientIntegrationServerJoinRequest(inviteEventArgs.ConnectAddress, inviteEventArgs.Password, false,
                 ConstructionReason.SteamInvite); 
         }
     }
