@@ -24,6 +24,11 @@ namespace Launcher.Controls
 
         public event EventHandler<SpecialMoveEventArgs> SpecialMove;
 
+        /// <summary>
+        /// Whether items dragged from another ReorderListBox may be dropped here as well.
+        /// </summary>
+        public bool AcceptsOtherListsItems { get; set; }
+
         public ReorderListBox()
         {
             AllowDrop = true;
@@ -115,8 +120,8 @@ namespace Launcher.Controls
 
         private bool IsOwnItem(DragEventArgs e)
         {
-            var item = e.Data.GetData(DragFormat) as ListBoxItem;
-            return item != null && ItemsControlFromItemContainer(item) == this;
+            var owner = ItemsControlFromItemContainer(e.Data.GetData(DragFormat) as ListBoxItem);
+            return owner == this || (AcceptsOtherListsItems && owner is ReorderListBox);
         }
 
         private ListBoxItem ContainerAt(DependencyObject element)

@@ -97,7 +97,8 @@ namespace CustomControls
             var listBox = (ReorderListBox)e.OriginalSource;
             var vm = (ILauncherViewModel)DataContext;
 
-            ExtensionViewModel source = (ExtensionViewModel)listBox.ItemContainerGenerator.ItemFromContainer(e.ItemContainer);
+            // The dragged item may come from the other list, so it is looked up in its own list.
+            ExtensionViewModel source = (ExtensionViewModel)ItemsControl.ItemsControlFromItemContainer(e.ItemContainer).ItemContainerGenerator.ItemFromContainer(e.ItemContainer);
 
             try
             {
