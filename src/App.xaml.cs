@@ -101,17 +101,24 @@ namespace Launcher
         // the catch.
         var configFilename = ((ConfigurationException)(ex.InnerException)).Filename;
         WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.ConfigurationCorruptedEarly);
+        var deleted = false;
         try
         {
           // Only a per-user settings file is deleted, so a broken application-level config is left
-          // alone and the restart will hit the same error again.
+          // alone and the error is rethrown instead of restarting.
           if (configFilename != null && configFilename.EndsWith("user.config"))
+          {
             File.Delete(configFilename);
+            deleted = true;
+          }
         }
         catch (Exception ex1)
         {
           Logger.Fatal(ex1);
         }
+
+        if (!deleted)
+          throw;
 
         // Single-instance mode is turned off before restarting, so the new process is not taken
         // for a second instance and sent to this one.
@@ -165,9 +172,10 @@ namespace Launcher
         }
         catch (Exception ex)
         {
-          // On any failure here the exception is only logged, Shutdown is skipped and no window is
-          // opened.
+          // On any failure here the exception is logged, no window is opened and the app shuts
+          // down.
           Logger.Error(ex);
+          Shutdown();
         }
       }
       else
