@@ -15,7 +15,7 @@ namespace Launcher.Components
             var bitNumber = parameter == null || parameter == DependencyProperty.UnsetValue
                 ? 0
                 : int.Parse((string) parameter);
-            var intValue = int.Parse((string) value);
+            var intValue = System.Convert.ToInt32(value, CultureInfo.InvariantCulture);
             _value = intValue;
             return ((intValue >> bitNumber) & 1) == 1;
         }
