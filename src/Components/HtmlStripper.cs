@@ -59,9 +59,9 @@ namespace Launcher.Components {
                  // List item tags are often used without closing tags so they should get a new line also (extra new lines don't matter).
                 stripped = Regex.Replace(stripped, @"<( )*li( )*>", "\r-- ", RegexOptions.IgnoreCase);
 
-                // Thumb blocks are removed with their contents; the greedy match runs from the
-                // first opening to the last closing thumb.
-                stripped = Regex.Replace(stripped, @"(( )*\[( )*thumb[^\]]*\]).*(\[/thumb\])", "", RegexOptions.IgnoreCase);
+                // Thumb blocks are removed with their contents; each opening thumb matches up to
+                // the nearest closing thumb.
+                stripped = Regex.Replace(stripped, @"(( )*\[( )*thumb[^\]]*\]).*?(\[/thumb\])", "", RegexOptions.IgnoreCase);
                 // Any remaining bracketed forum tag is dropped, keeping the text between tags.
                 stripped = Regex.Replace(stripped, @"\[[^\]]*\]", "", RegexOptions.IgnoreCase);
 #endregion
@@ -115,9 +115,9 @@ namespace Launcher.Components {
             // closing tags.
             stripped = Regex.Replace(stripped, @"<( )*" + tag + "([^>])*>", "<" + tag + ">", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             stripped = Regex.Replace(stripped, @"(<( )*(/)( )*" + tag + "( )*>)", "</" + tag + ">", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-            // Greedy match: everything from the first opening tag to the last closing tag is
-            // removed, including text between separate blocks.
-            stripped = Regex.Replace(stripped, @"(<" + tag + @">).*(</" + tag + ">)", "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            // Lazy match: each opening tag is removed up to its nearest closing tag, so text
+            // between separate blocks is kept.
+            stripped = Regex.Replace(stripped, @"(<" + tag + @">).*?(</" + tag + ">)", "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             return stripped;
         }
     }
