@@ -51,6 +51,8 @@ namespace Launcher.Controls
 		{
 			// The cast assumes the new DataContext is always a LauncherViewModel; any other type
 			// throws here.
+			if (e.NewValue == null)
+				return;
 			_universalProgressBarViewModel = ((LauncherViewModel)e.NewValue).UniversalProgressBarViewModel;
 			((LauncherViewModel)DataContext).ViewModelReady += OnViewModelReady;
 			AttachToViewModel();
