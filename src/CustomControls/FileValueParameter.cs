@@ -113,8 +113,12 @@ namespace CustomControls
                 }
             }
 
-            // Relative values are resolved against BasePath; a null BasePath would throw here and
-            // is caught by the click handler.
+            // Relative values are resolved against BasePath; without a BasePath there is nothing
+            // to resolve against, so null is returned.
+            if (BasePath == null)
+            {
+                return null;
+            }
             string fullPath = Path.Combine(BasePath, lastVal);
             var rooted = new FileInfo(fullPath);
             if (rooted.Exists && rooted.Directory != null && rooted.Directory.Exists)
