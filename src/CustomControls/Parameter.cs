@@ -139,7 +139,7 @@ namespace CustomControls
             }
             else if (forceParameterQuotes == ForceParameterQuotes.Auto)
             {
-                forceParameterQuotes = finalParam.Contains(' ') ? ForceParameterQuotes.OnLeft : ForceParameterQuotes.None;
+                forceParameterQuotes = finalParam != null && finalParam.Contains(' ') ? ForceParameterQuotes.OnLeft : ForceParameterQuotes.None;
             }
 
             if (forceParameterQuotes == ForceParameterQuotes.None)
