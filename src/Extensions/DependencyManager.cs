@@ -342,6 +342,13 @@ namespace Launcher.Extensions
             while (baseExtensionList.Any())
             {
                 // This is mayby a bit overkill but i wanted to to make sure that nothing is missed
+                if (i >= baseExtensionList.Count)
+                {
+                    resultList.AddRange(baseExtensionList);
+
+                    return resultList;
+                }
+
                 List<IAddonIdentifier> reachable = orderning.GetReachable(baseExtensionList[i]).ToList();
                 // With nothing reachable from this entry, the rest is appended in its current
                 // order and the method returns at once.
