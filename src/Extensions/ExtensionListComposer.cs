@@ -43,6 +43,8 @@ namespace Launcher.Extensions
 
         private ExtensionsCollection _extensions = new ExtensionsCollection();
 
+        private readonly object _extensionsLock = new object();
+
         public ExtensionListComposer(IExtensionStorageRegistry extensionStorageRegistry)
         {
             _extensionStorageRegistry = extensionStorageRegistry;
@@ -114,7 +116,7 @@ namespace Launcher.Extensions
 
             // The lock covers reading the current list and swapping in the new one, so Remove
             // cannot change the list partway through a merge.
-            lock (_extensions)
+            lock (_extensionsLock)
             {
                 result = CombineExtensionsFromStorages();
 
@@ -243,7 +245,7 @@ namespace Launcher.Extensions
         /// </summary>
         public void Remove(ExtensionInfo extension)
         {
-            lock (_extensions)
+            lock (_extensionsLock)
             {
                 if (_extensions.Contains(extension))
                 {
