@@ -179,15 +179,15 @@ namespace Launcher.Extensions.Graphs
             var removedNodes = new List<TNode>();
             var parallelNodes = new List<HashSet<TNode>>();
 
-            while (removedNodes.Count < _dependencyMatrix.Count)
+            while (removedNodes.Count < _nodes.Count)
             {
                 // o(n)
                 var leaves = FindLeaves(removedNodes);
                 // No node is free while some remain, so every remaining node is in or behind a
                 // cycle.
-                if (leaves.Count == 0 && removedNodes.Count < _dependencyMatrix.Count)
+                if (leaves.Count == 0 && removedNodes.Count < _nodes.Count)
                 {
-                    var remainingNodes = _dependencyMatrix.Keys.Except(removedNodes).ToList();
+                    var remainingNodes = _nodes.Except(removedNodes).ToList();
                     var cycles = FindCycles(remainingNodes);
 
                     throw new CyclicDependencyException(string.Format("cyclic dependecy in ({0}) with remaining ({1})", string.Join("; ", cycles), string.Join("; ", remainingNodes)));
@@ -199,15 +199,15 @@ namespace Launcher.Extensions.Graphs
             }
 
             /*
-             * if the dependency list contains nodes which are not in the original list ther is still the chance that the removed
-             * nodes count is the same if the counts don't match than we have nodes that require deps
+             * if the dependency list contains nodes which are not in the original list then the dependency
+             * matrix has more keys than the graph has nodes, so some nodes require deps
              * which are not in the original list. for example a -> b (b is not in the original graph)
-             * b is considered a leave and decrements the dependency count for a
+             * b gets a matrix entry but is never added as a node
              */
-            if (removedNodes.Count > _nodes.Count)
+            if (_dependencyMatrix.Count > _nodes.Count)
             {
                 // o(2n)
-                var foreignNodes = FindMissingNodes(removedNodes);
+                var foreignNodes = FindMissingNodes(_dependencyMatrix.Keys);
                 throw new MissingNodesException("missing nodes " + string.Join("; ", foreignNodes));
             }
 
@@ -369,6 +369,7 @@ namespace Launcher.Extensions.Graphs
                         // A merged set is nulled rather than removed, so the indexes stay valid
                         // while the loops run.
                         results[j] = null;
+                        j = i;
                     }
                 }
             }
