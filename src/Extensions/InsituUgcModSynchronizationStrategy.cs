@@ -84,8 +84,9 @@ namespace Launcher.Extensions
             }
 
             var destinationJuncPath = SteamExtensionStorage.InnerSyncHelper.GetModJunctionPath(extension, _gameRootFolder);
+            var isCacheNtfs = FileSystemUtils.IsNtfs(installDirectoryBySteam);
             var isTargetNtfs = FileSystemUtils.IsNtfs(_gameRootFolder);
-            if (isTargetNtfs)
+            if (isCacheNtfs && isTargetNtfs != false)
             {
                 if (!Junctions.Exists(destinationJuncPath))
                 {
@@ -268,6 +269,7 @@ namespace Launcher.Extensions
                     catch (Exception ex)
                     {
                         Logger.Warn(ex);
+                        return;
                     }
                 }
 
