@@ -186,14 +186,19 @@ namespace Launcher.Extensions
         }
 
         /// <summary>
-        /// Rebuilds the cache through GetLoadedExtensions before returning it, so the indexes match
+        /// Builds the indexes from the list returned by GetLoadedExtensions, so the indexes match
         /// the current list.
         /// </summary>
         public IDictionary<IAddonIdentifier, int> GetLoadedExtensionsIndexes()
         {
-            GetLoadedExtensions();
+            IReadOnlyList<IAddonIdentifier> list = GetLoadedExtensions();
+            var indexes = new Dictionary<IAddonIdentifier, int>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                indexes[list[i]] = i;
+            }
 
-            return _cacheLoadedListIndexes;
+            return indexes;
         }
 
         /// <summary>
@@ -234,9 +239,11 @@ namespace Launcher.Extensions
 
         public void Unload(IEnumerable<ExtensionInfo> extensions)
         {
-            // Only the first extension in the sequence is queued for unload; the others are not
-            // unloaded.
-            _queuedLoadCommands.Add(new UnloadExtensionCommand(extensions.FirstOrDefault()));
+            // Each extension in the sequence is queued for unload.
+            foreach (var extension in extensions)
+            {
+                _queuedLoadCommands.Add(new UnloadExtensionCommand(extension));
+            }
         }
 
         public Task Set(IEnumerable<IAddonIdentifier> loadedAddonPublishedIds)
@@ -364,6 +371,7 @@ namespace Launcher.Extensions
                 LoadedExtensionCommand[] queuedLoadCommands = await _queuedLoadCommands.TakeAllAvailableWaitable().ConfigureAwait(false);
 
                 var ordered = queuedLoadCommands.ToList();
+                var completionSourcesCompleted = new List<LoadedExtensionCommand>();
 
                 // Only the newest override command and the commands queued after it run;
                 // everything queued before it in this batch is dropped, because the override
@@ -375,16 +383,32 @@ namespace Launcher.Extensions
                     // Removes every command before the override's position, so with commands
                     // [Load, Set, Unload] where Set is the override, the index is 1 and only [Set,
                     // Unload] remain.
+                    // Dropped commands still finish with the batch, so their callers are not left
+                    // waiting.
+                    completionSourcesCompleted.AddRange(ordered.Take(index));
                     ordered.RemoveRange(0, index);
                 }
 
-                var completionSourcesCompleted = new List<LoadedExtensionCommand>();
                 bool changed = false;
                 foreach (LoadedExtensionCommand command in ordered)
                 {
-                    Raise(command);
-                    completionSourcesCompleted.Add(command);
                     changed = true;
+                    try
+                    {
+                        Raise(command);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error("Failed to apply a load order command.", ex);
+                        if (command.TaskCompletionSource != null)
+                        {
+                            command.TaskCompletionSource.TrySetException(ex);
+                        }
+
+                        continue;
+                    }
+
+                    completionSourcesCompleted.Add(command);
                 }
 
                 if (changed)
