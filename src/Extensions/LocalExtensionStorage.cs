@@ -103,7 +103,7 @@ namespace Launcher.Extensions
             watcher.Renamed += HandleWatchedFilesChanged;
             _watchers.Add(watcher);
             // The new root is queued so that its first scan happens in the update that follows.
-            _directoryRescanRequests.Add(path);
+            lock (_directoryRescanRequests) _directoryRescanRequests.Add(path);
             RequestExtensionListUpdate();
         }
 
@@ -131,8 +131,12 @@ namespace Launcher.Extensions
             {
                 // The rescan queue is copied and cleared first, so paths queued by watcher events
                 // during the scan are kept for the next update.
-                var toRescan = _directoryRescanRequests.ToList();
-                _directoryRescanRequests.Clear();
+                List<string> toRescan;
+                lock (_directoryRescanRequests)
+                {
+                    toRescan = _directoryRescanRequests.ToList();
+                    _directoryRescanRequests.Clear();
+                }
                 foreach (string directory in toRescan)
                 {
                     DefaultModDiscoveryStrategy modDiscoveryStrategy = new DefaultModDiscoveryStrategy(new DirectoryInfo(directory), new DirectoryInfo(_arma3FolderPath));
@@ -425,7 +429,7 @@ namespace Launcher.Extensions
             {
                 Logger.Warn(exception);
             }
-            _directoryRescanRequests.Add(watcher.Path);
+            lock (_directoryRescanRequests) _directoryRescanRequests.Add(watcher.Path);
             _watcherUpdateTimer.Start();
         }
 
@@ -446,8 +450,8 @@ namespace Launcher.Extensions
         }
 
         /// <summary>
-        /// With empty settings nothing is restored and IsPreloaded stays false, so later update
-        /// requests do nothing. If an exception occurs, it is logged and IsPreloaded also stays
+        /// With empty settings nothing is restored, but IsPreloaded is still set, so later update
+        /// requests run. If an exception occurs, it is logged and IsPreloaded stays
         /// false.
         /// </summary>
         async Task IAsyncPreloadable.PreloadData([CanBeNull] string settings)
@@ -467,7 +471,7 @@ namespace Launcher.Extensions
                                                      .Where(p => !string.IsNullOrWhiteSpace(p)))
                     {
                         AddWatcher(path);
-                        _directoryRescanRequests.Add(path);
+                        lock (_directoryRescanRequests) _directoryRescanRequests.Add(path);
                     }
                     await Task.Run(() =>
                     {
@@ -494,10 +498,10 @@ namespace Launcher.Extensions
                     });
                     // Watchers start raising events again only after the first full update.
                     _watchers.Apply(w => w.EnableRaisingEvents = true);
-                    // This is set last, so update requests made during preload are ignored until
-                    // the restored list is ready.
-                    IsPreloaded = true;
                 }
+                // This is set last, so update requests made during preload are ignored until
+                // the restored list is ready.
+                IsPreloaded = true;
             }
             catch (Exception e)
             {
