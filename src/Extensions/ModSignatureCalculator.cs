@@ -118,7 +118,7 @@ namespace Launcher.Extensions
                     }
                 }
             }
-            return true;
+            return success;
         }
 
 
