@@ -205,16 +205,24 @@ namespace Launcher.Extensions.Models
 
         public void AddToken(CommandToken t)
         {
-            BusyLogger.DebugFormat("{0}, tokens:{1}", Identifier, string.Join(";", CommandTokens.Select(xx => xx.Id)));
-            IsBusy = true;
+            lock (_busyLock)
+            {
+                CommandTokens.Add(t);
+                BusyLogger.DebugFormat("{0}, tokens:{1}", Identifier, string.Join(";", CommandTokens.Select(xx => xx.Id)));
+                IsBusy = true;
+            }
         }
 
         private static readonly ILog BusyLogger = LogManager.GetLogger("Busy");
 
         public void RemoveToken(CommandToken t)
         {
-            BusyLogger.DebugFormat("{0}, tokens:{1}", Identifier, string.Join(";", CommandTokens.Select(xx => xx.Id)));
-            IsBusy = false;
+            lock (_busyLock)
+            {
+                CommandTokens.Remove(t);
+                BusyLogger.DebugFormat("{0}, tokens:{1}", Identifier, string.Join(";", CommandTokens.Select(xx => xx.Id)));
+                IsBusy = CommandTokens.Count > 0;
+            }
         }
 
         public void AddLabel(ExtensionLabel label)
