@@ -88,9 +88,9 @@ namespace Launcher.Extensions.Models
             var lazyImage = new System.Lazy<System.Windows.Media.ImageSource>(() => imageSource, System.Threading.LazyThreadSafetyMode.ExecutionAndPublication);
             extension.PreviewImage = null;
             extension.PreviewImage = lazyImage;
-            // The log call casts to a bitmap image, so an image source of another type throws
-            // here.
-            Logger.DebugFormat("Extension {0} preview image set to: '{1}'.", extension.DisplayName, ((System.Windows.Media.Imaging.BitmapImage)lazyImage.Value).UriSource);
+            // The log call shows the source URI of a bitmap image, or the image source itself
+            // for another type.
+            Logger.DebugFormat("Extension {0} preview image set to: '{1}'.", extension.DisplayName, lazyImage.Value is System.Windows.Media.Imaging.BitmapImage ? (object)((System.Windows.Media.Imaging.BitmapImage)lazyImage.Value).UriSource : lazyImage.Value);
         }
 
         public static bool IsCorrupted(this ExtensionInfo extension)
