@@ -8,7 +8,6 @@ namespace Launcher.Extensions.Models
     public class LocalAddonIdentifier : IAddonIdentifier
     {
         private string _path;
-        private readonly int _hashCode;
 
         [DataMember]
         public string Path
@@ -28,9 +27,6 @@ namespace Launcher.Extensions.Models
         {
             var normalized = FileSystemUtils.NormalizeDirectoryPath((path??"").ToUpperInvariant());
             Path = normalized;
-            // Cached once because Path is only set here; a deserialised instance does not run this
-            // constructor, so it keeps a hash of 0.
-            _hashCode = normalized.GetHashCode();
         }
         protected bool Equals(LocalAddonIdentifier other)
         {
@@ -50,7 +46,7 @@ namespace Launcher.Extensions.Models
 
         public override int GetHashCode()
         {
-            return _hashCode;
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(Path ?? "");
         }
 
         public bool Equals(IAddonIdentifier other)
