@@ -38,6 +38,7 @@ namespace Launcher.Extensions {
         }
 
         public void Start() {
+            UpdateLastTime();
             _timer.Start();
         }
 
@@ -46,8 +47,8 @@ namespace Launcher.Extensions {
         }
 
         private void TimerOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs) {
-            // Until the first progress event _lastUpdateTime is DateTime.MinValue, so the delta is
-            // huge and only the queue checks hold the event back.
+            // Start resets _lastUpdateTime, so the delta counts from Start or from the latest
+            // progress or completion event, whichever is later.
             TimeSpan delta = DateTime.UtcNow - _lastUpdateTime;
             if(delta <= _treshold) {
                 return;
