@@ -68,7 +68,7 @@ namespace Launcher.Extensions
                         // used where the store put it.
                         sSI.PublishTimestamp = 0;
                         sSI.InSitu = false;
-                        extension.SetFileSystemObject(Steam.SteamDownloadManagerExtensions.CombineDirSteamAddonDownloadPath(extension.DisplayName, this._modFolder));
+                        extension.SetFileSystemObject(destinationPath);
                         extension.FileSystemSpaceRequired = FileSystemUtils.GetFileSystemObjectSize(extension.FileSystemObject) ?? 0;
                         return true;
                     }
