@@ -45,6 +45,7 @@ namespace Launcher.Extensions.ViewModels
         private readonly IDependencyManager _dependencyManager;
         private readonly IParametersViewModel _parametersViewModel;
         private readonly AsyncLock _key = new AsyncLock();
+        private readonly AsyncLock _refreshKey = new AsyncLock();
         private ModListStatus _availableListStatus;
         private string _filterText;
 
@@ -518,11 +519,13 @@ namespace Launcher.Extensions.ViewModels
 
         /// <summary>
         /// Rebuilds the Loaded and Available lists from the current view models, the loaded set and
-        /// the filter. It is async void, so exceptions escape to the dispatcher, and the awaits
-        /// inside let another refresh interleave with this one.
+        /// the filter. It is async void, so exceptions escape to the dispatcher; another refresh
+        /// waits on a lock until this one has finished.
         /// </summary>
         private async void RefreshExtensionsViewCore()
         {
+            using (await _refreshKey.LockAsync())
+            {
             Logger.Info(@"RefreshExtensionsView");
             // Avoid InvalidOperationException: Collection was modified [by list enumeration (foreach).]
             // random crash - not thread safe
@@ -549,6 +552,8 @@ namespace Launcher.Extensions.ViewModels
             // to report again.
             Loaded.SuppressNotifications();
             Available.SuppressNotifications();
+            try
+            {
 
             // Follows load order, not display name. Loaded identifiers with no matching view model
             // map to null and are dropped in the next step.
@@ -643,8 +648,13 @@ namespace Launcher.Extensions.ViewModels
                     Logger.Warn(ex);
                 }
             }
-            Loaded.ResumeNotifications();
-            Available.ResumeNotifications();
+            }
+            finally
+            {
+                Loaded.ResumeNotifications();
+                Available.ResumeNotifications();
+            }
+            }
         }
 
         /// <summary>
