@@ -26,7 +26,7 @@ namespace Launcher
             len = _ioStream.ReadByte() * 256;
             len += _ioStream.ReadByte();
             var inBuffer = new byte[len];
-            _ioStream.Read(inBuffer, 0, len);
+            ReadWhole(inBuffer);
 
             var serialize = new BinaryFormatter { Binder = new MsgSerializationBinder() };
 
@@ -39,11 +39,27 @@ namespace Launcher
             len = _ioStream.ReadByte() * 256;
             len += _ioStream.ReadByte();
             var inBuffer = new byte[len];
-            _ioStream.Read(inBuffer, 0, len);
+            ReadWhole(inBuffer);
 
             var serialize = new BinaryFormatter { Binder = new MsgSerializationBinder() };
 
             return (Msg)serialize.Deserialize(new MemoryStream(inBuffer));
+        }
+
+        // A pipe may hand a message over in several chunks, so reads go on until the buffer is full
+        private void ReadWhole(byte[] buffer)
+        {
+            int read = 0;
+            while (read < buffer.Length)
+            {
+                int n = _ioStream.Read(buffer, read, buffer.Length - read);
+                if (n <= 0)
+                {
+                    break;
+                }
+
+                read += n;
+            }
         }
 
         public void SendMsg(Msg msg)
