@@ -36,6 +36,7 @@ namespace Launcher
 				// first attempt
 				string fullFilePath = Path.Combine(directoryAppData, fileName);
 				File.WriteAllText(fullFilePath, errorReport);
+				return;
 			}
 			catch
 			{}
