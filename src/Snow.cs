@@ -55,8 +55,8 @@ namespace Launcher
 
 			_stopwatch.Start();
 
-		    // OnLoaded is called directly and also on Loaded, so each Loaded event adds another
-		    // 100 particles.
+		    // OnLoaded is called directly and also on Loaded; particles are only added the first
+		    // time.
 		    targetCanvas.Loaded += OnLoaded;
             targetCanvas.SizeChanged += OnSizeChanged;
             OnLoaded(this, new RoutedEventArgs());
@@ -73,8 +73,8 @@ namespace Launcher
 		    // = 1, so it stays put.
 		    double newWidthRatio = Math.Max(e.NewSize.Width, MinCanvasWidth)/
 		                           Math.Max(e.PreviousSize.Width, MinCanvasWidth);
-		    // Height has no floor, so a previous height of 0 gives an infinite or NaN ratio.
-		    double newHeightRatio = e.NewSize.Height/e.PreviousSize.Height;
+		    // Height has no floor, so a previous height of 0 keeps the ratio at 1.
+		    double newHeightRatio = e.PreviousSize.Height > 0 ? e.NewSize.Height/e.PreviousSize.Height : 1;
 			foreach(SnowParticle particle in _particles)
 			{
                 particle.Y *= newHeightRatio;
@@ -101,6 +101,10 @@ namespace Launcher
 
 		private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
 		{
+			if(_particles.Count > 0)
+			{
+				return;
+			}
 			try
 			{
 				// Loads the flake image from this assembly's resources, so the name follows the
@@ -163,15 +167,15 @@ namespace Launcher
                 // since the last frame.
                 TimeSpan delta = _stopwatch.Elapsed;
                 _stopwatch.Restart();
-                // Each frame moves opacity by the frame factor without clamping, so it can
-                // overshoot by up to one step.
+                // Each frame moves opacity by the frame factor, clamped so it stops at the
+                // target.
                 if (_currentOpacity > _targetOpacity)
                 {
-                    _currentOpacity -= RecalculateFrameSpeed(delta);
+                    _currentOpacity = Math.Max(_currentOpacity - RecalculateFrameSpeed(delta), _targetOpacity);
                 }
                 if (_currentOpacity < _targetOpacity)
                 {
-                    _currentOpacity += RecalculateFrameSpeed(delta);
+                    _currentOpacity = Math.Min(_currentOpacity + RecalculateFrameSpeed(delta), _targetOpacity);
                 }
                 // Unhooks only after Stop, once opacity is within 0.3 of 0; Start then hooks
                 // again.
@@ -210,8 +214,11 @@ namespace Launcher
 			// Speed scales with canvas height relative to 1200 px, so a 600 px canvas falls at
 			// half the rate.
 			double speed = particle.Speed*(_targetCanvas.ActualHeight/1200)*fpsRatio;
-			// A speed of zero or less makes this step infinite or negative.
-			particle.Counter += Math.PI/(180*speed);
+			// A speed of zero would make this step infinite, so it is skipped.
+			if(speed != 0)
+			{
+				particle.Counter += Math.PI/(180*speed);
+			}
 			particle.Radius += 0.02*Math.Sin(particle.Counter*particle.Counter);
 			// At full opacity of 200 this gives 0.5 ± 0.2 as the sine wobbles.
 			snowflake.Opacity = (particle.Opacity + Math.Sin(particle.Counter)*0.2)*(_currentOpacity/200);
