@@ -15,7 +15,7 @@ namespace Launcher
             {
                 var inOfflineMode = (bool)values[0];
 
-                if (!inOfflineMode) return OfflineModeText;
+                if (inOfflineMode) return OfflineModeText;
 
                 var totalSize = (ulong)values[1];
                 var fileSize = (ulong)values[2];
