@@ -300,15 +300,17 @@ namespace Launcher.Steam {
             // Subscribe is issued and the completion source is registered under the same lock the
             // handlers take. This means a handler cannot walk or clear this id's set while it is
             // being changed here.
-            lock (_subscriptions) {
-                InvokeSteamOperation(api => api.Subscribe(publishedId));
-                if (_subscriptions.ContainsKey(publishedId) == false) {
-                    _subscriptions.Add(publishedId, new HashSet<TaskCompletionSource<bool>>());
+            InvokeSteamOperation(api => {
+                lock (_subscriptions) {
+                    api.Subscribe(publishedId);
+                    if (_subscriptions.ContainsKey(publishedId) == false) {
+                        _subscriptions.Add(publishedId, new HashSet<TaskCompletionSource<bool>>());
+                    }
+                    if (_subscriptions[publishedId].Contains(tcs) == false) {
+                        _subscriptions[publishedId].Add(tcs);
+                    }
                 }
-                if (_subscriptions[publishedId].Contains(tcs) == false) {
-                    _subscriptions[publishedId].Add(tcs);
-                }
-            }
+            });
             return tcs.Task;
         }
 
@@ -459,7 +461,7 @@ namespace Launcher.Steam {
             api.UGCDownloadMonitor.DownloadFailed += (sender, wrap) => {
                 EnqueueReply(new UgcDownloadFailedMessage(
                     new UgcDownloadFailedArgs(
-                        (uint) wrap.PublishedId,
+                        wrap.PublishedId,
                         wrap.ErrorCode,
                         wrap.ErrorMessage,
                         wrap.SteamErrorCode)));

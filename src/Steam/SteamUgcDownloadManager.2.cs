@@ -701,7 +701,7 @@ namespace Launcher.Steam
         /// Marks the item as failed.
         /// </summary>
         /// <param name="publishedId">The published id.</param>
-        private void MarkAsFailed(uint? publishedId)
+        private void MarkAsFailed(ulong? publishedId)
         {
             if (ExtensionStorage == null)
             {

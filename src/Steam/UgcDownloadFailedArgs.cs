@@ -3,17 +3,16 @@ using System;
 namespace Launcher.Steam
 {
     /// <summary>
-    /// Failure details where the published id may be absent; the id here is a nullable 32-bit
-    /// value, unlike the 64-bit ids elsewhere.
+    /// Failure details where the published id may be absent.
     /// </summary>
     public class UgcDownloadFailedArgs : EventArgs
     {
-        public uint? PublishedId { get; set; }
+        public ulong? PublishedId { get; set; }
         public int ErrorCode { get; set; }
         public string ErrorMessage { get; set; }
         public int SteamErrorCode { get; set; }
 
-        public UgcDownloadFailedArgs(uint? publishedId, int errorCode, string errorMessage, int steamErrorCode)
+        public UgcDownloadFailedArgs(ulong? publishedId, int errorCode, string errorMessage, int steamErrorCode)
         {
             PublishedId = publishedId;
             ErrorCode = errorCode;
