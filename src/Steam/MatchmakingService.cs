@@ -79,21 +79,22 @@ namespace Launcher.Steam
 
         private void MmsOnServerFailedToRespond(object sender, ServerFailedToRespondEventArgs e)
         {
-            // A failed details reply faults the task immediately, with no retry.
+            // A failed details reply triggers another list request until GameDataRetryLimit is
+            // reached; the next failure after that faults the task.
+            if (gameDataRetryCounter < GameDataRetryLimit)
+            {
+                gameDataRetryCounter++;
+                _mms.RequestInternetServerListWithDetails(_filter);
+                return;
+            }
+
             _mmsTcs.TrySetException(new InvalidOperationException());
         }
 
         private void MmsOnServerResponded(object sender, ServerRespondedEventArgs e)
         {
-            // Each response triggers another list request until GameDataRetryLimit is reached, but
-            // the first response already completes the task; later responses are ignored by
+            // The first response completes the task; later responses are ignored by
             // TrySetResult.
-            if (gameDataRetryCounter < GameDataRetryLimit)
-            {
-                gameDataRetryCounter++;
-                _mms.RequestInternetServerListWithDetails(_filter);
-            }
-            
             _mmsTcs.TrySetResult(e.ServerInfo);
         }
 
