@@ -152,12 +152,19 @@ namespace Launcher.Steam.Servers
                 // thread. Monitor locks are re-entrant, so taking key again inside Cancel does not
                 // deadlock.
                 requestT.CancellationToken.Register(t => Cancel((RequestT) t), requestT);
+                if (!ReferenceEquals(_current, requestT))
+                    return;
                 requestT.QueryInitiated();
                 steamRequest(MatchmakingServiceWrap, requestT.ServerFilterWrap);
                 Logger.InfoFormat("Query initiated {0}", requestT.ListType);
             } catch (Exception e)
             {
                 Logger.Error(e);
+                if (ReferenceEquals(_current, requestT))
+                {
+                    MoveToNext();
+                    requestT.Cancel();
+                }
             }
         }
         
