@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
@@ -57,7 +58,20 @@ namespace Launcher.Steam.Servers
                     sb.Append(" ");
                     sb.Append(fieldData.FieldName);
                     sb.Append(":");
-                    sb.Append(value);
+                    var items = value as IEnumerable;
+                    if (items != null && !(value is string))
+                    {
+                        var parts = new List<string>();
+                        foreach (object item in items)
+                        {
+                            parts.Add(Convert.ToString(item));
+                        }
+                        sb.Append(string.Join(",", parts));
+                    }
+                    else
+                    {
+                        sb.Append(value);
+                    }
                 }
             }
 
