@@ -184,9 +184,10 @@ namespace Launcher.Steam
             DownloadedSize = (ulong)_manager.DownloadQueue.Where(t => t.Status != DownloadItemStatus.Downloaded).Sum(t => t.BytesDownloaded) +
                               (ulong)_manager.DownloadQueue.Where(t => t.Status == DownloadItemStatus.Downloaded).Sum(t => (long)t.BytesTotal);
 
-            // Workshop items still in progress add their partial bytes; finished ones add nothing
-            // here.
+            // Workshop items still in progress add their partial bytes; finished ones add their
+            // full size.
             DownloadedSize += _manager.UgcItems.Where(t => t.Value.Status != DownloadItemStatus.Downloaded).Select(t => t.Value.BytesDownloaded).Aggregate(0UL, (a, b) => a + (ulong)b);
+            DownloadedSize += _manager.UgcItems.Where(t => t.Value.Status == DownloadItemStatus.Downloaded).Select(t => t.Value.BytesTotal).Aggregate(0UL, (a, b) => a + b);
 
             TotalDownloads = _manager.DownloadQueue.Count() + _manager.UgcItems.Count;
             // The Any check avoids Aggregate on an empty sequence; an empty queue totals 0.
