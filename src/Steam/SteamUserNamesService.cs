@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using SteamLayerWrap;
@@ -89,10 +90,16 @@ namespace Launcher.Steam
             var tcs = _tasks.GetOrAdd(steamUserId, t => new TaskCompletionSource<string>(t));
 
             // After 10 s the shared task is cancelled, so every waiter gets TaskCanceledException.
-            // The entry stays in _tasks until a reply arrives.
+            // The entry is then removed from _tasks, so a later call sends a new request.
             var cts = new CancellationTokenSource(Timeout);
             
-            using (cts.Token.Register(() => tcs.TrySetCanceled()))
+            using (cts.Token.Register(() =>
+            {
+                if (tcs.TrySetCanceled())
+                {
+                    ((ICollection<KeyValuePair<ulong, TaskCompletionSource<string>>>)_tasks).Remove(new KeyValuePair<ulong, TaskCompletionSource<string>>(steamUserId, tcs));
+                }
+            }))
             {
                 var authorName = _steamFacade.AuthorService.GetAuthorName(steamUserId);
 
