@@ -27,7 +27,7 @@ namespace Launcher.Units
 		private const string UserGroupData = "https://accounts.gamevendor.example/api/v1.0/user/steam/:userId/group";
 
 		private readonly AsyncLock _initLock = new AsyncLock();
-		private readonly TaskCompletionSource<bool> _initTcs = new TaskCompletionSource<bool>();
+		private TaskCompletionSource<bool> _initTcs = new TaskCompletionSource<bool>();
 		private StaticData _staticUnitsData;
 
 		/// <summary>
@@ -64,6 +64,10 @@ namespace Launcher.Units
 				{
 					return;
 				}
+				if (this._initTcs.Task.IsFaulted)
+				{
+					this._initTcs = new TaskCompletionSource<bool>();
+				}
 				
 				// Makes up to three attempts. Only the last failure is stored as the init
 				// exception, and earlier failures are dropped.
@@ -74,8 +78,8 @@ namespace Launcher.Units
 					{
 						string requestContent = await SendRequest(StaticDataQuery, new Dictionary<string, string>());
 						this._staticUnitsData = JsonConvert.DeserializeObject<StaticData>(requestContent);
-						// TrySetResult is used because the completion source is never replaced.
-						// After a fault, a later success cannot complete it, so the fault stays.
+						// TrySetResult is used because each completion source is completed only once.
+						// A faulted source is replaced when Initialize is called again.
 						this._initTcs.TrySetResult(true);
 						break;
 					}
@@ -108,7 +112,7 @@ namespace Launcher.Units
 		        WebsiteUrl = g.website_url,
 		        LogoImageUrl = FormatLogoImageAddress(g),
 		        HeaderImageUrl = FormatHeaderImageAddress(g),
-                Servers = new HashSet<UnitServer>(g.servers.Select(t => new Launcher.Units.UnitServer(t.ip_address, t.port)))
+                Servers = new HashSet<UnitServer>(g.servers?.Select(t => new Launcher.Units.UnitServer(t.ip_address, t.port)) ?? Enumerable.Empty<UnitServer>())
 		        
             };
         }
