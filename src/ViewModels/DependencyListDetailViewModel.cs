@@ -287,9 +287,9 @@ namespace Launcher.ViewModels
             var missingEntries = missingDependencies.Where(this.IsValidMissingEntry);
             this.RequiredExtensions.AddRange(missingEntries.Select(this.CreateMissingDependencyItemViewModel));
 
-            // IsExtraEntry is true only when no current item has the node's extension identifier.
-            // On an empty list, All returns true even for nodes without an extension, which is why
-            // the extension is looked up again below and skipped if none is found.
+            // IsExtraEntry is true only when no current item has the node's identifier.
+            // A node may carry no extension, which is why the extension is looked up again
+            // below and skipped if none is found.
             var extraSubscribedEntries = fixedMissing.Where(this.IsExtraEntry);
 
             foreach (var dependencyNode in extraSubscribedEntries)
@@ -468,7 +468,7 @@ namespace Launcher.ViewModels
 
         private bool IsExtraEntry(DependencyNode t)
         {
-            return this.RequiredExtensions.All(m => t.Extension != null && !Equals(m.Identifier, t.Extension.Identifier));
+            return this.RequiredExtensions.All(m => !Equals(m.Identifier, t.Identifier));
         }
 
         private bool IsOriginatorEntry(DependencyItemViewModel e)

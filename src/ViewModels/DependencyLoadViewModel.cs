@@ -398,7 +398,7 @@ namespace Launcher.ViewModels
                 missingOriginalNodes.Select(
                     CreateMissingDependencyItemViewModel));
 
-            var needsUpdate = missingAndNotRequired.Where(t => RequiredExtensions.All(m => t.Extension != null && !Equals(m.Identifier, t.Extension.Identifier)));
+            var needsUpdate = missingAndNotRequired.Where(t => RequiredExtensions.All(m => !Equals(m.Identifier, t.Identifier)));
             foreach (var dependencyNode in needsUpdate)
             {
                 var n = dependencyNode.Extension ??
