@@ -239,7 +239,14 @@ namespace Launcher.ViewModels
                             // Waits here until the extension list changes. The semaphore has a
                             // maximum count of 1, so changes that happen while no one is waiting
                             // fold into a single wake-up, and the loop then checks the list again.
-                            await _extensionListSemaphoreSlim.WaitAsync();
+                            try
+                            {
+                                await _extensionListSemaphoreSlim.WaitAsync(ct);
+                            }
+                            catch (OperationCanceledException)
+                            {
+                                return false;
+                            }
                         }
                         return false;
                     });
