@@ -194,6 +194,7 @@ namespace Launcher.ViewModels
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                IsLoading = false;
             }
         }
 
