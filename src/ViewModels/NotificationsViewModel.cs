@@ -152,9 +152,19 @@ namespace Launcher.ViewModels
                 // removal through its action.
                 notification.ActionExecuted -= NotificationObjectOnActionExecuted;
                 // Moves the current item off the one being removed before it leaves the
-                // collection, so the view lands on the following notification rather than losing
-                // its position.
-                NotificationsView.MoveCurrentToNext();
+                // collection, so the view lands on the following notification (or the preceding
+                // one when the last is removed) rather than losing its position.
+                if (ReferenceEquals(NotificationsView.CurrentItem, notification))
+                {
+                    if (NotificationsView.CurrentPosition < NotificationsView.Count - 1)
+                    {
+                        NotificationsView.MoveCurrentToNext();
+                    }
+                    else
+                    {
+                        NotificationsView.MoveCurrentToPrevious();
+                    }
+                }
                 Notifications.Remove(notification);
                 NotificationsView.Refresh();
             });
