@@ -143,6 +143,7 @@ namespace Launcher.ViewModels
 					// same checks and prompts as a manual move.
 					string defaultFolder = _gameLocator.GetGameExecutablePath().GameFolder;
 					SwitchFolder(knownPathsService, defaultFolder);
+					UpdateModStoragePathProperties();
 				});
 
 			FindSteamModsFolder = new RelayCommand(
