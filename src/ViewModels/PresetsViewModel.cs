@@ -214,7 +214,7 @@ namespace Launcher.ViewModels
             }
         }
 
-        public bool SaveAsNewNameIsValid => !PresetNameErrorHandling.CheckNameIsValid(SaveAsNewName, Presets);
+        public bool SaveAsNewNameIsValid => PresetNameErrorHandling.CheckNameIsValid(SaveAsNewName, Presets);
 
         public void EnablePresetSharing(IExtensionManager extensionManager, ILauncherSteamFacade launcherSteamFacade)
         {
@@ -819,7 +819,7 @@ namespace Launcher.ViewModels
 
         private bool CanApplySave()
         {
-            // Validity reads opposite to SaveAsNewNameIsValid, which negates the same check.
+            // Validity matches SaveAsNewNameIsValid, which uses the same check.
             return PresetNameErrorHandling.CheckNameIsValid(SaveAsNewName, Presets);
         }
 
