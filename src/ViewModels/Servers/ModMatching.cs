@@ -95,7 +95,7 @@ namespace Launcher.ViewModels.Servers
             result.AddRange(equalLevel2);
 
             var contains = Extensions
-                    .Where(ext => ext.NormalizedNames.Any(t => string.Equals(t.NormalizedNameLevel2, normName.NormalizedNameLevel2, StringComparison.InvariantCultureIgnoreCase)));
+                    .Where(ext => ext.NormalizedNames.Any(t => t.NormalizedNameLevel2 != null && !string.IsNullOrEmpty(normName.NormalizedNameLevel2) && t.NormalizedNameLevel2.IndexOf(normName.NormalizedNameLevel2, StringComparison.InvariantCultureIgnoreCase) >= 0));
             result.AddRange(contains);
 
             return result;
