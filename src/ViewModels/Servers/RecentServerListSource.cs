@@ -21,6 +21,8 @@ namespace Launcher.ViewModels.Servers
 		{
 			// The fetch runs on a worker thread. Because the method is async void, errors are
 			// caught and logged inside and never reach the caller.
+			try
+			{
 			await Task.Run(async delegate
 				{
 					try
@@ -38,6 +40,11 @@ namespace Launcher.ViewModels.Servers
 						Logger.Error(ex);
 					}
 				}, cancellationToken);
+			}
+			catch (OperationCanceledException)
+			{
+				Logger.DebugFormat("Refresh cancelled");
+			}
 		}
 	}
 
