@@ -148,6 +148,7 @@ namespace Launcher.ViewModels.Servers
                 // The raw event carries the whole drained batch, including duplicates already
                 // seen.
                 OnExpandedRaw(new ServerListSourceExtendedRawEventArgs(queue));
+                OnExpanded(new ServerListSourceExtendedEventArgs(items));
             }
         }
 
