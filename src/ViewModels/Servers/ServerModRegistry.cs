@@ -119,6 +119,7 @@ namespace Launcher.ViewModels.Servers
             // view model is discarded and the existing entry is kept.
             var svm = _viewModelFactory.Invoke(si);
             var key = svm.ServerKey;
+            ServerRegistrationInfo info = null;
 
             _lock.Write(() =>
             {
@@ -127,12 +128,13 @@ namespace Launcher.ViewModels.Servers
                 // every tab it appears on.
                 if (!_servers.ContainsKey(key))
                     _servers[key] = new ServerRegistrationInfo(key, svm);
-                _servers[key].AddToTab(tab);
+                info = _servers[key];
+                info.AddToTab(tab);
             });
 
-            // Read outside the lock, so a concurrent unregister from the last tab can remove the
-            // entry and make this throw.
-            return _servers[key];
+            // The entry is captured inside the lock, so a concurrent unregister from the last tab
+            // cannot make this throw.
+            return info;
         }
 
         /// <summary>
@@ -154,9 +156,18 @@ namespace Launcher.ViewModels.Servers
                 {
                     _servers[server].RemoveFromTab(tab);
                     // An entry lives only while it is on at least one tab. Its mod index entries
-                    // are not removed here.
-                    if (!_servers[server].IsOnAnyTab)
+                    // are removed with it.
+                    var info = _servers[server];
+                    if (!info.IsOnAnyTab)
+                    {
+                        foreach (var mod in info.Mods)
+                        {
+                            RemoveFromIndex(_modToServer, mod, s => s != info);
+                            RemoveFromIndex(_modToServerByHash, mod.ShortHash, s => s != info);
+                            RemoveFromIndex(_modToServerById, mod.PublishedId, s => s != info);
+                        }
                         _servers.Remove(server);
+                    }
                 }
             });
 
@@ -205,9 +216,8 @@ namespace Launcher.ViewModels.Servers
         /// <returns>The list of registered servers.</returns>
         public IEnumerable<ServerKey> GetAllServers()
         {
-            // Returns the live key collection. Enumerating it after the lock is released can race
-            // with writers.
-            return _lock.Read(() => _servers.Keys);
+            // Returns a snapshot of the keys taken under the lock.
+            return _lock.Read(() => _servers.Keys.ToList());
         }
 
         /// <summary>
@@ -216,9 +226,8 @@ namespace Launcher.ViewModels.Servers
         /// <returns>The list of servers appearing on the specified tab.</returns>
         public IEnumerable<ServerKey> GetAllServers(ServerBrowserTab tab)
         {
-            // Also a live set, so callers see later tab changes and must not enumerate during
-            // writes.
-            return _lock.Read(() => _tabServers[tab]);
+            // Also a snapshot taken under the lock.
+            return _lock.Read(() => _tabServers[tab].ToList());
         }
 
         /// <summary>
@@ -276,21 +285,30 @@ namespace Launcher.ViewModels.Servers
 
         private void UnregisterModCore(ModHashKey mod)
         {
-            // Throws if the mod was never registered, and aborts any remaining mods in the batch.
-            var curSrv = _modToServer[mod];
+            // A mod that was never registered is skipped.
+            var curSrv = _modToServer.GetSetOrEmpty(mod);
 
             foreach (var srv in curSrv)
             {
-                // Throws KeyNotFoundException if a listed server has already been unregistered.
-                var target = _servers[srv.Key];
-                target.RemoveMod(mod);
+                // Servers that have already been unregistered are skipped.
+                ServerRegistrationInfo target;
+                if (_servers.TryGetValue(srv.Key, out target))
+                    target.RemoveMod(mod);
             }
 
             _modToServer.Remove(mod);
-            // The hash and ID indexes are dropped whole. This also removes entries from other keys
-            // that share the same short hash or Workshop ID.
-            _modToServerByHash.Remove(mod.ShortHash);
-            _modToServerById.Remove(mod.PublishedId);
+            // Servers that still list another mod with the same short hash or Workshop ID stay
+            // in those indexes.
+            RemoveFromIndex(_modToServerByHash, mod.ShortHash, s => s.Mods.Any(m => m.ShortHash == mod.ShortHash));
+            RemoveFromIndex(_modToServerById, mod.PublishedId, s => s.Mods.Any(m => m.PublishedId == mod.PublishedId));
+        }
+
+        private static void RemoveFromIndex<TKey>(HashSetDictionary<TKey, ServerRegistrationInfo> index, TKey key, Func<ServerRegistrationInfo, bool> keep)
+        {
+            var remaining = index.GetSetOrEmpty(key).Where(keep).ToList();
+            index.Remove(key);
+            foreach (var info in remaining)
+                index.Add(key, info);
         }
         #endregion
     }
