@@ -46,8 +46,9 @@ namespace Launcher.ViewModels.Servers
 			{
 				// Clearing the plain flag also clears the super flag; otherwise the getter would
 				// still report true through IsSuperSubscribed. The clear only happens when the
-				// value actually changed.
-				if (SetValue(IsSubscribedProperty, value, false) && !value)
+				// super flag is set.
+				SetValue(IsSubscribedProperty, value, false);
+				if (!value && IsSuperSubscribed)
 				{
 					IsSuperSubscribed = false;
 				}
@@ -91,9 +92,10 @@ namespace Launcher.ViewModels.Servers
 			get { return GetValue(IsLoadedProperty) || IsSuperLoaded; }
 			set
 			{
-				// A real change to false also clears IsSuperLoaded, so the combined getter can
+				// Setting false also clears IsSuperLoaded, so the combined getter can
 				// drop to false.
-				if (SetValue(IsLoadedProperty, value, false) && !value)
+				SetValue(IsLoadedProperty, value, false);
+				if (!value && IsSuperLoaded)
 				{
 					IsSuperLoaded = false;
 				}
