@@ -283,7 +283,12 @@ namespace Launcher.ViewModels.Servers {
                             _currentFilter.Add(new Pair(key));
                         } else {
                             var tc = GetTypeConverter(metaItem);
-                            metaItem.PropertyInfo.SetValue(this, tc.ConvertFromString(value));
+                            try {
+                                metaItem.PropertyInfo.SetValue(this, tc.ConvertFromString(value));
+                            } catch (Exception ex) {
+                                // An unconvertible value leaves the property at its default.
+                                Logger.Warn("Cannot convert filter value for key " + key, ex);
+                            }
                             _currentFilter.Add(new Pair(key, value));
                         }
 
