@@ -21,7 +21,7 @@ namespace Launcher.ViewModels.Servers
 	{
 		#region Fields
 
-		private IDictionary<ulong, TaskCompletionSource<object>> _completionSources;
+		private IDictionary<ulong, TaskCompletionSource<object>> _completionSources = new Dictionary<ulong, TaskCompletionSource<object>>();
 		private readonly IContext _uiContext;
 		private CancellationToken _token;
 		private readonly IExtensionManager _extensionManager;
@@ -42,7 +42,7 @@ namespace Launcher.ViewModels.Servers
 			_steamUgcDownloadManager.UgcDownloadProgressChanged += (sender, args) =>
 			{
 				// Progress events can arrive before SubscribeAsync has filled _completionSources;
-				// until then the dictionary is null and this lookup throws.
+				// until then the dictionary is empty and no item matches.
 				if (_completionSources.ContainsKey(args.PublishedId))
 				{
 					var item = Items.FirstOrDefault(t => t.PublishedId == args.PublishedId);
