@@ -200,14 +200,21 @@ namespace Launcher.ViewModels.Shell.Banners
             else
                 availableBanners = _allBanners.ToList();
 
-            // Changes the rotation only when the current banner is no longer allowed. This avoids
-            // replacing a banner the player is already looking at.
-            if (!availableBanners.Contains(BannersView.CurrentItem) && availableBanners.Any())
+            // Replaces the rotation with the allowed banners, and changes the current banner only
+            // when it is no longer allowed. This avoids replacing a banner the player is already
+            // looking at.
+            var currentBanner = BannersView.CurrentItem;
+            if (availableBanners.Any())
             {
                 Banners.SetRange(availableBanners);
 
-                var newActive = _randomSelector.SelectRandom(availableBanners.ToDictionary(t => (object)t, t => t.Weight));
-                BannersView.MoveCurrentTo(newActive);
+                if (availableBanners.Contains(currentBanner))
+                    BannersView.MoveCurrentTo(currentBanner);
+                else
+                {
+                    var newActive = _randomSelector.SelectRandom(availableBanners.ToDictionary(t => (object)t, t => t.Weight));
+                    BannersView.MoveCurrentTo(newActive);
+                }
             }
         }
 
