@@ -97,6 +97,7 @@ namespace Launcher.ViewModels
                         Logger.Info("Some mods are not ready to be played with.");
                         await this.ShowDialog(new ModsNotReadyMessageBox(vm), () => { });
                         var res = vm.NotReadyItemActionResult;
+                        vm.Dispose();
                         // Any result other than playing without mods or an automatic resolution
                         // counts as a cancel, and the launch stops.
                         if (res != NotReadyItemActionResult.PlayWithoutMods && res != NotReadyItemActionResult.Autoresolved)

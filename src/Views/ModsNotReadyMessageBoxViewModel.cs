@@ -163,6 +163,8 @@ namespace Launcher.Views
 
         public void Dispose()
         {
+            _extensionManager.ExtensionPropertyHasChanged -=
+                this.ExtensionManagerOnExtensionPropertyHasChanged;
         }
 
         public event EventHandler RequestClose;
