@@ -36,5 +36,26 @@ namespace Launcher.Tests
             var exception = Assert.Throws<CyclicDependencyException>(() => graph.SortTopologically());
             Assert.Contains("a", exception.Message);
         }
+
+        [Fact]
+        public void ADependencyNeverAddedIsReportedMissing()
+        {
+            var graph = new DependencyGraph<string>();
+            graph.AddNode("ace").DependsOn("cba");
+
+            var exception = Assert.Throws<MissingNodesException>(() => graph.SortTopologically());
+            Assert.Contains("cba", exception.Message);
+        }
+
+        [Fact]
+        public void ModsSharingDependenciesFormOneGroup()
+        {
+            var graph = new DependencyGraph<string>();
+            graph.AddNode("cba");
+            graph.AddNode("acre");
+            graph.AddNode("ace_compat").DependsOn("cba").DependsOn("acre");
+
+            Assert.Single(graph.BreakByComponentsUsed(graph.Nodes));
+        }
     }
 }
