@@ -124,6 +124,35 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public async Task SubscribeAsyncWhileATickAnswersASubscriptionDoesNotDeadlock()
+        {
+            _folder.AddItem(42);
+            _folder.AddItem(43);
+            Init();
+            var tickHoldsLock = new ManualResetEventSlim();
+            var answer = new ManualResetEventSlim();
+            // Stands for a runner tick: it holds the facade's lock while the client raises Subscribed.
+            Task tick = Task.Run(() =>
+            {
+                lock (_facade.SyncRoot)
+                {
+                    _facade.Subscribe(42);
+                    tickHoldsLock.Set();
+                    answer.Wait();
+                    _api.RunCallbacks();
+                }
+            });
+            tickHoldsLock.Wait();
+            Task<bool> subscribing = Task.Run(() => _facade.SubscribeAsync(43));
+            Thread.Sleep(200);
+
+            answer.Set();
+
+            Assert.Same(tick, await Task.WhenAny(tick, Task.Delay(Wait)));
+            Assert.True(await Within(subscribing));
+        }
+
+        [Fact]
         public async Task UnsubscribingRemovesTheItem()
         {
             _folder.AddItem(42);
