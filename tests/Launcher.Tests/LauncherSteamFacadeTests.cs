@@ -153,6 +153,19 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public async Task AFailedDownloadCarriesTheWholeItemId()
+        {
+            const ulong publishedId = 5000000001;
+            Init();
+            Task<UgcDownloadFailedMessage> failed = Next<UgcDownloadFailedMessage>();
+
+            // The item is not in the stand-in's state, so its download fails.
+            _facade.Subscribe(publishedId);
+
+            Assert.Equal(publishedId, (await Within(failed)).Args.PublishedId);
+        }
+
+        [Fact]
         public async Task UnsubscribingRemovesTheItem()
         {
             _folder.AddItem(42);
