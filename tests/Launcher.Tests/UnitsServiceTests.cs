@@ -77,6 +77,18 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public async Task AUnitWithoutServersIsListedWithNone()
+        {
+            Serve(200, @"[{""id"": 8, ""slug"": ""bravo"", ""name"": ""Bravo""}]");
+            var service = new UnitsService();
+            await service.Initialize();
+
+            var unit = Assert.Single(await service.GetPlayersGroups(1));
+
+            Assert.Empty(unit.Servers);
+        }
+
+        [Fact]
         public async Task ASteamAccountWithoutUnitsAccountAnswers404()
         {
             Serve(404, "{}");
