@@ -3,6 +3,7 @@ namespace Launcher.Tests
     using System;
     using System.Linq;
     using System.Net;
+    using System.Threading;
     using System.Threading.Tasks;
     using Launcher.Units;
     using Xunit;
@@ -86,6 +87,22 @@ namespace Launcher.Tests
             var unit = Assert.Single(await service.GetPlayersGroups(1));
 
             Assert.Empty(unit.Servers);
+        }
+
+        [Fact]
+        public async Task InitializeAgainAfterAFailedStartSucceeds()
+        {
+            int staticDataRequests = 0;
+            _server = new LocalHttpServer(request => Interlocked.Increment(ref staticDataRequests) <= 3
+                ? Tuple.Create(500, "")
+                : Tuple.Create(200, StaticData));
+            var service = new UnitsService();
+            await service.Initialize();
+            Assert.False(service.IsInitialized);
+
+            await service.Initialize();
+
+            Assert.True(service.IsInitialized);
         }
 
         [Fact]
