@@ -20,6 +20,7 @@ namespace Launcher.Tests
     {
         private readonly SteamStandInFolder _folder = new SteamStandInFolder();
         private SteamAPIRunner _runner;
+        private LockedWrapper<ISteamAPIWrap> _lockedApi;
 
         public void Dispose()
         {
@@ -40,7 +41,8 @@ namespace Launcher.Tests
 ]");
             var api = new SteamAPIWrap();
             Assert.Equal(InitResult.Success, api.Init(new ManagerConfigWrap()));
-            _runner = new SteamAPIRunner(new LockedWrapper<ISteamAPIWrap>(api));
+            _lockedApi = new LockedWrapper<ISteamAPIWrap>(api);
+            _runner = new SteamAPIRunner(_lockedApi);
             _runner.Run();
             return new ServerBrowserService(api.MatchmakingService, api.ServerRulesService, new Version(2, 0),
                 api.ServerFavoritesService);
@@ -97,6 +99,26 @@ namespace Launcher.Tests
             Assert.Same(future.CompletionTask, await Task.WhenAny(future.CompletionTask, Task.Delay(5000)));
             Assert.True(service.IsFavorite(key));
             Assert.Equal(new[] { "Second" }, added.Select(t => t.Name));
+        }
+
+        [Fact]
+        public async Task AListAskedWithACancelledTokenLeavesTheNextListItsOwnServers()
+        {
+            ServerBrowserService service = CreateService();
+            IServerBrowserListFuture recent;
+            var added = new ConcurrentBag<IServerInfo>();
+            // Under the client's lock no tick runs, so the later lists wait behind the first one.
+            lock (_lockedApi.SyncRoot)
+            {
+                service.GetList(ListType.Internet, CancellationToken.None);
+                service.GetList(ListType.Internet, new CancellationToken(true));
+                service.GetList(ListType.Friends, CancellationToken.None);
+                recent = service.GetList(ListType.Recent, CancellationToken.None);
+                recent.FutureServerAdded += (s, e) => added.Add(e.Server);
+            }
+
+            Assert.Same(recent.CompletionTask, await Task.WhenAny(recent.CompletionTask, Task.Delay(5000)));
+            Assert.Empty(added);
         }
     }
 }
