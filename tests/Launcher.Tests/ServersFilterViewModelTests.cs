@@ -55,6 +55,17 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public void NonNumberForNumericKeyLeavesItUnset()
+        {
+            var filter = new ServersFilterViewModel();
+
+            filter.FilterText = "altis ping:abc";
+
+            Assert.Null(filter.Ping);
+            Assert.Equal("altis", filter.FreeText);
+        }
+
+        [Fact]
         public void ResetClearsTheLine()
         {
             var filter = new ServersFilterViewModel();
