@@ -72,5 +72,45 @@ namespace Launcher.Tests
 
             Assert.True(cancelled);
         }
+
+        [Fact]
+        public void RecentRefreshCancelledBeforeStartThrowsNothing()
+        {
+            var context = new RecordingContext();
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                var source = new RecentServerListSource(info => null, CreateService());
+                var cts = new CancellationTokenSource();
+                cts.Cancel();
+
+                source.RefreshAsync(cts.Token);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+
+            Assert.Null(context.Error);
+        }
+
+        /// <summary>Runs posted work at once and keeps what an async void method throws.</summary>
+        private class RecordingContext : SynchronizationContext
+        {
+            public Exception Error { get; private set; }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try
+                {
+                    d(state);
+                }
+                catch (Exception e)
+                {
+                    Error = e;
+                }
+            }
+        }
     }
 }
