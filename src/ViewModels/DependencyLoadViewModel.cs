@@ -239,7 +239,14 @@ namespace Launcher.ViewModels
                             // Waits here until the extension list changes. The semaphore has a
                             // maximum count of 1, so changes that happen while no one is waiting
                             // fold into a single wake-up, and the loop then checks the list again.
-                            await _extensionListSemaphoreSlim.WaitAsync();
+                            try
+                            {
+                                await _extensionListSemaphoreSlim.WaitAsync(ct);
+                            }
+                            catch (OperationCanceledException)
+                            {
+                                return false;
+                            }
                         }
                         return false;
                     });
@@ -398,7 +405,7 @@ namespace Launcher.ViewModels
                 missingOriginalNodes.Select(
                     CreateMissingDependencyItemViewModel));
 
-            var needsUpdate = missingAndNotRequired.Where(t => RequiredExtensions.All(m => t.Extension != null && !Equals(m.Identifier, t.Extension.Identifier)));
+            var needsUpdate = missingAndNotRequired.Where(t => RequiredExtensions.All(m => !Equals(m.Identifier, t.Identifier)));
             foreach (var dependencyNode in needsUpdate)
             {
                 var n = dependencyNode.Extension ??

@@ -124,6 +124,48 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public async Task SubscribeAsyncWhileATickAnswersASubscriptionDoesNotDeadlock()
+        {
+            _folder.AddItem(42);
+            _folder.AddItem(43);
+            Init();
+            var tickHoldsLock = new ManualResetEventSlim();
+            var answer = new ManualResetEventSlim();
+            // Stands for a runner tick: it holds the facade's lock while the client raises Subscribed.
+            Task tick = Task.Run(() =>
+            {
+                lock (_facade.SyncRoot)
+                {
+                    _facade.Subscribe(42);
+                    tickHoldsLock.Set();
+                    answer.Wait();
+                    _api.RunCallbacks();
+                }
+            });
+            tickHoldsLock.Wait();
+            Task<bool> subscribing = Task.Run(() => _facade.SubscribeAsync(43));
+            Thread.Sleep(200);
+
+            answer.Set();
+
+            Assert.Same(tick, await Task.WhenAny(tick, Task.Delay(Wait)));
+            Assert.True(await Within(subscribing));
+        }
+
+        [Fact]
+        public async Task AFailedDownloadCarriesTheWholeItemId()
+        {
+            const ulong publishedId = 5000000001;
+            Init();
+            Task<UgcDownloadFailedMessage> failed = Next<UgcDownloadFailedMessage>();
+
+            // The item is not in the stand-in's state, so its download fails.
+            _facade.Subscribe(publishedId);
+
+            Assert.Equal(publishedId, (await Within(failed)).Args.PublishedId);
+        }
+
+        [Fact]
         public async Task UnsubscribingRemovesTheItem()
         {
             _folder.AddItem(42);
