@@ -368,7 +368,7 @@ namespace Launcher.ViewModels
 
         private void CreateServerBrowserViewModel()
         {
-            ServersViewModel = new ServersViewModel(GameExecutor, this, _steamFacade, _uiContext, GetGameVersion2(), ExtensionManager, this, this, _mediator, _knownPathsService, SteamUgcManager, _unitsViewModel ?? new DummyUnitsViewModel(), _loadManager, _parameters);
+            ServersViewModel = new ServersViewModel(GameExecutor, this, _steamFacade, _uiContext, GetGameVersionNumber(), ExtensionManager, this, this, _mediator, _knownPathsService, SteamUgcManager, _unitsViewModel ?? new DummyUnitsViewModel(), _loadManager, _parameters);
         }
 
         private static void ShowNoSteam()

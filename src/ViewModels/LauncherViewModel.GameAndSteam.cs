@@ -182,31 +182,31 @@ namespace Launcher.ViewModels {
                 case 0:
                 case 2:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_black.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_black.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Black";
                     break;
                 case 1:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_blue.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_blue.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Blue";
                     break;
                 case 3:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_army.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_army.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Army";
                     break;
                 case 5:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_apex.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_apex.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Apex";
                     break;
                 case 6:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_low.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_low.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Laws of War";
                     break;
@@ -219,7 +219,7 @@ namespace Launcher.ViewModels {
             }
         }
 
-        private static ImageSource Init(string imageUri) {
+        private static ImageSource LoadBitmapImage(string imageUri) {
             var tata = new BitmapImage();
             tata.BeginInit();
             // OnLoad reads the image fully at EndInit, so nothing keeps the resource stream open
@@ -243,7 +243,7 @@ namespace Launcher.ViewModels {
         #region Game executor
 
         [CanBeNull]
-        private System.Version GetGameVersion2() {
+        private System.Version GetGameVersionNumber() {
             try {
                 var vinfo =
                     FileVersionInfo.GetVersionInfo(Path.Combine(GameFolder, "Arma3.exe"));
@@ -367,7 +367,7 @@ namespace Launcher.ViewModels {
             // Subscribed before InitSteam so the completion callback cannot be missed.
             _steamFacade.SteamInitialized += SteamFacadeOnSteamInitialized;
             _steamFacade.InitSteam(config, _knownPathsService.AppDataFolderPath,
-                GetGameVersion2());
+                GetGameVersionNumber());
         }
 
         //SteamInitialized事件回调函数
