@@ -220,19 +220,19 @@ namespace Launcher.ViewModels {
         }
 
         private static ImageSource LoadBitmapImage(string imageUri) {
-            var tata = new BitmapImage();
-            tata.BeginInit();
+            var bitmap = new BitmapImage();
+            bitmap.BeginInit();
             // OnLoad reads the image fully at EndInit, so nothing keeps the resource stream open
             // afterwards.
-            tata.CacheOption = BitmapCacheOption.OnLoad;
-            tata.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;
             // The {0} placeholder is filled with this assembly's name to form the pack URI.
-            tata.UriSource = new Uri(
+            bitmap.UriSource = new Uri(
                 string.Format(imageUri,
                     Assembly.GetExecutingAssembly().GetName().Name),
                 UriKind.Absolute);
-            tata.EndInit();
-            return tata;
+            bitmap.EndInit();
+            return bitmap;
         }
 
         private void ComServerOnFocusMessageReceieved(object sender,
@@ -707,13 +707,13 @@ namespace Launcher.ViewModels {
             _uiContext.Invoke(() => {
                 // Handle unusual exit codes, ignoring 0 and -1
                 if (e.ExitCode != 0 && e.ExitCode != -1) {
-                    var ged = e.Process;
+                    var process = e.Process;
 
                     // Statistics
                     try {
                         _statisticsFacade.QueueEvent(new LauncherGameCrashed {
-                            ProcessExecutable = ged.StartInfo.FileName,
-                            ProcessTimeInSeconds = (int) (ged.ExitTime - ged.StartTime).TotalSeconds,
+                            ProcessExecutable = process.StartInfo.FileName,
+                            ProcessTimeInSeconds = (int) (process.ExitTime - process.StartTime).TotalSeconds,
                             ExitCode = e.ExitCode
                         });
                     }
@@ -721,10 +721,10 @@ namespace Launcher.ViewModels {
                         Logger.Error(ex);
                     }
 
-                    var ped = new ProcessExitData(ged.Id, e.ExitCode, ged.StartTime,
-                        ged.ExitTime, ged.StartInfo.FileName, ged.StartInfo.Arguments);
+                    var exitData = new ProcessExitData(process.Id, e.ExitCode, process.StartTime,
+                        process.ExitTime, process.StartInfo.FileName, process.StartInfo.Arguments);
 
-                    var viewModel = new UnusualProcessExitViewModel(GameFolder, ped);
+                    var viewModel = new UnusualProcessExitViewModel(GameFolder, exitData);
                     var dialog = new UnusualProcessExit(viewModel);
 
                     if (_appLocator != null && _appLocator.Current != null) {
