@@ -216,7 +216,7 @@ namespace Launcher.Extensions
 
         public async Task RunAsync()
         {
-            _steamUgcManager.Init0(this);
+            _steamUgcManager.SetExtensionStorage(this);
 
             Logger.Info("Wait for content list changed...");
             // Waits at most one second for the first completed refresh pass, which sets this

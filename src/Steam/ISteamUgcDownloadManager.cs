@@ -19,7 +19,7 @@ namespace Launcher.Steam
         /// <summary>
         /// Gives the manager its storage; call before <see cref="Init"/>.
         /// </summary>
-        void Init0(SteamExtensionStorage extensionStorage);
+        void SetExtensionStorage(SteamExtensionStorage extensionStorage);
 
         void Init(SteamExtensionStorage extensionStorage);
 

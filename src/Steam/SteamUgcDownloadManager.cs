@@ -164,7 +164,7 @@ namespace Launcher.Steam
         /// </summary>
         /// <param name="extensionStorage">The steam storage.</param>
         /// <exception cref="System.ArgumentNullException">steamStorage</exception>
-        public void Init0(SteamExtensionStorage extensionStorage)
+        public void SetExtensionStorage(SteamExtensionStorage extensionStorage)
         {
             if (extensionStorage == null)
                 throw new ArgumentNullException("extensionStorage");
@@ -629,8 +629,8 @@ namespace Launcher.Steam
 
         private EnsureItemExistsResult EnsureItemExists(ulong pid)
         {
-            // Init0 must be called before Init or before any message handler runs. Otherwise every
-            // lookup here throws.
+            // SetExtensionStorage must be called before Init or before any message handler runs.
+            // Otherwise every lookup here throws.
             if (ExtensionStorage == null)
                 throw new InvalidOperationException("ExtensionStorage");
 
