@@ -64,9 +64,7 @@ namespace Launcher.Extensions
 
 		private string GetPath()
 		{
-			string path = Path.Combine(_knownPathsService.AppDataFolderPath, "steam.settings.json");
-
-			return path;
+			return Path.Combine(_knownPathsService.AppDataFolderPath, "steam.settings.json");
 		}
 
 		#endregion

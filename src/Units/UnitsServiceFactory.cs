@@ -10,8 +10,7 @@ namespace Launcher.Units
 		{
 			if (!FeatureSwitch.IsUnitsEnabled)
 			{
-				IUnitsService service = new DummyUnitsService();
-				return service;
+				return new DummyUnitsService();
 			}
 		    
             return new UnitsService();

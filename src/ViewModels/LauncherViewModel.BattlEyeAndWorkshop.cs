@@ -157,8 +157,7 @@ namespace Launcher.ViewModels
 
         private string GetUgcConfigPath()
         {
-            string fileName = Path.Combine(_knownPathsService.AppDataFolderPath, "UGC.json");
-            return fileName;
+            return Path.Combine(_knownPathsService.AppDataFolderPath, "UGC.json");
         }
 
         /// <summary>
