@@ -157,8 +157,7 @@ namespace Launcher.ViewModels
 
         private string GetUgcConfigPath()
         {
-            string fileName = Path.Combine(_knownPathsService.AppDataFolderPath, "UGC.json");
-            return fileName;
+            return Path.Combine(_knownPathsService.AppDataFolderPath, "UGC.json");
         }
 
         /// <summary>
@@ -368,7 +367,7 @@ namespace Launcher.ViewModels
 
         private void CreateServerBrowserViewModel()
         {
-            ServersViewModel = new ServersViewModel(GameExecutor, this, _steamFacade, _uiContext, GetGameVersion2(), ExtensionManager, this, this, _mediator, _knownPathsService, SteamUgcManager, _unitsViewModel ?? new DummyUnitsViewModel(), _loadManager, _parameters);
+            ServersViewModel = new ServersViewModel(GameExecutor, this, _steamFacade, _uiContext, GetGameVersionNumber(), ExtensionManager, this, this, _mediator, _knownPathsService, SteamUgcManager, _unitsViewModel ?? new DummyUnitsViewModel(), _loadManager, _parameters);
         }
 
         private static void ShowNoSteam()

@@ -182,31 +182,31 @@ namespace Launcher.ViewModels {
                 case 0:
                 case 2:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_black.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_black.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Black";
                     break;
                 case 1:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_blue.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_blue.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Blue";
                     break;
                 case 3:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_army.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_army.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Army";
                     break;
                 case 5:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_apex.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_apex.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Apex";
                     break;
                 case 6:
                     ActiveTheme.BackgroundImage =
-                        Init("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_low.jpg");
+                        LoadBitmapImage("pack://application:,,,/{0};component/Themes/DefaultStyle/Images/bg_low.jpg");
                     ActiveTheme.BackgroundBrush = Brushes.Black;
                     ActiveTheme.ThemeEnglishName = "Laws of War";
                     break;
@@ -219,20 +219,20 @@ namespace Launcher.ViewModels {
             }
         }
 
-        private static ImageSource Init(string imageUri) {
-            var tata = new BitmapImage();
-            tata.BeginInit();
+        private static ImageSource LoadBitmapImage(string imageUri) {
+            var bitmap = new BitmapImage();
+            bitmap.BeginInit();
             // OnLoad reads the image fully at EndInit, so nothing keeps the resource stream open
             // afterwards.
-            tata.CacheOption = BitmapCacheOption.OnLoad;
-            tata.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;
             // The {0} placeholder is filled with this assembly's name to form the pack URI.
-            tata.UriSource = new Uri(
+            bitmap.UriSource = new Uri(
                 string.Format(imageUri,
                     Assembly.GetExecutingAssembly().GetName().Name),
                 UriKind.Absolute);
-            tata.EndInit();
-            return tata;
+            bitmap.EndInit();
+            return bitmap;
         }
 
         private void ComServerOnFocusMessageReceieved(object sender,
@@ -243,7 +243,7 @@ namespace Launcher.ViewModels {
         #region Game executor
 
         [CanBeNull]
-        private System.Version GetGameVersion2() {
+        private System.Version GetGameVersionNumber() {
             try {
                 var vinfo =
                     FileVersionInfo.GetVersionInfo(Path.Combine(GameFolder, "Arma3.exe"));
@@ -367,7 +367,7 @@ namespace Launcher.ViewModels {
             // Subscribed before InitSteam so the completion callback cannot be missed.
             _steamFacade.SteamInitialized += SteamFacadeOnSteamInitialized;
             _steamFacade.InitSteam(config, _knownPathsService.AppDataFolderPath,
-                GetGameVersion2());
+                GetGameVersionNumber());
         }
 
         //SteamInitialized事件回调函数
@@ -707,13 +707,13 @@ namespace Launcher.ViewModels {
             _uiContext.Invoke(() => {
                 // Handle unusual exit codes, ignoring 0 and -1
                 if (e.ExitCode != 0 && e.ExitCode != -1) {
-                    var ged = e.Process;
+                    var process = e.Process;
 
                     // Statistics
                     try {
                         _statisticsFacade.QueueEvent(new LauncherGameCrashed {
-                            ProcessExecutable = ged.StartInfo.FileName,
-                            ProcessTimeInSeconds = (int) (ged.ExitTime - ged.StartTime).TotalSeconds,
+                            ProcessExecutable = process.StartInfo.FileName,
+                            ProcessTimeInSeconds = (int) (process.ExitTime - process.StartTime).TotalSeconds,
                             ExitCode = e.ExitCode
                         });
                     }
@@ -721,10 +721,10 @@ namespace Launcher.ViewModels {
                         Logger.Error(ex);
                     }
 
-                    var ped = new ProcessExitData(ged.Id, e.ExitCode, ged.StartTime,
-                        ged.ExitTime, ged.StartInfo.FileName, ged.StartInfo.Arguments);
+                    var exitData = new ProcessExitData(process.Id, e.ExitCode, process.StartTime,
+                        process.ExitTime, process.StartInfo.FileName, process.StartInfo.Arguments);
 
-                    var viewModel = new UnusualProcessExitViewModel(GameFolder, ped);
+                    var viewModel = new UnusualProcessExitViewModel(GameFolder, exitData);
                     var dialog = new UnusualProcessExit(viewModel);
 
                     if (_appLocator != null && _appLocator.Current != null) {
