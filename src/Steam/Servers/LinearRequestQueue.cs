@@ -13,14 +13,14 @@ namespace Launcher.Steam.Servers
         #region fields
 
         /// <summary>
-        /// Logger name is shared with RequestT, so both classes log under one category.
+        /// Logger name is shared with ServerListRequest, so both classes log under one category.
         /// </summary>
         private static readonly ILog Logger = LogManager.GetLogger("ServerBrowser.Service");
         /// <summary>
         /// The request whose list query is running; null when idle. Only one runs at a time, and
         /// later queries wait in _queue.
         /// </summary>
-        private RequestT _current;
+        private ServerListRequest _current;
 
         /// <summary>
         /// Contains a type classification for the request parameters
@@ -90,7 +90,7 @@ namespace Launcher.Steam.Servers
         /// Guards _current and _queue. Query, Cancel and MoveToNext all take it.
         /// </summary>
         private readonly object key = new object();
-        private readonly SpecialQueue<RequestT> _queue = new SpecialQueue<RequestT>();
+        private readonly SpecialQueue<ServerListRequest> _queue = new SpecialQueue<ServerListRequest>();
         #endregion
 
         #region ctor
@@ -111,59 +111,59 @@ namespace Launcher.Steam.Servers
         /// <summary>
         /// Adds a query to the queue.
         /// </summary>        
-        public RequestT Query(RequestRequestT rr)
+        public ServerListRequest Query(ServerListRequestOptions rr)
         {            
             Logger.DebugFormat("Query");
 
-            var requestT = new RequestT(rr);
+            var request = new ServerListRequest(rr);
 
             lock (key)
             {
                 if (_current == null)
                 {
-                    _current = requestT;
-                    InitQuery(requestT);
+                    _current = request;
+                    InitQuery(request);
                 }
                 else
                 {
-                    _queue.Enqueue(requestT);
+                    _queue.Enqueue(request);
                 }
-                return requestT;
+                return request;
             }
         }
 
         /// <summary>
         /// Runs while key is held (from Query or MoveToNext).
         /// </summary>
-        private void InitQuery(RequestT requestT)
+        private void InitQuery(ServerListRequest request)
         {
             Action<MatchmakingServiceWrap, ServerFilterWrap> steamRequest;
             // Stops any refresh still running on the service first, so its responses are not
             // credited to this request.
             MatchmakingServiceWrap.CancelRequest();
 
-            Logger.InfoFormat("Init query {0}", requestT.ListType);
+            Logger.InfoFormat("Init query {0}", request.ListType);
             try
             {
                 // A pair with no entry throws KeyNotFoundException; the catch below logs it.
                 steamRequest = ActionForDetails[
-                    new RequestActionKey(requestT.ListType, requestT.RequestDetails)];
+                    new RequestActionKey(request.ListType, request.RequestDetails)];
                 // If the token is already cancelled, Register runs Cancel right here on this
                 // thread. Monitor locks are re-entrant, so taking key again inside Cancel does not
                 // deadlock.
-                requestT.CancellationToken.Register(t => Cancel((RequestT) t), requestT);
-                if (!ReferenceEquals(_current, requestT))
+                request.CancellationToken.Register(t => Cancel((ServerListRequest) t), request);
+                if (!ReferenceEquals(_current, request))
                     return;
-                requestT.QueryInitiated();
-                steamRequest(MatchmakingServiceWrap, requestT.ServerFilterWrap);
-                Logger.InfoFormat("Query initiated {0}", requestT.ListType);
+                request.QueryInitiated();
+                steamRequest(MatchmakingServiceWrap, request.ServerFilterWrap);
+                Logger.InfoFormat("Query initiated {0}", request.ListType);
             } catch (Exception e)
             {
                 Logger.Error(e);
-                if (ReferenceEquals(_current, requestT))
+                if (ReferenceEquals(_current, request))
                 {
                     MoveToNext();
-                    requestT.Cancel();
+                    request.Cancel();
                 }
             }
         }
@@ -172,7 +172,7 @@ namespace Launcher.Steam.Servers
         /// A running request stops the service and advances the queue. A waiting request is only
         /// removed from the queue. In both cases its Task ends cancelled.
         /// </summary>
-        private void Cancel(RequestT t)
+        private void Cancel(ServerListRequest t)
         {
             lock (key)
             {
@@ -291,7 +291,7 @@ namespace Launcher.Steam.Servers
             /// </summary>
             public bool Remove(T t)
             {
-                // Linear search using default equality; for RequestT that is reference identity.
+                // Linear search using default equality; for ServerListRequest that is reference identity.
                 return _list.Remove(t);
             }
 

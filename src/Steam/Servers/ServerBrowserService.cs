@@ -64,9 +64,9 @@ namespace Launcher.Steam.Servers
         {
             var future = new ServerBrowserListFuture(cancellationToken);
             var query = new ListQuery(future, servers == null ? null : new HashSet<IPEndPoint>(servers));
-            var request = new RequestRequestT(listType, true, new ServerFilterWrap(),
+            var request = new ServerListRequestOptions(listType, true, new ServerFilterWrap(),
                 (sender, e) => OnServerFound(query, e), cancellationToken);
-            request.Complete = (sender, e) => OnListComplete(query, (RequestT) sender);
+            request.Complete = (sender, e) => OnListComplete(query, (ServerListRequest) sender);
             Logger.InfoFormat("List requested: {0}", listType);
             _requestQueue.Query(request);
             return future;
@@ -174,7 +174,7 @@ namespace Launcher.Steam.Servers
         /// A server of an answer: reported at once when its rules are cached, otherwise after its
         /// rules arrive (or fail). Servers outside the query's endpoint set are skipped.
         /// </summary>
-        private void OnServerFound(ListQuery query, RequestTServerAddedEventArgs e)
+        private void OnServerFound(ListQuery query, ServerListRequestServerAddedEventArgs e)
         {
             if (e.ServerData == null)
             {
@@ -208,7 +208,7 @@ namespace Launcher.Steam.Servers
             }
         }
 
-        private void OnListComplete(ListQuery query, RequestT request)
+        private void OnListComplete(ListQuery query, ServerListRequest request)
         {
             query.Future.NumberOfServers = request.TotalServerCount;
             query.ListComplete = true;

@@ -5,12 +5,12 @@ using SteamLayerWrap;
 namespace Launcher.Steam.Servers
 {
     /// <summary>
-    /// Caller-side description of a query. LinearRequestQueue copies it into a RequestT.
+    /// Caller-side description of a query. LinearRequestQueue copies it into a ServerListRequest.
     /// </summary>
-    public class RequestRequestT
+    public class ServerListRequestOptions
     {
         #region ctor
-        public RequestRequestT(ListType listType, bool requestDetails, ServerFilterWrap serverFilterWrap)
+        public ServerListRequestOptions(ListType listType, bool requestDetails, ServerFilterWrap serverFilterWrap)
         {
             ListType = listType;
             RequestDetails = requestDetails;
@@ -21,7 +21,7 @@ namespace Launcher.Steam.Servers
         /// Only this overload sets ServerFound and the token. With the other one the token is
         /// CancellationToken.None, which never fires.
         /// </summary>
-        public RequestRequestT(ListType listType, bool requestDetails, ServerFilterWrap serverFilterWrap, EventHandler<RequestTServerAddedEventArgs> serverFound, CancellationToken ct)
+        public ServerListRequestOptions(ListType listType, bool requestDetails, ServerFilterWrap serverFilterWrap, EventHandler<ServerListRequestServerAddedEventArgs> serverFound, CancellationToken ct)
         {
             ServerFound += serverFound;            
             ListType = listType;
@@ -31,10 +31,10 @@ namespace Launcher.Steam.Servers
         }
         #endregion
 
-        public EventHandler<RequestTServerAddedEventArgs> ServerFound;
+        public EventHandler<ServerListRequestServerAddedEventArgs> ServerFound;
         /// <summary>
-        /// Not set by either constructor; assign it before the request is queued, because RequestT
-        /// copies it once when it is built.
+        /// Not set by either constructor; assign it before the request is queued, because
+        /// ServerListRequest copies it once when it is built.
         /// </summary>
         public EventHandler Complete;
 

@@ -12,9 +12,9 @@ namespace Launcher.Steam.Servers
     /// <summary>
     /// Collects the servers returned for one list query, and exposes its completion as Task.
     /// </summary>
-    public class RequestT
+    public class ServerListRequest
     {
-        public event EventHandler<RequestTServerAddedEventArgs> ServerFound;
+        public event EventHandler<ServerListRequestServerAddedEventArgs> ServerFound;
         public event EventHandler Complete;
         /// <summary>
         /// Completed at most once: Try* calls after the first have no effect, so a later complete
@@ -28,7 +28,7 @@ namespace Launcher.Steam.Servers
 
         private int _totalServerCount;        
 
-        public RequestT(ListType listType, bool requestDetails, ServerFilterWrap filter)
+        public ServerListRequest(ListType listType, bool requestDetails, ServerFilterWrap filter)
         {     
             _tcs = new TaskCompletionSource<Object>();
             ListType = listType;
@@ -36,7 +36,7 @@ namespace Launcher.Steam.Servers
             ServerFilterWrap = filter;
         }
 
-        public RequestT(RequestRequestT rr)
+        public ServerListRequest(ServerListRequestOptions rr)
         {
             _tcs = new TaskCompletionSource<Object>();
             ListType = rr.ListType;
@@ -82,7 +82,7 @@ namespace Launcher.Steam.Servers
                 _innerDictionary.Add(serverIndex, serverInfo);
 
             // Raised for every response, including ones that replace an index already stored.
-            ServerFound.Raise(this, new RequestTServerAddedEventArgs(serverIndex, serverInfo));
+            ServerFound.Raise(this, new ServerListRequestServerAddedEventArgs(serverIndex, serverInfo));
             Logger.DebugFormat("{0}/{1}", _innerDictionary.Count, TotalServerCount);
             if (_innerDictionary.Count == TotalServerCount)
             {
@@ -142,9 +142,9 @@ namespace Launcher.Steam.Servers
         }
     }
     
-    public class RequestTServerAddedEventArgs : EventArgs
+    public class ServerListRequestServerAddedEventArgs : EventArgs
     {
-        public RequestTServerAddedEventArgs(int serverIndex, GameServerItemWrap serverData)
+        public ServerListRequestServerAddedEventArgs(int serverIndex, GameServerItemWrap serverData)
         {
             ServerIndex = serverIndex;
             ServerData = serverData;
