@@ -5,9 +5,9 @@ namespace Launcher.ViewModels.Servers
 {
     /// <summary>
     /// Decides a server's state from its game version and from how its required mods matched the
-    /// local extensions (see TraHelper.UpdateModMatch): a game version other than the local one
-    /// makes the server unjoinable; otherwise the required mods are counted by match type (same
-    /// hash ok, other hash warning, not found error, not compared unknown).
+    /// local extensions (see ServerModMatchHelper.UpdateModMatch): a game version other than the
+    /// local one makes the server unjoinable; otherwise the required mods are counted by match
+    /// type (same hash ok, other hash warning, not found error, not compared unknown).
     /// </summary>
     public class DefaultServerStatusDecider2 : IServerStatusDecider
     {

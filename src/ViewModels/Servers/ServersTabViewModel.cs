@@ -208,7 +208,7 @@ namespace Launcher.ViewModels.Servers
                         serversTabViewModelParams.SharedRegistry.RegisterMods(serverRegistration.Key, ConvertRawModList(detailed));
                         Logger.DebugFormat("Server registered: {0} (mods: {1})", serverRegistration.Key, string.Join(";",
                             serverRegistration.Mods.Select(t => t.PublishedId)));
-                        TraHelper.UpdateModMatch(_gameVersion, serverRegistration, parametersDictionary);
+                        ServerModMatchHelper.UpdateModMatch(_gameVersion, serverRegistration, parametersDictionary);
                     }
                     catch (Exception e)
                     {

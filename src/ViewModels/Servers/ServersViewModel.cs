@@ -457,7 +457,7 @@ namespace Launcher.ViewModels.Servers
 
 				foreach (var server in serversWithMod)
 				{
-					TraHelper.UpdateModMatch(GameVersion, server, availableMods);
+					ServerModMatchHelper.UpdateModMatch(GameVersion, server, availableMods);
 				}
 			}
 		}

@@ -9,7 +9,7 @@ using Utils.GameData;
 
 namespace Launcher.ViewModels.Servers
 {
-    class TraHelper
+    class ServerModMatchHelper
     {
         private static readonly ILog Logger = LoggerUtils.CreateForCurrentClass();
 
