@@ -9,7 +9,7 @@ namespace Launcher.ViewModels.Servers
         /// </summary>
         public static IServerStatusDecider Create(Version gameVersion)
         {
-            return new DefaultServerStatusDecider2(gameVersion);
+            return new DefaultServerStatusDecider(gameVersion);
         }
     }
 

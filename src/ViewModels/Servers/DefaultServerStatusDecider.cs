@@ -9,11 +9,11 @@ namespace Launcher.ViewModels.Servers
     /// local one makes the server unjoinable; otherwise the required mods are counted by match
     /// type (same hash ok, other hash warning, not found error, not compared unknown).
     /// </summary>
-    public class DefaultServerStatusDecider2 : IServerStatusDecider
+    public class DefaultServerStatusDecider : IServerStatusDecider
     {
         private readonly Version _gameVersion;
 
-        public DefaultServerStatusDecider2(Version gameVersion)
+        public DefaultServerStatusDecider(Version gameVersion)
         {
             _gameVersion = gameVersion;
         }
