@@ -320,7 +320,7 @@ namespace Launcher.ViewModels.Servers
         /// </summary>
         private void Refresh()
         {
-            UIContext.InvokeAsync(new Action(async () => await LoadAsync2CoreAsync(reload: true)));
+            UIContext.InvokeAsync(new Action(async () => await RefreshWhileRequestedAsync(reload: true)));
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace Launcher.ViewModels.Servers
             if (!cancelled)
             {
                 _refreshRequested = true;
-                await LoadAsync2CoreAsync(reload: true);
+                await RefreshWhileRequestedAsync(reload: true);
             }
             else
             {
@@ -459,10 +459,10 @@ namespace Launcher.ViewModels.Servers
         async Task RequestFullReloadAsync()
         {
             _refreshRequested = true;
-            await LoadAsync2CoreAsync();
+            await RefreshWhileRequestedAsync();
         }
 
-        private async Task LoadAsync2CoreAsync(bool reload = false)
+        private async Task RefreshWhileRequestedAsync(bool reload = false)
         {
             // The lock is taken only when no refresh is running; a caller arriving during a
             // refresh skips the lock and returns at once. Its request is not lost, because each
@@ -483,7 +483,7 @@ namespace Launcher.ViewModels.Servers
                 do
                 {
                     _refreshRequested = false;
-                    await LoadAsync2CoreCoreAsync(reload);
+                    await RefreshOnceAsync(reload);
                 } while (_refreshRequested);
 
                 // This line is skipped if a pass throws, which leaves _refreshing true; after that
@@ -492,7 +492,7 @@ namespace Launcher.ViewModels.Servers
             }
         }
 
-        private async Task LoadAsync2CoreCoreAsync(bool reload = false)
+        private async Task RefreshOnceAsync(bool reload = false)
         {
             // No rebuild happens while a wait screen is up, so that the item lists and their
             // chosen actions stay fixed while subscriptions are downloading.
