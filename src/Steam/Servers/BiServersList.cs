@@ -245,10 +245,8 @@ namespace Launcher.Steam.Servers
 				var cts = new CancellationTokenSource(TimeSpan.FromSeconds(5));
 				CancellationToken ct = cts.Token;
 				ct.Register(webClient.CancelAsync);
-				string obj = await webClient.DownloadStringTaskAsync(url);
-				string json = obj;
-				var result = JsonSerializerHelper.DeserializeFromString<T>(json);
-				return result;
+				string json = await webClient.DownloadStringTaskAsync(url);
+				return JsonSerializerHelper.DeserializeFromString<T>(json);
 			}
 			catch (OperationCanceledException)
 			{

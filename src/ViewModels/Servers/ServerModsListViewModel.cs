@@ -629,8 +629,7 @@ namespace Launcher.ViewModels.Servers
                 // GetSteamInfoForModsAsync builds its id list from the server's ModList and uses
                 // this set as ids to exclude. So this call does not look up stepTwoFileRequests
                 // themselves; it fetches details for mods whose ids are not in that set.
-                var info2 = await GetSteamInfoForModsAsync(steamIsOnline, stepTwoFileRequests);
-                var steamInfoAttempt2 = info2;
+                var steamInfoAttempt2 = await GetSteamInfoForModsAsync(steamIsOnline, stepTwoFileRequests);
                 foreach (var fileInfo in steamInfoAttempt2)
                 {
                     if (!stepTwoFileRequestResults.ContainsKey(fileInfo.PublishedId))

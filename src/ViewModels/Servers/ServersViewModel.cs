@@ -235,9 +235,7 @@ namespace Launcher.ViewModels.Servers
 					ToogleFavoriteHandler,
 					GameVersion, _biServersList, LauncherSteamFacade, _unitsViewModel );
 
-				var row = ServerRowViewModel.Create(creationContext, serverInfo);
-
-				return row;
+				return ServerRowViewModel.Create(creationContext, serverInfo);
 			}
 			catch (Exception e)
 			{
