@@ -662,7 +662,7 @@ namespace Launcher.ViewModels.Servers
                                   new ModViewModel
                                   {
                                       ModName = t.Name,
-                                      Hash = (uint)t.Hash,
+                                      Hash = t.Hash,
                                       SteamId = t.PublishedId,
                                       IsOptional = t.IsOptionalOnServer,
                                       IsRequired = t.IsRequiredByMission,

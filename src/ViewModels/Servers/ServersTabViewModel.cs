@@ -281,7 +281,7 @@ namespace Launcher.ViewModels.Servers
                 .Select(mm => new ServerModRegistry.ModHashKey()
                     {
                         PublishedId = mm.PublishedId,
-                        ShortHash = (uint) mm.Hash
+                        ShortHash = mm.Hash
                     });
         }
 
