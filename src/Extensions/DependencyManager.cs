@@ -625,7 +625,7 @@ namespace Launcher.Extensions
                 missingExtensionNodes.Except(baseExtensionList).ToList();
             // The graph nodes matching the originators. Their full dependency closure is reported
             // as AllDependencies, and the set removes duplicates shared between originators.
-            ISet<DependencyNode> foo =
+            ISet<DependencyNode> originatorNodes =
                 dependencyGraph.Nodes.Where(
                     t =>
                     changeOriginators.Any(
@@ -633,7 +633,7 @@ namespace Launcher.Extensions
                         object.Equals(t.Identifier, c))).ToHashSet();
 
             return new DependencyDetectionResult(unknownNodesList, missingExtensionNodesResult,
-                                                 foo.SelectMany(dependencyGraph.GetDependiesAllTheWay)
+                                                 originatorNodes.SelectMany(dependencyGraph.GetDependiesAllTheWay)
                                                      .ToHashSet());
         }
     }

@@ -561,15 +561,15 @@ namespace Launcher.Extensions
             var extensionsForMoving = mirrors.Where(f => !string.Equals(((DirectoryInfo)f.FileSystemObject).Root.Name, newFolderDrive, StringComparison.InvariantCultureIgnoreCase)).ToList();
             var extensionsForCopying = mirrors.Where(f => string.Equals(((DirectoryInfo)f.FileSystemObject).Root.Name, newFolderDrive, StringComparison.InvariantCultureIgnoreCase)).ToList();
 
-            var mow = extensionsForCopying.Where(t =>
+            var copiesInsideNewFolder = extensionsForCopying.Where(t =>
             {
                 string p1 = t.FileSystemObject.FullName.NormalizeDirectoryPath();
                 var p2 = newFolder.NormalizeDirectoryPath();
                 return p1 == p2 || p1.IsSubfolderOrSelf(p2);
             });
-            if (mow.Any())
+            if (copiesInsideNewFolder.Any())
             {
-                return new CannotMoveToSubfolder(newFolder, mow.Select(t => t.FileSystemObject.FullName), transferReasons);
+                return new CannotMoveToSubfolder(newFolder, copiesInsideNewFolder.Select(t => t.FileSystemObject.FullName), transferReasons);
             }
 
             ulong spaceRequired = 0;
