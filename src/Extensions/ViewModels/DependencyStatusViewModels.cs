@@ -19,7 +19,7 @@ namespace Launcher.Views
     /// <summary>
     /// Dependency status of a mod with dependencies missing or not loaded.
     /// </summary>
-    public class MissingDependenciesDependenciesDependencyStatusViewModel : DependencyStatusViewModel
+    public class MissingDependenciesDependencyStatusViewModel : DependencyStatusViewModel
     {
     }
 }

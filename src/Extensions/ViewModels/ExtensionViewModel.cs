@@ -614,7 +614,7 @@ namespace Launcher.Extensions.ViewModels
                     }
                     else
                     {
-                        this.DependencyStatus = new MissingDependenciesDependenciesDependencyStatusViewModel()
+                        this.DependencyStatus = new MissingDependenciesDependencyStatusViewModel()
                         {
                             HasDependencies = DependencyCount > 0,
                             NumberOfDependencies = DependencyCount
