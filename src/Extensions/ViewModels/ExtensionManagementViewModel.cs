@@ -739,7 +739,7 @@ namespace Launcher.Extensions.ViewModels
         {
             // The originators are loaded along with the chosen dependencies only when the result
             // is SubscribeAll; any other choice, including closing the dialog, loads nothing.
-            var result = await LoadWithDependencies2(originators);
+            var result = await ChooseDependenciesToLoad(originators);
 
             if (result.Item2 == DependencyLoadViewModelResult.SubscribeAll)
                 _loadManager.LoadExtensions((result.Item1 ?? Enumerable.Empty<IAddonIdentifier>()).Concat(originators).ToList());
@@ -768,7 +768,7 @@ namespace Launcher.Extensions.ViewModels
         /// Returns the extra identifiers to load and the user's decision. Item1 is null for
         /// NothingToSolve and for the early SubscribeAll, so callers must guard it.
         /// </summary>
-        public async Task<Tuple<IEnumerable<IAddonIdentifier>, DependencyLoadViewModelResult>> LoadWithDependencies2(IList<IAddonIdentifier> originators)
+        public async Task<Tuple<IEnumerable<IAddonIdentifier>, DependencyLoadViewModelResult>> ChooseDependenciesToLoad(IList<IAddonIdentifier> originators)
         {
             // detect dependencies and replacements
             var nothingToSolve = new Lazy<Tuple<IEnumerable<IAddonIdentifier>, DependencyLoadViewModelResult>>(() => Tuple.Create<IEnumerable<IAddonIdentifier>, DependencyLoadViewModelResult>(null, DependencyLoadViewModelResult.NothingToSolve));
@@ -840,7 +840,7 @@ namespace Launcher.Extensions.ViewModels
         public async Task LoadAllWithDependencies()
         {
             var identifiers = ExtensionManager.ObservableExtensions.Select(t => t.Identifier).ToList();
-            var result = await LoadWithDependencies2(identifiers);
+            var result = await ChooseDependenciesToLoad(identifiers);
 
             if (result.Item2 == DependencyLoadViewModelResult.SubscribeAll)
                 _loadManager.LoadExtensions(identifiers.Union(result.Item1 ?? Enumerable.Empty<IAddonIdentifier>()).ToList());
