@@ -414,7 +414,7 @@ namespace Launcher.Extensions.Graphs
                     }
                 }
                 // Item2 holds the nodes in the component that no node depends on.
-                components.Add(Tuple.Create<ISet<TNode>, ISet<TNode>>(discovered, FindLeaves2(discovered)));
+                components.Add(Tuple.Create<ISet<TNode>, ISet<TNode>>(discovered, FindLeavesAmong(discovered)));
             }
 
             return components;
@@ -491,7 +491,7 @@ namespace Launcher.Extensions.Graphs
             return result;
         }
 
-        private ISet<TNode> FindLeaves2(ISet<TNode> discovered)
+        private ISet<TNode> FindLeavesAmong(ISet<TNode> discovered)
         {
             return new HashSet<TNode>(discovered.Where(n => _dependencyMatrix[n].Count == 0));
         }
