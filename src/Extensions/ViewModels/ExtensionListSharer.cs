@@ -279,11 +279,10 @@ namespace Launcher.Extensions.ViewModels
     public async Task SubscribeAsync(ISet<ulong> ids)
     {
       var monitor = new ExtensionListMonitor(ids, _extensionManager);
-      var viewModel = new Views.SimpleWorkingWindow(monitor.Task.GetAwaiter())
+      var workingWindow = new Views.SimpleWorkingWindow(monitor.Task.GetAwaiter())
       {
         MainLabel = Strings.Addons_Label_Subscribing
       };
-      var workingWindow = viewModel;
       // Not awaited: the subscriptions run while the modal window blocks, and the monitor task,
       // not these subscriptions, decides when the window can close.
       SubscribeThemAllAsync(ids);
