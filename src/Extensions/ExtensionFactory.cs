@@ -63,7 +63,7 @@ namespace Launcher.Extensions
                 addon.Author = info.Author;
             }
             addon.Url = String.Format(Config.AddonWorkshopUrl, info.PublishedId);
-            addon.Tag = 1;
+            addon.Tag = ExtensionTag.Steam;
             
             ssi.FileHandle = info.FileHandle;
             ssi.FileSystemSize = info.FileSize;
@@ -126,7 +126,7 @@ namespace Launcher.Extensions
                 addon.Author = info.Author;
             }
             addon.Url = String.Format(Config.AddonWorkshopUrl, info.PublishedId);
-            addon.Tag = 1;
+            addon.Tag = ExtensionTag.Steam;
 
             ssi.FileHandle = info.FileHandle;
             ssi.FileSystemSize = info.FileSize;
@@ -178,7 +178,7 @@ namespace Launcher.Extensions
                 CanBeAutoupdated = false,
                 IsInstalled = true,
                 IsReady = true,
-                Tag = 3
+                Tag = ExtensionTag.Directory
             };
             // CheckAndMark runs last, on the fully built record.
             modInfo.SetFileSystemObject(customModDescriptor.ModFolderPath);

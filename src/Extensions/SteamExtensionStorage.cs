@@ -1557,7 +1557,7 @@ namespace Launcher.Extensions
                         var extension = new ModInfo(AddonIdentifierFactory.Create(extensionInfoDto.Id));
                         Mapper.SetProperties(extensionInfoDto, (ExtensionInfo)extension);
                         extension.SetFileSystemObject(extensionInfoDto.ExtensionPath);
-                        extension.Tag = 1;
+                        extension.Tag = ExtensionTag.Steam;
                         extension.CanBeRepaired = true;
                         extension.SetDependencies(extensionInfoDto.SteamDependencies ?? new ulong[0]);
                         if (string.IsNullOrWhiteSpace(extension.ModMetadataName) && extension.FileSystemObject != null && extension.FileSystemObject.Exists)
