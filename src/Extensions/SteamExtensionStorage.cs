@@ -683,13 +683,12 @@ namespace Launcher.Extensions
             }
 
             // update flags 
-            var notInstalledExtensions = notInstalledPromises;
             // Flag updates for items that are not installed run in the background while the change
             // detection below is awaited. They are joined before the signature stage.
             var updateFlagsForNotInstalledTask = Task.Run(
                 () =>
                 {
-                    foreach (var pair in notInstalledExtensions)
+                    foreach (var pair in notInstalledPromises)
                     {
                         PreventivePropUpdate(pair);
                     }
@@ -741,8 +740,7 @@ namespace Launcher.Extensions
                     try
                     {
                         Logger.DebugFormat("Updating data signatures for {0}", extensionInfo.Identifier);
-                        var ei = extensionInfo;
-                        ModSignatureCalculator.RecalculateSignature(ei, false);
+                        ModSignatureCalculator.RecalculateSignature(extensionInfo, false);
                         ModSynchronized.Raise(this, new ModSynchronizedArgs(extensionInfo));
                     }
                     catch (Exception ex)
@@ -1416,8 +1414,7 @@ namespace Launcher.Extensions
             internal static string GetModJunctionPath(ExtensionInfo extension, string modFolder)
             {
                 var modsDirPath = Path.Combine(modFolder, "!Workshop");
-                var hardJunPath = SteamDownloadManagerExtensions.CombineDirSteamAddonDownloadPath(extension.DisplayName, modsDirPath);
-                return hardJunPath;
+                return SteamDownloadManagerExtensions.CombineDirSteamAddonDownloadPath(extension.DisplayName, modsDirPath);
             }
 
             public async Task MoveExtensionDirectoryAsync([NotNull] ExtensionInfo extension)
@@ -1474,12 +1471,10 @@ namespace Launcher.Extensions
                 {
                     // Legacy mods use the legacy copy strategy. UGC mods are synchronized in place
                     // against the mod folder and the game root.
-                    IModFolderSynchronizationStrategy legacyModSynchronizationStrategy = new LegacyModSynchronizationStrategy(_steamExtensionStorage._fileSystemServices, _steamExtensionStorage._settings.ModFolder);
-                    return legacyModSynchronizationStrategy;
+                    return new LegacyModSynchronizationStrategy(_steamExtensionStorage._fileSystemServices, _steamExtensionStorage._settings.ModFolder);
                 }
 
-                IModFolderSynchronizationStrategy extensionSynchronizationStrategy = new InsituUgcModSynchronizationStrategy(_steamExtensionStorage._fileSystemServices, _steamExtensionStorage._settings.ModFolder, string.Empty, _steamExtensionStorage._settings.GameRootFolder);
-                return extensionSynchronizationStrategy;
+                return new InsituUgcModSynchronizationStrategy(_steamExtensionStorage._fileSystemServices, _steamExtensionStorage._settings.ModFolder, string.Empty, _steamExtensionStorage._settings.GameRootFolder);
             }
 
             public async Task PostSyncAsync(ExtensionInfo extension, bool isPreventiveSynchronization)
