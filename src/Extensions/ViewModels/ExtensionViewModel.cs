@@ -259,8 +259,7 @@ namespace Launcher.Extensions.ViewModels
                     }
 
                     String fullName = ExtensionInfo.FileSystemObject.FullName;
-                    bool isValid = !string.IsNullOrWhiteSpace(fullName) && Directory.Exists(fullName);
-                    return isValid;
+                    return !string.IsNullOrWhiteSpace(fullName) && Directory.Exists(fullName);
                 });
 
             Remove = new RelayCommand(() =>
@@ -880,10 +879,9 @@ namespace Launcher.Extensions.ViewModels
 
         private static ImageSource FindAndLoadLocalModThumbnail(ExtensionInfo extensionInfo)
         {
-            var fso = extensionInfo.FileSystemObject as DirectoryInfo;
-            if (fso != null)
+            var directory = extensionInfo.FileSystemObject as DirectoryInfo;
+            if (directory != null)
             {
-                var directory = fso;
                 if (directory.Exists)
                 {
                     // Only a file named "thumbnail" directly in the mod folder is considered.
