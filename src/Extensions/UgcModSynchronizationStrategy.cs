@@ -30,15 +30,14 @@ namespace Launcher.Extensions
             // A missing or empty source means no sync is needed; errors are logged and also give
             // false.
             var destinationPath = this.ModDestinationPath(extension);
-            var sourcePath = installDirectoryBySteam;
             try
             {
-                if (Directory.Exists(sourcePath) && Directory.EnumerateFileSystemEntries(sourcePath).Any())
+                if (Directory.Exists(installDirectoryBySteam) && Directory.EnumerateFileSystemEntries(installDirectoryBySteam).Any())
                 {
-                    Logger.DebugFormat("Detecting sync: {0} -> {1}.", sourcePath, destinationPath);
-                    var sync = new DirectorySynchronization(this._fsContainer, sourcePath, destinationPath);
+                    Logger.DebugFormat("Detecting sync: {0} -> {1}.", installDirectoryBySteam, destinationPath);
+                    var sync = new DirectorySynchronization(this._fsContainer, installDirectoryBySteam, destinationPath);
                     sync.DetectChanges();
-                    Logger.DebugFormat("Detecting sync: {0} -> {1} complete: {2}", sourcePath, destinationPath, sync.NeedsSynchronization);
+                    Logger.DebugFormat("Detecting sync: {0} -> {1} complete: {2}", installDirectoryBySteam, destinationPath, sync.NeedsSynchronization);
                     return sync.NeedsSynchronization;
                 }
             }
@@ -52,14 +51,13 @@ namespace Launcher.Extensions
         public bool SynchronizeMod(ExtensionInfo extension, string installDirectoryBySteam)
         {
             var destinationPath = this.ModDestinationPath(extension);
-            var sourcePath = installDirectoryBySteam;
             try
             {
                 var sSI = (SteamStorageInfo)extension.StorageInfo;
-                if (Directory.Exists(sourcePath) && Directory.EnumerateFileSystemEntries(sourcePath).Any())
+                if (Directory.Exists(installDirectoryBySteam) && Directory.EnumerateFileSystemEntries(installDirectoryBySteam).Any())
                 {
-                    Logger.DebugFormat("Synchronizing: {0} -> {1}.", sourcePath, destinationPath);
-                    var sync = new DirectorySynchronization(this._fsContainer, sourcePath, destinationPath);
+                    Logger.DebugFormat("Synchronizing: {0} -> {1}.", installDirectoryBySteam, destinationPath);
+                    var sync = new DirectorySynchronization(this._fsContainer, installDirectoryBySteam, destinationPath);
                     sync.DetectChanges();
                     if (sync.NeedsSynchronization)
                     {
@@ -75,7 +73,7 @@ namespace Launcher.Extensions
                 }
                 else
                 {
-                    Logger.DebugFormat("Synchronizing: {0} Synchronization ignored. Source is empty or doesn't exists.", sourcePath);
+                    Logger.DebugFormat("Synchronizing: {0} Synchronization ignored. Source is empty or doesn't exists.", installDirectoryBySteam);
                 }
             }
             catch (Exception ex)
@@ -92,8 +90,7 @@ namespace Launcher.Extensions
         {
             // An existing directory location is reused; otherwise a path is built from the display
             // name under the mod folder.
-            var destinationPath = extension.FileSystemObject is DirectoryInfo ? extension.FileSystemObject.As<DirectoryInfo>().FullName : Steam.SteamDownloadManagerExtensions.CombineDirSteamAddonDownloadPath(extension.DisplayName, this._modFolder);
-            return destinationPath;
+            return extension.FileSystemObject is DirectoryInfo ? extension.FileSystemObject.As<DirectoryInfo>().FullName : Steam.SteamDownloadManagerExtensions.CombineDirSteamAddonDownloadPath(extension.DisplayName, this._modFolder);
         }
     }
 }
