@@ -100,9 +100,8 @@ namespace Launcher.Extensions
                 // Both must hold: the extension must point at the junction, and the junction must
                 // lead to the current workshop folder. Case is ignored, as Windows paths are not
                 // case-sensitive.
-                var result = !string.Equals(a, b, StringComparison.InvariantCultureIgnoreCase) ||
-                             !string.Equals(jtarget, installDirectoryBySteam, StringComparison.InvariantCultureIgnoreCase);
-                return result;
+                return !string.Equals(a, b, StringComparison.InvariantCultureIgnoreCase) ||
+                       !string.Equals(jtarget, installDirectoryBySteam, StringComparison.InvariantCultureIgnoreCase);
             }
             else
             {
@@ -110,8 +109,7 @@ namespace Launcher.Extensions
                 // the workshop folder.
                 var a = extension.FileSystemObject.FullName.NormalizePath();
                 var b = installDirectoryBySteam.NormalizePath();
-                var result = !string.Equals(a, b, StringComparison.InvariantCultureIgnoreCase);
-                return result;
+                return !string.Equals(a, b, StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
