@@ -37,8 +37,7 @@ namespace Launcher.Extensions
 
             var pbos = modDir.EnumerateFiles("*.pbo", SearchOption.TopDirectoryOnly).ToHashSet();
 
-            var result = pbos.FirstOrDefault(pboFile => pboFile.GetLength() == toCompareWith.GetLength() && pboFile.LastWriteTimeUtc == toCompareWith.LastWriteTimeUtc);
-            return result;
+            return pbos.FirstOrDefault(pboFile => pboFile.GetLength() == toCompareWith.GetLength() && pboFile.LastWriteTimeUtc == toCompareWith.LastWriteTimeUtc);
         }
 
         public bool DetectChanges(ExtensionInfo extension, string installDirectoryBySteam)
@@ -68,8 +67,7 @@ namespace Launcher.Extensions
             // and write time as the source.
             var pbo = this.LocateLegacyPbo(destinationPath, this._fsContainer.GetSmartFile(installDirectoryBySteam));
 
-            var needsSync = pbo == null || !pbo.Exists;
-            return needsSync;
+            return pbo == null || !pbo.Exists;
         }
 
         public bool SynchronizeMod(ExtensionInfo extension, string installDirectoryBySteam)
