@@ -273,11 +273,10 @@ namespace Launcher.Extensions
                             IEnumerable<ExtensionInfo> newModAddons = autoIncludedMods.Select(t => t.Item1).ToHashSet().Except(_extensions);
                             foreach (ExtensionInfo mod in newModAddons)
                             {
-                                ExtensionInfo extensionInfo = mod;
-                                var path = autoIncludedMods.FirstOrDefault(t => t.Item1 == extensionInfo);
-                                CheckExtensionIntegrity(extensionInfo);
-                                extensionInfo.AddLabel(new AutoIncludedLabel(path != null ? path.Item2 : ""));
-                                _modSignatureCalculator.RecalculateSignature(extensionInfo, false);
+                                var path = autoIncludedMods.FirstOrDefault(t => t.Item1 == mod);
+                                CheckExtensionIntegrity(mod);
+                                mod.AddLabel(new AutoIncludedLabel(path != null ? path.Item2 : ""));
+                                _modSignatureCalculator.RecalculateSignature(mod, false);
                             }
                             // This must run before SetRange, because Except compares against the
                             // previous list to find the mods that are newly installed.
