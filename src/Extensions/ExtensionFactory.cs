@@ -229,8 +229,7 @@ namespace Launcher.Extensions
                         var m = ModCppNameRegex.Match(line);
                         if (m.Success)
                         {
-                            var modName = m.Groups["name"].Value;
-                            return modName;
+                            return m.Groups["name"].Value;
                         }
                     }
                 }
