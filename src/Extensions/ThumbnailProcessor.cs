@@ -78,8 +78,7 @@ namespace Launcher.Extensions
             string extension = Path.GetExtension(filePath);
             // For example "c:\mods\x\preview.jpg" becomes "c:\mods\x\thumbnail.jpg"; the extension
             // is kept.
-            string backgroundFilePath = Path.Combine(destinationDirectoryPath, "thumbnail" + extension);
-            return backgroundFilePath;
+            return Path.Combine(destinationDirectoryPath, "thumbnail" + extension);
         }
     }
 }
