@@ -131,8 +131,7 @@ namespace Launcher.Extensions
             var tempList = new List<IAddonIdentifier>(currentlyLoadedExtensions);
             tempList.AddRange(changeOriginators);
 
-            var result = DetectMissingAndUnloadedDepenencies(changeOriginators, mode, tempList, tempGraph);
-            return result;
+            return DetectMissingAndUnloadedDepenencies(changeOriginators, mode, tempList, tempGraph);
         }
 
         /*
