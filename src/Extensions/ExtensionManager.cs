@@ -323,8 +323,7 @@ namespace Launcher.Extensions
 		/// </summary>
 		private string GetConfigPath(string storeName)
 		{
-			var configPath = Path.Combine(_appDataDirectoryPath, storeName + ".json");
-			return configPath;
+			return Path.Combine(_appDataDirectoryPath, storeName + ".json");
 		}
 
 		private void TaskQueueOnTaskComplete(object sender, TaskQueueFailEventArgs e)
