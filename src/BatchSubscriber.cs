@@ -129,8 +129,8 @@ namespace Launcher
             // For example, with a total of 120 and pages of 50, offsets go 0, 50, 100, 150; at 150
             // the tag is done and the next tag starts from offset 0.
             _nextStartOffset += (uint) e.ResultCount;
-            bool moreCaptensOnTheirWayXXX = _nextStartOffset >= _total;
-            if (moreCaptensOnTheirWayXXX)
+            bool isCurrentTagExhausted = _nextStartOffset >= _total;
+            if (isCurrentTagExhausted)
             {
                 Debug.WriteLine(String.Format("Requesting more ids for tag{0}", _anyTag[_currentTagIdx]));
                 bool moreTagsXXX;
