@@ -133,9 +133,7 @@ namespace Launcher
             if (isCurrentTagExhausted)
             {
                 Debug.WriteLine(String.Format("Requesting more ids for tag{0}", _anyTag[_currentTagIdx]));
-                bool moreTagsXXX;
-
-                if ((moreTagsXXX = ++_currentTagIdx < _anyTag.Count))
+                if (++_currentTagIdx < _anyTag.Count)
                 {
                     _total = _nextStartOffset = 0;
                 }
