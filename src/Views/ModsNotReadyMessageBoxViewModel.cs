@@ -33,7 +33,7 @@ namespace Launcher.Views
         private readonly NotifyingProperty<NotReadyItemActionResult> NotReadyItemActionResultProperty = N.Create("NotReadyItemActionResult", global::Launcher.Views.NotReadyItemActionResult.None);
         private readonly ILauncherSteamFacade _steamFacade;
         private IList<ExtensionInfo> _mods;
-        private IList<ExtensionInfo> _modsInitialyFuckedUp;
+        private IList<ExtensionInfo> _modsInitiallyNotReady;
 
         private Dispatcher _uiDispatcher;
 
@@ -219,11 +219,11 @@ namespace Launcher.Views
 
             // This should not be needed for the base game, as we cancel anyway if these entries are no longer ready.
             // However, this can happen to addons, so we need to at least include them in the list, as other addons may depend on it.
-            if (_modsInitialyFuckedUp != null)
+            if (_modsInitiallyNotReady != null)
             {
                 // Mods that were listed on the first pass stay in the list with reason None once
                 // resolved, so the user still sees them; this list is null during the first pass.
-                foreach (var extensionInfo in this._modsInitialyFuckedUp)
+                foreach (var extensionInfo in this._modsInitiallyNotReady)
                 {
                     // Compares by reference, so a different ExtensionInfo object for the same mod
                     // would be added twice.
@@ -250,10 +250,10 @@ namespace Launcher.Views
         public void Setup(IEnumerable<ExtensionInfo> mods)
         {
             this._mods = mods.ToList();
-            // Runs before _modsInitialyFuckedUp is set, so the snapshot taken below holds only the
+            // Runs before _modsInitiallyNotReady is set, so the snapshot taken below holds only the
             // mods that had a reason on this first pass.
             this.Setup();
-            this._modsInitialyFuckedUp =
+            this._modsInitiallyNotReady =
                 this.Items.Select(t => t.Extension).ToList();
         }
     }
