@@ -161,8 +161,7 @@ namespace Launcher.ViewModels
                                 {
                                     // The cast throws InvalidCastException for any item whose
                                     // identifier is not a SteamAddonIdentifier.
-                                    var boo = await _steamFacade.SubscribeAsync(((SteamAddonIdentifier)itemViewModel.Identifier).PublishId);
-                                    itemViewModel.IsSubscribed = boo;
+                                    itemViewModel.IsSubscribed = await _steamFacade.SubscribeAsync(((SteamAddonIdentifier)itemViewModel.Identifier).PublishId);
                                 }, ct)
                         ).ToList();
 
@@ -215,8 +214,7 @@ namespace Launcher.ViewModels
                             async itemViewModel =>
                                 await Task.Run(async () =>
                                 {
-                                    var boo = await _steamFacade.SubscribeAsync(((SteamAddonIdentifier) itemViewModel.Identifier).PublishId);
-                                    itemViewModel.IsSubscribed = boo;
+                                    itemViewModel.IsSubscribed = await _steamFacade.SubscribeAsync(((SteamAddonIdentifier) itemViewModel.Identifier).PublishId);
                                 }, ct)
                         ).ToList();
 
