@@ -133,7 +133,7 @@ namespace Launcher.ViewModels
             _extensionManager = extensionManager;
             _loadManager = loadManager;
             // This handler is removed again in Dispose. Without that, the extension manager keeps
-            // this view model alive and keeps calling Load2.
+            // this view model alive and keeps calling LoadDependencies.
             _extensionManager.ExtensionsListChanged += ExtensionManagerOnExtensionsListChanged;
             
             var availableRequired =
@@ -256,7 +256,7 @@ namespace Launcher.ViewModels
 
         private async void SteamFacadeOnSubscribed(object sender, SubscribeArgs e)
         {
-            await Load2();
+            await LoadDependencies();
         }
 
         private void DoRequestClose(DependencyLoadViewModelResult code)
@@ -280,17 +280,17 @@ namespace Launcher.ViewModels
             {
                 _extensionListSemaphoreSlim.Release();
             }
-            await Load2();
+            await LoadDependencies();
         }
 
         public async Task ForceLoad2()
         {
-            await Load2();
+            await LoadDependencies();
             // The view switches to the item list only after the first load has finished.
             ViewName = "Items";
         }
 
-        private async Task Load2()
+        private async Task LoadDependencies()
         {
             var allExtensions = _extensionManager.ObservableExtensions;
             // Trying to collect as many ugc details as possible which are reasonable to wait for
