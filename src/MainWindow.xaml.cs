@@ -271,15 +271,15 @@ namespace Launcher
                         {
                             switch (_launcherViewModel.MainProgressBarViewModel.SummaryStatusKind)
                             {
-                                case MainProgressBarViewModel.Sta.Busy:
+                                case MainProgressBarViewModel.StatusKind.Busy:
                                     var img = (BitmapImage) Resources["BusyIcon"];
                                     TaskbarItemInfo.Overlay = img;
                                     break;
-                                case MainProgressBarViewModel.Sta.Corrupted:
+                                case MainProgressBarViewModel.StatusKind.Corrupted:
                                     var img1 = (BitmapImage) Resources["CorruptedIcon"];
                                     TaskbarItemInfo.Overlay = img1;
                                     break;
-                                case MainProgressBarViewModel.Sta.Waiting:
+                                case MainProgressBarViewModel.StatusKind.Waiting:
                                     var img2 = (BitmapImage) Resources["QueuedIcon"];
                                     TaskbarItemInfo.Overlay = img2;
                                     break;

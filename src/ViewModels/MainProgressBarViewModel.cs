@@ -11,7 +11,7 @@ using Utils;
 namespace Launcher.ViewModels {
     [Serializable]
     internal class MainProgressBarViewModel : SharedResources.Mvvm.ViewModel, IMainProgressBarViewModel {
-        internal enum Sta { None, Busy, Corrupted, Waiting }
+        internal enum StatusKind { None, Busy, Corrupted, Waiting }
         private static readonly ILog Logger = LoggerUtils.CreateForCurrentClass();
         private readonly ILauncherViewModel _launcherViewModel;
         private readonly ISteamExtensionStorage _ses;
@@ -20,15 +20,15 @@ namespace Launcher.ViewModels {
         private readonly System.Windows.Threading.DispatcherTimer _updateTimer;
         private readonly SharedResources.NotifyingProperty<IProgressBarStatus> StatusProperty = SharedResources.N.Create("Status", (IProgressBarStatus) null);
         private readonly SharedResources.NotifyingProperty<double> CurrentProgressProperty = SharedResources.N.Create("CurrentProgress", 0.0);
-        private readonly SharedResources.NotifyingProperty<Sta> SummaryStatusKindProperty = SharedResources.N.Create("SummaryStatusKind", Sta.None);
+        private readonly SharedResources.NotifyingProperty<StatusKind> SummaryStatusKindProperty = SharedResources.N.Create("SummaryStatusKind", StatusKind.None);
 
         public double CurrentProgress {
             get { return (double) GetValue(CurrentProgressProperty); }
             private set { SetValue(CurrentProgressProperty, value); }
         }
 
-        public Sta SummaryStatusKind {
-            get { return (Sta) GetValue(SummaryStatusKindProperty); }
+        public StatusKind SummaryStatusKind {
+            get { return (StatusKind) GetValue(SummaryStatusKindProperty); }
             set { SetValue(SummaryStatusKindProperty, value); }
         }
 
@@ -250,12 +250,12 @@ namespace Launcher.ViewModels {
                 // The summary kind follows from the final Status; download and waiting statuses
                 // map to None.
                 if (Status is ModsCorruptedStatus) {
-                    SummaryStatusKind = Sta.Corrupted;
+                    SummaryStatusKind = StatusKind.Corrupted;
                 } else if (Status is ModsUpdatingStatus
                     || Status is ModWorkingStatus) {
-                    SummaryStatusKind = Sta.Busy;
+                    SummaryStatusKind = StatusKind.Busy;
                 } else {
-                    SummaryStatusKind = Sta.None;
+                    SummaryStatusKind = StatusKind.None;
                 }
 
             } catch (Exception ex) {
