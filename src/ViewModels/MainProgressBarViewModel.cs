@@ -23,20 +23,20 @@ namespace Launcher.ViewModels {
         private readonly SharedResources.NotifyingProperty<StatusKind> SummaryStatusKindProperty = SharedResources.N.Create("SummaryStatusKind", StatusKind.None);
 
         public double CurrentProgress {
-            get { return (double) GetValue(CurrentProgressProperty); }
+            get { return GetValue(CurrentProgressProperty); }
             private set { SetValue(CurrentProgressProperty, value); }
         }
 
         public StatusKind SummaryStatusKind {
-            get { return (StatusKind) GetValue(SummaryStatusKindProperty); }
+            get { return GetValue(SummaryStatusKindProperty); }
             set { SetValue(SummaryStatusKindProperty, value); }
         }
 
         [UsedImplicitly]
         public IProgressBarStatus Status {
-            get { return (IProgressBarStatus) GetValue(StatusProperty); }
+            get { return GetValue(StatusProperty); }
             private set {
-                var oldValue = (IProgressBarStatus) GetValue(StatusProperty);
+                var oldValue = GetValue(StatusProperty);
 
                 // CurrentProgress only moves on changes above 0.05, which skips repeated writes
                 // from the one-second refresh when progress barely changes.
