@@ -173,18 +173,16 @@ namespace Launcher.ViewModels {
                             _steamUgcDownloadStatus.DownloadedBytes
                         );
 
-                        var doneMb1 = doneMb;
-
                         // Percent from megabytes, e.g. 25 of 100 MB gives 25.
-                        var progress = doneMb1 / totalMb * 100;
-                        Status = new ModDownloadingStatus(doneMb1,
+                        var progress = doneMb / totalMb * 100;
+                        Status = new ModDownloadingStatus(doneMb,
                             totalMb,
                             progress,
                             _steamUgcDownloadStatus.DisplayName,
                             string.Format(Strings.PBUpdatingName,
                             _steamUgcDownloadStatus.DisplayName,
                             progress,
-                            doneMb1,
+                            doneMb,
                             totalMb));
                     } else if (_steamUgcDownloadStatus.DownloadedBytes > 0) {
                         Status = new ModsUpdatingStatus(string.Format(Strings.PBUpdating));
