@@ -44,7 +44,7 @@ namespace Launcher.Views
         {
             this._t = t;
             InitializeComponent();
-            this.Loaded += this.OnLoaded2;
+            this.Loaded += this.OnLoadedWaitForTask;
         }
 
         public SimpleWorkingWindow(TaskAwaiter t)
@@ -59,7 +59,7 @@ namespace Launcher.Views
             });
         }
 
-        private void OnLoaded2(object sender, RoutedEventArgs e)
+        private void OnLoadedWaitForTask(object sender, RoutedEventArgs e)
         {
             try
             {
