@@ -124,7 +124,7 @@ namespace Launcher
         // for a second instance and sent to this one.
         base.DisableSingleInstance();
         // The original arguments are passed on to the restart, which uses exit code 101.
-        Current.RestartAndExit(string.Join(" ", e.Args), 101);
+        Current.RestartAndExit(string.Join(" ", e.Args), (int)LauncherExitCodes.InvalidConfigForcedRestart);
       }
 
       var executableFile = new FileInfo(args[0]);

@@ -340,26 +340,26 @@ namespace Launcher
                 Logger.Fatal(e);
                 if (e.HResult == -2147024770) // Could not load file or assembly \ or one of its dependencies. The specified module could not be found. 0x8007007E
                 {
-                    WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_FileNotFoundAssemblyMissing, -105, e.FileName, Configuration.Config.PrerequirementsTroubleshootingUrl);
-                    Environment.Exit(-105);
+                    WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_FileNotFoundAssemblyMissing, (int)LauncherExitCodes.FileLoadErrorUnableLoadAssembly, e.FileName, Configuration.Config.PrerequirementsTroubleshootingUrl);
+                    Environment.Exit((int)LauncherExitCodes.FileLoadErrorUnableLoadAssembly);
                 }
                 else
                 {
-                    WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_FileNotFound, -102, e.FileName);
-                    Environment.Exit(-102);
+                    WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_FileNotFound, (int)LauncherExitCodes.FileNotFound, e.FileName);
+                    Environment.Exit((int)LauncherExitCodes.FileNotFound);
                 }
             }
             catch (FileLoadException e)
             {
                 Logger.Fatal(e);
-                WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_FileLoadException, -104, e.FileName);
-                Environment.Exit(-104);
+                WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_FileLoadException, (int)LauncherExitCodes.FileLoadError, e.FileName);
+                Environment.Exit((int)LauncherExitCodes.FileLoadError);
             }
             catch (Exception e)
             {
                 Logger.Fatal(e);
-                WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_GeneralError, -103);
-                Environment.Exit(-103);
+                WindowsMessageBoxHelper.ShowSystemDialog(MessageBoxTemplates.LoadingFailed_GeneralError, (int)LauncherExitCodes.GeneralError);
+                Environment.Exit((int)LauncherExitCodes.GeneralError);
             }
         }
 
