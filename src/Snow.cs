@@ -221,7 +221,7 @@ namespace Launcher
 			}
 			particle.Radius += 0.02*Math.Sin(particle.Counter*particle.Counter);
 			// At full opacity of 200 this gives 0.5 ± 0.2 as the sine wobbles.
-			snowflake.Opacity = (particle.Opacity + Math.Sin(particle.Counter)*0.2)*(_currentOpacity/200);
+			snowflake.Opacity = (particle.Opacity + Math.Sin(particle.Counter)*0.2)*(_currentOpacity/MaxOpacity);
 
 			if(top < _targetCanvas.ActualHeight)
 			{
