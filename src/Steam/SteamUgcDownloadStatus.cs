@@ -205,10 +205,10 @@ namespace Launcher.Steam
 
             if (lastUpdateItemStatus != null)
             {
-                DownloadedBytes = (ulong)lastUpdateItemStatus.DownloadedSize;
+                DownloadedBytes = lastUpdateItemStatus.DownloadedSize;
                 // A null total size is read as zero, which later makes the progress zero instead
                 // of dividing by zero.
-                TotalBytes = (ulong)(lastUpdateItemStatus.TotalSize ?? 0);
+                TotalBytes = lastUpdateItemStatus.TotalSize ?? 0;
 
                 if (ExtensionStorage != null)
                 {

@@ -304,7 +304,7 @@ namespace Launcher.ViewModels
 						newFolderPath,
 						notEnoughSpaceCheckResult.Drive.RootDirectory,
 						notEnoughSpaceCheckResult.Drive.VolumeLabel,
-						(float)notEnoughSpaceCheckResult.CopyTransfer / 1024f / 1024f,
+						notEnoughSpaceCheckResult.CopyTransfer / 1024f / 1024f,
 						notEnoughSpaceCheckResult.Drive.AvailableFreeSpace / 1024f / 1024f);
 					return;
 				}
