@@ -93,8 +93,7 @@ namespace Launcher
         /// </summary>
         private string AssemblyExePath(bool useBattlEye, string gamePath, Bitness bitness)
         {
-            string path = Path.Combine(gamePath, ExecutableName(useBattlEye, bitness));
-            return path;
+            return Path.Combine(gamePath, ExecutableName(useBattlEye, bitness));
         }
 
         private string ExecutableName(bool useBattlEye, Bitness bitness)
