@@ -14,8 +14,7 @@ namespace Launcher
             var commandLineArgs = parser.ParseCommandLine(parameters).ToList();
             // Matches only a separate "-server" token, ignoring case; "-server=x" or "/server"
             // does not count.
-            bool result = commandLineArgs.Contains("-server", StringComparer.InvariantCultureIgnoreCase);
-            return result;
+            return commandLineArgs.Contains("-server", StringComparer.InvariantCultureIgnoreCase);
         }
     }
 }
