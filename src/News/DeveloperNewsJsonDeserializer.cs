@@ -22,8 +22,7 @@ namespace Launcher.News
             if (data == null)
                 throw new ArgumentNullException("data");
             var dataDeserializer = new DataContractJsonSerializer(typeof(DeveloperNewsContainerDto));
-            var devDataDto = (DeveloperNewsContainerDto)dataDeserializer.ReadObject(data);
-            return devDataDto;
+            return (DeveloperNewsContainerDto)dataDeserializer.ReadObject(data);
         }
     }
 }
