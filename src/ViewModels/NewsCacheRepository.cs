@@ -36,8 +36,7 @@ namespace Launcher.ViewModels
 			{
 				if (File.Exists(GetCacheFile()))
 				{
-					var data = JsonSerializerHelper.DeserializeFromString<NewsCacheData>(File.ReadAllText(GetCacheFile()));
-					return data;
+					return JsonSerializerHelper.DeserializeFromString<NewsCacheData>(File.ReadAllText(GetCacheFile()));
 				}
 			}
 			catch (Exception ex)
