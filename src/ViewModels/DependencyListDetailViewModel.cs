@@ -456,9 +456,7 @@ namespace Launcher.ViewModels
                 uploadPage = String.Format(Config.AddonWorkshopUrl, steamAddonIdentifier.PublishId);
             }
 
-            DependencyItemViewModel dependecyItemViewModel = new DependencyItemViewModel(dependencyNode.Identifier, dependencyNode.DisplayName, dependencyNode.Author, uploadPage, dependencyNode.SizeInBytes) { IsSubscribed = false, WasMissing = true };
-
-            return dependecyItemViewModel;
+            return new DependencyItemViewModel(dependencyNode.Identifier, dependencyNode.DisplayName, dependencyNode.Author, uploadPage, dependencyNode.SizeInBytes) { IsSubscribed = false, WasMissing = true };
         }
 
         private bool IsValidMissingEntry(DependencyNode m)
