@@ -757,8 +757,7 @@ namespace Launcher.ViewModels
             // groups by the "Group" property.
             foreach (var p in AllParametersView.Groups.OfType<CollectionViewGroup>().Select(t => (ParameterGroup) t.Name))
             {
-                var p1 = p;
-                p.EnabledParametersCount = ParameterDefinitions.Count(t => object.Equals(t.Group, p1) && t.IsEnabled && t.IsVisible && !t.IsAlwaysPresent);
+                p.EnabledParametersCount = ParameterDefinitions.Count(t => object.Equals(t.Group, p) && t.IsEnabled && t.IsVisible && !t.IsAlwaysPresent);
             }
         }
 
@@ -797,8 +796,7 @@ namespace Launcher.ViewModels
 
         private string GetConfigurationFilePath()
         {
-            var defaultConfigurationFilePath = Path.Combine(_knownPathsService.AppDataFolderPath, "Parameters.json");
-            return defaultConfigurationFilePath;
+            return Path.Combine(_knownPathsService.AppDataFolderPath, "Parameters.json");
         }
 
         /// <summary>
