@@ -151,8 +151,7 @@ namespace Launcher.ViewModels.Shell.Banners
 
         private string GetCacheFilePath()
         {
-            var path = Path.Combine(_knownPathService.AppDataFolderPath, CacheFileName);
-            return path;
+            return Path.Combine(_knownPathService.AppDataFolderPath, CacheFileName);
         }
 
         /// <summary>
