@@ -134,9 +134,7 @@ namespace Launcher.Steam
                 return _namesCache[steamUserId];
             }
 
-            var authorName = _steamFacade.AuthorService.GetAuthorName(steamUserId);
-
-            return authorName;
+            return _steamFacade.AuthorService.GetAuthorName(steamUserId);
         }
 
         /// <summary>
