@@ -120,16 +120,14 @@ namespace Launcher.Presets
         {
             EnsurePresetFolderExists();
 
-            var preserDir = Path.Combine(PresetFolder, dto.PresetName + UserPresetExtension);
-            return preserDir;
+            return Path.Combine(PresetFolder, dto.PresetName + UserPresetExtension);
         }
 
         private string GetDefaultPresetFile()
         {
             EnsurePresetFolderExists();
 
-            var preserDir = Path.Combine(PresetFolder, "arma3" + DefaultPresetExtension);
-            return preserDir;
+            return Path.Combine(PresetFolder, "arma3" + DefaultPresetExtension);
         }
 
         private PresetInfo LoadFromFile(PresetInfo dto, string filename)
