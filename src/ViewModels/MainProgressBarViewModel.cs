@@ -11,7 +11,7 @@ using Utils;
 namespace Launcher.ViewModels {
     [Serializable]
     internal class MainProgressBarViewModel : SharedResources.Mvvm.ViewModel, IMainProgressBarViewModel {
-        internal enum Sta { None, Busy, Corrupted, Waiting }
+        internal enum StatusKind { None, Busy, Corrupted, Waiting }
         private static readonly ILog Logger = LoggerUtils.CreateForCurrentClass();
         private readonly ILauncherViewModel _launcherViewModel;
         private readonly ISteamExtensionStorage _ses;
@@ -20,23 +20,23 @@ namespace Launcher.ViewModels {
         private readonly System.Windows.Threading.DispatcherTimer _updateTimer;
         private readonly SharedResources.NotifyingProperty<IProgressBarStatus> StatusProperty = SharedResources.N.Create("Status", (IProgressBarStatus) null);
         private readonly SharedResources.NotifyingProperty<double> CurrentProgressProperty = SharedResources.N.Create("CurrentProgress", 0.0);
-        private readonly SharedResources.NotifyingProperty<Sta> SummaryStatusKindProperty = SharedResources.N.Create("SummaryStatusKind", Sta.None);
+        private readonly SharedResources.NotifyingProperty<StatusKind> SummaryStatusKindProperty = SharedResources.N.Create("SummaryStatusKind", StatusKind.None);
 
         public double CurrentProgress {
-            get { return (double) GetValue(CurrentProgressProperty); }
+            get { return GetValue(CurrentProgressProperty); }
             private set { SetValue(CurrentProgressProperty, value); }
         }
 
-        public Sta SummaryStatusKind {
-            get { return (Sta) GetValue(SummaryStatusKindProperty); }
+        public StatusKind SummaryStatusKind {
+            get { return GetValue(SummaryStatusKindProperty); }
             set { SetValue(SummaryStatusKindProperty, value); }
         }
 
         [UsedImplicitly]
         public IProgressBarStatus Status {
-            get { return (IProgressBarStatus) GetValue(StatusProperty); }
+            get { return GetValue(StatusProperty); }
             private set {
-                var oldValue = (IProgressBarStatus) GetValue(StatusProperty);
+                var oldValue = GetValue(StatusProperty);
 
                 // CurrentProgress only moves on changes above 0.05, which skips repeated writes
                 // from the one-second refresh when progress barely changes.
@@ -173,18 +173,16 @@ namespace Launcher.ViewModels {
                             _steamUgcDownloadStatus.DownloadedBytes
                         );
 
-                        var doneMb1 = doneMb;
-
                         // Percent from megabytes, e.g. 25 of 100 MB gives 25.
-                        var progress = doneMb1 / totalMb * 100;
-                        Status = new ModDownloadingStatus(doneMb1,
+                        var progress = doneMb / totalMb * 100;
+                        Status = new ModDownloadingStatus(doneMb,
                             totalMb,
                             progress,
                             _steamUgcDownloadStatus.DisplayName,
                             string.Format(Strings.PBUpdatingName,
                             _steamUgcDownloadStatus.DisplayName,
                             progress,
-                            doneMb1,
+                            doneMb,
                             totalMb));
                     } else if (_steamUgcDownloadStatus.DownloadedBytes > 0) {
                         Status = new ModsUpdatingStatus(string.Format(Strings.PBUpdating));
@@ -250,12 +248,12 @@ namespace Launcher.ViewModels {
                 // The summary kind follows from the final Status; download and waiting statuses
                 // map to None.
                 if (Status is ModsCorruptedStatus) {
-                    SummaryStatusKind = Sta.Corrupted;
+                    SummaryStatusKind = StatusKind.Corrupted;
                 } else if (Status is ModsUpdatingStatus
                     || Status is ModWorkingStatus) {
-                    SummaryStatusKind = Sta.Busy;
+                    SummaryStatusKind = StatusKind.Busy;
                 } else {
-                    SummaryStatusKind = Sta.None;
+                    SummaryStatusKind = StatusKind.None;
                 }
 
             } catch (Exception ex) {
