@@ -283,7 +283,7 @@ namespace Launcher.ViewModels
             await LoadDependencies();
         }
 
-        public async Task ForceLoad2()
+        public async Task LoadAndShowItems()
         {
             await LoadDependencies();
             // The view switches to the item list only after the first load has finished.

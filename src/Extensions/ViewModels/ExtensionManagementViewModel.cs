@@ -788,12 +788,12 @@ namespace Launcher.Extensions.ViewModels
 
             try
             {
-                // The cursor only shows that work is in progress; if ForceLoad2 throws it is not
+                // The cursor only shows that work is in progress; if LoadAndShowItems throws it is not
                 // reset to the arrow.
                 Application.Current.MainWindow.Cursor = Cursors.AppStarting;
                 // ConfigureAwait(true) resumes on the UI thread, which the cursor reset and the
                 // dialog need.
-                await Task.Run(() => dependencyLoadViewModel.ForceLoad2()).ConfigureAwait(true);
+                await Task.Run(() => dependencyLoadViewModel.LoadAndShowItems()).ConfigureAwait(true);
                 Application.Current.MainWindow.Cursor = Cursors.Arrow;
                 if (dependencyLoadViewModel.ShouldBeDisplayed)
                 {
