@@ -236,9 +236,9 @@ namespace Launcher.ViewModels {
                     Status = new StringModStatus(string.Format(Strings.PBCheckingForUpdates));
                 } else if (!_launcherViewModel.IsSteamInitialized
                     || !_launcherViewModel.IsSteamRunning) {
-                    Status = new SteamNotRunningStatus(Strings.PBSteamClientIsOffline);
+                    Status = new SteamNotRunningStatus(Strings.PBSteamClientIsNotRunning);
                 } else if (_launcherViewModel.IsSteamRunning && !_launcherViewModel.IsSteamOnline) {
-                    Status = new SteamOfflineStatus(Strings.PBSteamClientIsNotRunning);
+                    Status = new SteamOfflineStatus(Strings.PBSteamClientIsOffline);
                 } else if (allMods.Any()) {
                     Status = new SteamIsOnlineModsUpToDateStatus(Strings.PBModsAreUpToDate);
                 } else {
