@@ -10,7 +10,7 @@ namespace Launcher.ViewModels
     /// <summary>
     /// The mod presets: the saved sets of loaded mods, which one is active, and sharing them.
     /// </summary>
-    public interface IPresetsViewModel
+    internal interface IPresetsViewModel
     {
         /// <summary>
         /// Presets sorted by name.
@@ -21,6 +21,12 @@ namespace Launcher.ViewModels
         /// Loads exactly the mods of the preset given as parameter and makes it the active one.
         /// </summary>
         IUpdateableCommand ActivatePresetCommand { get; }
+
+        /// <summary>
+        /// As <see cref="ActivatePresetCommand"/>, for callers that must wait until the preset's
+        /// mods are loaded.
+        /// </summary>
+        Task ActivatePresetAsync(PresetViewModel preset);
 
         /// <summary>
         /// Reads the presets from disk and restores the mods loaded at the last exit.

@@ -289,7 +289,7 @@ namespace Launcher.ViewModels
             // The preset is activated before the context is built, so the launch uses the mods the
             // preset selects.
             if (tuple.PresetViewModel != null)
-                await ((PresetsViewModel) PresetsViewModel).ActivatePresetAsync(tuple.PresetViewModel);
+                await PresetsViewModel.ActivatePresetAsync(tuple.PresetViewModel);
             var context = new GameParameterProcessorContext
                           {
                               ParameterProvider = ParametersProvider,

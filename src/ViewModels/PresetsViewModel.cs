@@ -350,7 +350,7 @@ namespace Launcher.ViewModels
             }
         }
 
-        internal async Task ActivatePresetAsync(PresetViewModel preset)
+        public async Task ActivatePresetAsync(PresetViewModel preset)
         {
             // Add-ons are switched before ActivePreset changes. If SetExactly throws, the previous
             // preset stays active.
