@@ -96,8 +96,15 @@ namespace Launcher.ViewModels.Units
 
         public void Shutdown()
         {
-            // Saves the choice; an empty id with IsUnitPreselected true means the player chose no
-            // unit. Before any list has loaded the saved choice stays as it is.
+            SaveSelection();
+        }
+
+        /// <summary>
+        /// Saves the choice; an empty id with IsUnitPreselected true means the player chose no
+        /// unit. Before any list has loaded the saved choice stays as it is.
+        /// </summary>
+        private void SaveSelection()
+        {
             if (Units.Any())
             {
                 _settings.ApplicationSettings.PreselectedUnitValue = SelectedUnitId;
@@ -334,11 +341,7 @@ namespace Launcher.ViewModels.Units
                     // The current choice is saved before Refresh replaces Units, then read back
                     // and applied to the new list, so the selection survives a refresh. Before any
                     // list has loaded, the saved choice is the one read back.
-                    if (Units.Any())
-                    {
-                        _settings.ApplicationSettings.PreselectedUnitValue = SelectedUnitId;
-                        _settings.ApplicationSettings.PreselectedUnit = IsUnitPreselected;
-                    }
+                    SaveSelection();
 
                     SetStatus(UnitsViewStatus.InProgress);
 
