@@ -162,9 +162,9 @@ namespace Launcher.ViewModels.Servers
                     {
                         foreach (var mod in info.Mods)
                         {
-                            RemoveFromIndex(_modToServer, mod, s => s != info);
-                            RemoveFromIndex(_modToServerByHash, mod.ShortHash, s => s != info);
-                            RemoveFromIndex(_modToServerById, mod.PublishedId, s => s != info);
+                            _modToServer.Remove(mod, info);
+                            _modToServerByHash.Remove(mod.ShortHash, info);
+                            _modToServerById.Remove(mod.PublishedId, info);
                         }
                         _servers.Remove(server);
                     }
@@ -305,10 +305,11 @@ namespace Launcher.ViewModels.Servers
 
         private static void RemoveFromIndex<TKey>(HashSetDictionary<TKey, ServerRegistrationInfo> index, TKey key, Func<ServerRegistrationInfo, bool> keep)
         {
-            var remaining = index.GetSetOrEmpty(key).Where(keep).ToList();
-            index.Remove(key);
-            foreach (var info in remaining)
-                index.Add(key, info);
+            foreach (var info in index.GetSetOrEmpty(key))
+            {
+                if (!keep(info))
+                    index.Remove(key, info);
+            }
         }
         #endregion
     }
