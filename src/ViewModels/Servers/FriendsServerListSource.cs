@@ -1,45 +1,17 @@
 using System;
-using System.Threading;
-using log4net;
 using Launcher.Steam.Servers;
 using Utils;
 
 namespace Launcher.ViewModels.Servers
 {
     /// <summary>
-    /// Server source listing the platform's friends servers.
+    /// Server source listing the platform's friends servers; it is fetched like the Internet list.
     /// </summary>
-    public class FriendsServerListSource : ServerListSource
+    public class FriendsServerListSource : InternetServerListSource
     {
         public FriendsServerListSource([NotNull] Func<IServerInfo, ServerRowViewModel> factory, IServerBrowserService ses)
-            : base(factory, ses)
+            : base(factory, ses, ListType.Friends)
         {
         }
-
-        /// <summary>
-        /// Async void: exceptions cannot reach the caller, so all of them are caught and logged
-        /// here.
-        /// </summary>
-        protected override async void RefreshAsyncCore(CancellationToken cancellationToken)
-        {
-            try
-            {
-                var future = ServerBrowserService.GetList(ListType.Friends, cancellationToken);
-                HookFuture(future);
-                // Waiting only turns cancellation and failure into log entries; servers arrive
-                // through the hooked events.
-                await future.CompletionTask;
-            }
-            catch (OperationCanceledException)
-            {
-                Logger.DebugFormat("Refresh cancelled");
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
-            }
-        }
-
-        private static readonly ILog Logger = LogManager.GetLogger("ServersTabViewModel");
     }
 }

@@ -35,6 +35,8 @@ namespace Launcher.ViewModels.Servers
             {
                 var future = ServerBrowserService.GetList(_listType, cancellationToken);
                 HookFuture(future);
+                // Waiting only turns cancellation and failure into log entries; servers arrive
+                // through the hooked events.
                 await future.CompletionTask;
             }
             catch (OperationCanceledException)
