@@ -185,15 +185,13 @@ namespace Launcher.Steam.Servers
             {
                 return;
             }
-            if (_rulesCache.Contains(serverInfo.Key))
+            // Get is null for a server not cached, or whose entry has expired.
+            ServerDataWrap cached = _rulesCache.Get(serverInfo.Key);
+            if (cached != null)
             {
-                ServerDataWrap cached = _rulesCache.Get(serverInfo.Key);
-                if (cached != null)
-                {
-                    ApplyServerDataToServerInfo(cached, serverInfo);
-                    Report(query, serverInfo);
-                    return;
-                }
+                ApplyServerDataToServerInfo(cached, serverInfo);
+                Report(query, serverInfo);
+                return;
             }
             bool askNow;
             lock (_pendingRules)
