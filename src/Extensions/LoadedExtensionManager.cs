@@ -28,7 +28,7 @@ namespace Launcher.Extensions
 
         private readonly Task _loadOrderProcessingTask;
 
-        private readonly IDictionary<IAddonIdentifier, int> _cacheLoadedListIndexes = new Dictionary<IAddonIdentifier, int>();
+        private IDictionary<IAddonIdentifier, int> _cacheLoadedListIndexes;
 
         private readonly ReaderWriterLockSlim _cacheSynchronizationLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
 
@@ -186,19 +186,23 @@ namespace Launcher.Extensions
         }
 
         /// <summary>
-        /// Builds the indexes from the list returned by GetLoadedExtensions, so the indexes match
-        /// the current list.
+        /// Rebuilds the cache through GetLoadedExtensions before returning it, so the indexes match
+        /// the current list. The cached indexes are a snapshot that is replaced, never cleared, so
+        /// a caller may read them after the list changes.
         /// </summary>
         public IDictionary<IAddonIdentifier, int> GetLoadedExtensionsIndexes()
         {
-            IReadOnlyList<IAddonIdentifier> list = GetLoadedExtensions();
-            var indexes = new Dictionary<IAddonIdentifier, int>();
-            for (int i = 0; i < list.Count; i++)
+            _cacheSynchronizationLock.EnterUpgradeableReadLock();
+            try
             {
-                indexes[list[i]] = i;
-            }
+                GetLoadedExtensions();
 
-            return indexes;
+                return _cacheLoadedListIndexes;
+            }
+            finally
+            {
+                _cacheSynchronizationLock.ExitUpgradeableReadLock();
+            }
         }
 
         /// <summary>
@@ -216,11 +220,12 @@ namespace Launcher.Extensions
                     try
                     {
                         var list = _loadedExtensions.ToList();
-                        _cacheLoadedListIndexes.Clear();
+                        var indexes = new Dictionary<IAddonIdentifier, int>();
                         for (int i = 0; i < list.Count; i++)
                         {
-                            _cacheLoadedListIndexes[list[i]] = i;
+                            indexes[list[i]] = i;
                         }
+                        _cacheLoadedListIndexes = indexes;
                         _cachedLoadedList = list;
                     }
                     finally
@@ -318,7 +323,7 @@ namespace Launcher.Extensions
             try
             {
                 _cachedLoadedList = null;
-                _cacheLoadedListIndexes.Clear();
+                _cacheLoadedListIndexes = null;
             }
             finally
             {
