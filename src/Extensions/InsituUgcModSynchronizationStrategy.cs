@@ -84,9 +84,8 @@ namespace Launcher.Extensions
             }
 
             var destinationJuncPath = SteamExtensionStorage.InnerSyncHelper.GetModJunctionPath(extension, _gameRootFolder);
-            var isCacheNtfs = FileSystemUtils.IsNtfs(installDirectoryBySteam);
-            var isTargetNtfs = FileSystemUtils.IsNtfs(_gameRootFolder);
-            if (isCacheNtfs && isTargetNtfs != false)
+            // The same test as the sync, so detection expects a junction exactly when one is made.
+            if (IsJunctionToGameRootPossible(installDirectoryBySteam))
             {
                 if (!Junctions.Exists(destinationJuncPath))
                 {
@@ -164,10 +163,8 @@ namespace Launcher.Extensions
 
         private string CreateJunctionOrFallback(ExtensionInfo extension, string installDirectoryBySteam)
         {
-            var isCacheNtfs = FileSystemUtils.IsNtfs(installDirectoryBySteam);
-            var isTargetNtfs = FileSystemUtils.IsNtfs(_gameRootFolder);
             string link;
-            if (isCacheNtfs && isTargetNtfs != false)
+            if (IsJunctionToGameRootPossible(installDirectoryBySteam))
             {
                 link = SteamExtensionStorage.InnerSyncHelper.UpdateJunction(extension, installDirectoryBySteam, _gameRootFolder);
             }
@@ -178,6 +175,13 @@ namespace Launcher.Extensions
             }
 
             return link;
+        }
+
+        private bool IsJunctionToGameRootPossible(string installDirectoryBySteam)
+        {
+            var isCacheNtfs = FileSystemUtils.IsNtfs(installDirectoryBySteam);
+            var isTargetNtfs = FileSystemUtils.IsNtfs(_gameRootFolder);
+            return isCacheNtfs && isTargetNtfs != false;
         }
 
         /// <summary>
