@@ -2,14 +2,11 @@ namespace Launcher.Tests
 {
     using System;
     using System.Collections.Concurrent;
-    using System.IO;
     using System.Linq;
     using System.Net;
     using System.Threading;
     using System.Threading.Tasks;
     using Launcher.Steam.Servers;
-    using SteamLayerWrap;
-    using Utils;
     using Xunit;
 
     /// <summary>
@@ -18,34 +15,21 @@ namespace Launcher.Tests
     [Collection("Process-wide state")]
     public class ServerBrowserServiceTests : IDisposable
     {
-        private readonly SteamStandInFolder _folder = new SteamStandInFolder();
-        private SteamAPIRunner _runner;
-        private LockedWrapper<ISteamAPIWrap> _lockedApi;
+        private readonly StandInServerBrowser _browser = new StandInServerBrowser();
 
         public void Dispose()
         {
-            if (_runner != null)
-            {
-                _runner.Stop();
-            }
-            _folder.Dispose();
+            _browser.Dispose();
         }
 
         private ServerBrowserService CreateService()
         {
-            File.WriteAllText(Path.Combine(_folder.Root, "servers.json"), @"[
+            return _browser.Start(@"[
   { ""address"": ""10.0.0.1"", ""gamePort"": 2302, ""name"": ""First"", ""players"": 3, ""maxPlayers"": 10,
     ""gameTags"": ""battleye=1,type=Coop,platform=w"", ""lists"": [""friends""],
     ""rules"": { ""mods"": ""Mod A|123|456;Mod B|7|0|optional"", ""dlcs"": ""Karts, Jets"", ""difficulty"": ""2"" } },
   { ""address"": ""10.0.0.2"", ""gamePort"": 2402, ""queryPort"": 2410, ""name"": ""Second"" }
 ]");
-            var api = new SteamAPIWrap();
-            Assert.Equal(InitResult.Success, api.Init(new ManagerConfigWrap()));
-            _lockedApi = new LockedWrapper<ISteamAPIWrap>(api);
-            _runner = new SteamAPIRunner(_lockedApi);
-            _runner.Run();
-            return new ServerBrowserService(api.MatchmakingService, api.ServerRulesService, new Version(2, 0),
-                api.ServerFavoritesService);
         }
 
         [Fact]
@@ -108,7 +92,7 @@ namespace Launcher.Tests
             IServerBrowserListFuture recent;
             var added = new ConcurrentBag<IServerInfo>();
             // Under the client's lock no tick runs, so the later lists wait behind the first one.
-            lock (_lockedApi.SyncRoot)
+            lock (_browser.LockedApi.SyncRoot)
             {
                 service.GetList(ListType.Internet, CancellationToken.None);
                 service.GetList(ListType.Internet, new CancellationToken(true));

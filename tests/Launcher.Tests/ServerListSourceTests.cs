@@ -1,13 +1,10 @@
 namespace Launcher.Tests
 {
     using System;
-    using System.IO;
     using System.Threading;
     using System.Threading.Tasks;
     using Launcher.Steam.Servers;
     using Launcher.ViewModels.Servers;
-    using SteamLayerWrap;
-    using Utils;
     using Xunit;
 
     /// <summary>
@@ -18,31 +15,20 @@ namespace Launcher.Tests
     [Collection("Process-wide state")]
     public class ServerListSourceTests : IDisposable
     {
-        private readonly SteamStandInFolder _folder = new SteamStandInFolder();
-        private SteamAPIRunner _runner;
+        private readonly StandInServerBrowser _browser = new StandInServerBrowser();
 
         public void Dispose()
         {
-            if (_runner != null)
-            {
-                _runner.Stop();
-            }
-            _folder.Dispose();
+            _browser.Dispose();
         }
 
         private ServerBrowserService CreateService()
         {
-            File.WriteAllText(Path.Combine(_folder.Root, "servers.json"), @"[
+            return _browser.Start(@"[
   { ""address"": ""10.0.0.1"", ""gamePort"": 2302, ""name"": ""Alpha"", ""players"": 3, ""maxPlayers"": 10 },
   { ""address"": ""10.0.0.2"", ""gamePort"": 2402, ""name"": ""Bravo"", ""players"": 0, ""maxPlayers"": 20 },
   { ""address"": ""10.0.0.3"", ""gamePort"": 2502, ""name"": ""Charlie"", ""players"": 5, ""maxPlayers"": 5 }
 ]");
-            var api = new SteamAPIWrap();
-            Assert.Equal(InitResult.Success, api.Init(new ManagerConfigWrap()));
-            _runner = new SteamAPIRunner(new LockedWrapper<ISteamAPIWrap>(api));
-            _runner.Run();
-            return new ServerBrowserService(api.MatchmakingService, api.ServerRulesService, new Version(2, 0),
-                api.ServerFavoritesService);
         }
 
         [Fact]
