@@ -15,28 +15,21 @@ namespace Launcher.Tests
     [Collection("Process-wide state")]
     public class KnownPathsServiceTests : IDisposable
     {
-        private readonly string _dataHome = Path.Combine(Path.GetTempPath(), "paths-" + Guid.NewGuid().ToString("N"));
-
-        public KnownPathsServiceTests()
-        {
-            Directory.CreateDirectory(_dataHome);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-        }
+        private readonly TempDataHome _dataHome = new TempDataHome();
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
-            Directory.Delete(_dataHome, true);
+            _dataHome.Dispose();
         }
 
         [Fact]
         public void FoldersLieUnderLocalAppDataAndTheAppDirectory()
         {
-            var appDirectory = Path.Combine(_dataHome, "game");
+            var appDirectory = Path.Combine(_dataHome.Root, "game");
             var paths = new KnownPathsService(appDirectory);
 
-            Assert.Equal(Path.Combine(_dataHome, "Arma 3 Launcher"), paths.AppDataFolderPath);
-            Assert.Equal(Path.Combine(_dataHome, "Arma 3 Launcher", "Logs"), paths.LauncherLogsFolderPath);
+            Assert.Equal(Path.Combine(_dataHome.Root, "Arma 3 Launcher"), paths.AppDataFolderPath);
+            Assert.Equal(Path.Combine(_dataHome.Root, "Arma 3 Launcher", "Logs"), paths.LauncherLogsFolderPath);
             Assert.Equal(Path.Combine(appDirectory, "Launcher"), paths.ProgramDataDirectory);
         }
 
@@ -55,7 +48,7 @@ namespace Launcher.Tests
                 repository.Shutdown();
             }
 
-            var logsFolder = new KnownPathsService(_dataHome).LauncherLogsFolderPath;
+            var logsFolder = new KnownPathsService(_dataHome.Root).LauncherLogsFolderPath;
             var log = Directory.GetFiles(logsFolder).Single();
             Assert.Contains("started", File.ReadAllText(log));
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Launcher.Properties;
 using Xunit;
 
@@ -12,18 +11,11 @@ namespace Launcher.Tests
     [Collection("Process-wide state")]
     public class SettingsTests : IDisposable
     {
-        private readonly string _dataHome = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
-
-        public SettingsTests()
-        {
-            Directory.CreateDirectory(_dataHome);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-        }
+        private readonly TempDataHome _dataHome = new TempDataHome();
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
-            Directory.Delete(_dataHome, true);
+            _dataHome.Dispose();
         }
 
         private static void SaveAndReadBackThroughFreshInstances()
