@@ -16,25 +16,18 @@ namespace Launcher.Tests
     public class GameExecutorTests : IDisposable
     {
         private readonly string _previousDirectory = Directory.GetCurrentDirectory();
-        private readonly string _gameFolder = Path.Combine(Path.GetTempPath(), "launcher-game-" + Guid.NewGuid().ToString("N"));
+        private readonly GameStandInFolder _gameFolder = new GameStandInFolder();
 
         public GameExecutorTests()
         {
-            Directory.CreateDirectory(_gameFolder);
-            Directory.SetCurrentDirectory(_gameFolder);
+            Directory.SetCurrentDirectory(_gameFolder.Root);
         }
 
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("GAME_STANDIN_EXIT_CODE", null);
             Directory.SetCurrentDirectory(_previousDirectory);
-            try
-            {
-                Directory.Delete(_gameFolder, true);
-            }
-            catch (IOException)
-            {
-            }
+            _gameFolder.Dispose();
         }
 
         private class LoadedModsProcessor : GameParameterProcessorBase
@@ -45,32 +38,10 @@ namespace Launcher.Tests
             }
         }
 
-        private void CopyStandIns()
-        {
-            var standIns = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standins");
-            foreach (var file in Directory.GetFiles(standIns, "*.exe"))
-            {
-                File.Copy(file, Path.Combine(_gameFolder, Path.GetFileName(file)));
-            }
-        }
-
-        private string[] RecordedArguments(string exeName)
-        {
-            // The stand-in may still be writing the file when it first appears.
-            var file = Path.Combine(_gameFolder, exeName + ".args.txt");
-            for (int i = 0; i < 200 && (!File.Exists(file) || new FileInfo(file).Length == 0); i++)
-            {
-                Thread.Sleep(50);
-            }
-
-            Thread.Sleep(100);
-            return File.ReadAllLines(file);
-        }
-
         [Fact]
         public void PlayStartsTheGameWithModsAndConnectAndReportsItsExit()
         {
-            CopyStandIns();
+            _gameFolder.CopyStandIns();
             Environment.SetEnvironmentVariable("GAME_STANDIN_EXIT_CODE", "3");
             var context = new GameParameterProcessorContext
                 {
@@ -96,13 +67,13 @@ namespace Launcher.Tests
             Assert.Equal(3, exitCode);
             Assert.Equal(
                 new[] { "-mod=@a;C:\\My Mods\\@b", "-connect=127.0.0.1", "-port=2302", "-password=pw", "-nosplash" },
-                RecordedArguments("Arma3_x64.exe"));
+                _gameFolder.RecordedArguments("Arma3_x64.exe"));
         }
 
         [Fact]
         public void BattlEyeLauncherStartsTheGameAndItsStatusIsRead()
         {
-            CopyStandIns();
+            _gameFolder.CopyStandIns();
             var executor = new GameExecutor(new GameLocator(new GameLocatorSettingsFactory()));
             var statuses = new List<BattlEyeStatusCode>();
             var launching = new ManualResetEventSlim();
@@ -126,8 +97,8 @@ namespace Launcher.Tests
                 Assert.Equal(new[] { BattlEyeStatusCode.Starting, BattlEyeStatusCode.LaunchingGame }, statuses.ToArray());
             }
 
-            Assert.Equal(new[] { "2", "1", "1", "-exe", "Arma3.exe", "-world=empty" }, RecordedArguments("Arma3BattlEye.exe"));
-            Assert.Equal(new[] { "-world=empty" }, RecordedArguments("Arma3.exe"));
+            Assert.Equal(new[] { "2", "1", "1", "-exe", "Arma3.exe", "-world=empty" }, _gameFolder.RecordedArguments("Arma3BattlEye.exe"));
+            Assert.Equal(new[] { "-world=empty" }, _gameFolder.RecordedArguments("Arma3.exe"));
         }
 
         [Fact]

@@ -3,7 +3,6 @@ namespace Launcher.Tests
     using System;
     using System.Diagnostics;
     using System.IO;
-    using System.Threading;
     using Xunit;
 
     /// <summary>
@@ -12,26 +11,16 @@ namespace Launcher.Tests
     [Collection("Process-wide state")]
     public class ProgramTests : IDisposable
     {
-        private readonly string _gameFolder = Path.Combine(Path.GetTempPath(), "launcher-nolauncher-" + Guid.NewGuid().ToString("N"));
+        private readonly GameStandInFolder _gameFolder = new GameStandInFolder();
 
         public ProgramTests()
         {
-            Directory.CreateDirectory(_gameFolder);
-            foreach (var file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standins"), "*.exe"))
-            {
-                File.Copy(file, Path.Combine(_gameFolder, Path.GetFileName(file)));
-            }
+            _gameFolder.CopyStandIns();
         }
 
         public void Dispose()
         {
-            try
-            {
-                Directory.Delete(_gameFolder, true);
-            }
-            catch (IOException)
-            {
-            }
+            _gameFolder.Dispose();
         }
 
         [Fact]
@@ -40,7 +29,7 @@ namespace Launcher.Tests
             var launcher = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Launcher.exe");
             var start = new ProcessStartInfo("mono", "\"" + launcher + "\" -nolauncher -nohwa -world=empty \"-name=Some One\" -win64")
                 {
-                    WorkingDirectory = _gameFolder,
+                    WorkingDirectory = _gameFolder.Root,
                     UseShellExecute = false
                 };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -50,14 +39,7 @@ namespace Launcher.Tests
                 Assert.True(process.WaitForExit(60000));
             }
 
-            var recorded = Path.Combine(_gameFolder, "Arma3_x64.exe.args.txt");
-            for (int i = 0; i < 200 && (!File.Exists(recorded) || new FileInfo(recorded).Length == 0); i++)
-            {
-                Thread.Sleep(50);
-            }
-
-            Thread.Sleep(100);
-            Assert.Equal(new[] { "-world=empty", "-name=Some One", "-win64" }, File.ReadAllLines(recorded));
+            Assert.Equal(new[] { "-world=empty", "-name=Some One", "-win64" }, _gameFolder.RecordedArguments("Arma3_x64.exe"));
         }
     }
 }
