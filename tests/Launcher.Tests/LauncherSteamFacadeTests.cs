@@ -9,6 +9,7 @@ namespace Launcher.Tests
     using Launcher.Steam;
     using Launcher.Steam.Messages;
     using SteamLayerWrap;
+    using Utils.IO;
     using Utils.Messaging;
     using Utils.Threading;
     using Xunit;
@@ -239,27 +240,13 @@ namespace Launcher.Tests
             }
         }
 
-        private sealed class DeletingFileSystem : Utils.IO.IFileSystem
-        {
-            public void DeleteFileSystemObject(string path, IProgress<Utils.IO.FileProgressData> progress)
-            {
-                if (File.Exists(path))
-                {
-                    File.Delete(path);
-                }
-                else if (Directory.Exists(path))
-                {
-                    Directory.Delete(path, true);
-                }
-            }
-        }
-
         [Fact]
         public async Task BackgroundDownloadCopiesTheItemFileAndSkipsADuplicate()
         {
             _folder.AddItem(42);
             Init();
-            var manager = new SteamDownloadManager(_facade, new ImmediateContext(), new DeletingFileSystem(), _mediator);
+            var manager = new SteamDownloadManager(_facade, new ImmediateContext(),
+                new FileSystemUtils2(new FileService(), new DirectoryService(), new PathService()), _mediator);
             var completed = new TaskCompletionSource<SteamDownloadCompleteEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
             manager.BackgroundDownloadCompleted += (s, e) => completed.TrySetResult(e);
             string destination = Path.Combine(_folder.Root, "download");
