@@ -78,15 +78,13 @@ namespace Launcher
                     // BattlEye processes count as the game here, so the state stays running while
                     // only the launcher is alive.
                     FireGameNotRunningEvent(gameProcesses.Concat(battlEyeProcesses));
-
-                    await Task.Delay(TimeSpan.FromSeconds(5));
                 }
                 catch (Exception exc)
                 {
-                    // After an exception the delay is skipped, so a failure that keeps repeating
-                    // would make this loop retry immediately.
                     Logger.Warn(exc);
                 }
+
+                await Task.Delay(TimeSpan.FromSeconds(5));
             }
         }
 

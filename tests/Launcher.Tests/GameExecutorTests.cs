@@ -101,6 +101,36 @@ namespace Launcher.Tests
             Assert.Equal(new[] { "-world=empty" }, _gameFolder.RecordedArguments("Arma3.exe"));
         }
 
+        private class UnreadableSettingsLocator : IGameLocator
+        {
+            public int SettingsReads;
+
+            public GameLocatorSettings Settings
+            {
+                get
+                {
+                    Interlocked.Increment(ref SettingsReads);
+                    throw new InvalidOperationException("settings can't be read");
+                }
+            }
+
+            public GameLocatorResult GetGameExecutablePath()
+            {
+                throw new NotSupportedException();
+            }
+        }
+
+        [Fact]
+        public void AMonitorPassThatFailsWaitsBeforeTheNextOne()
+        {
+            var locator = new UnreadableSettingsLocator();
+
+            Assert.Throws<InvalidOperationException>(() => new GameExecutor(locator).Init());
+            Thread.Sleep(1000);
+
+            Assert.InRange(locator.SettingsReads, 1, 2);
+        }
+
         [Fact]
         public void MissingGameIsReportedAndNothingStarts()
         {
