@@ -149,6 +149,9 @@ namespace Launcher.ViewModels
 
 						if (r != null && r.Success)
 						{
+							sesSettings.ModFolder = newFolder;
+							new SteamExtensionStorageSettingsSource(_knownPathsService).Save(sesSettings);
+
 							// Mods whose result has Act false were left in the old folder and are
 							// listed by display name.
 							var cannotMove = r.Results.Where(t => t.Value.Act == false).ToList();
@@ -164,9 +167,6 @@ namespace Launcher.ViewModels
 							System.Windows.MessageBox.Show(Strings.DirectoryTransfer_UnexpectedFatalError, "");
 						}
 
-						// The new folder is saved even when the transfer failed.
-						sesSettings.ModFolder = newFolder;
-						new SteamExtensionStorageSettingsSource(_knownPathsService).Save(sesSettings);
 						helper.SaveData();
 
 						break;
