@@ -125,14 +125,15 @@ namespace Launcher.Extensions.ViewModels
       return Tuple.Create<bool, ISet<SteamFileInfo>>(true, new HashSet<SteamFileInfo>());
     }
 
-    private async Task SubscribeThemAllAsync(IEnumerable<ulong> modsToSubscribe)
+    private async Task<bool> SubscribeThemAllAsync(IEnumerable<ulong> modsToSubscribe)
     {
       var tasks = modsToSubscribe.Select(_launcherSteamFacade.SubscribeAsync).ToList();
       var allTasks = Task.WhenAll(tasks);
       // The wait is capped at ten seconds; subscriptions still running after that keep going, but
-      // this method returns without waiting for them.
+      // this method returns without waiting for them. True only when every one has succeeded.
       var delayFiveSecondsTask = Task.Delay(TimeSpan.FromSeconds(10));
       await Task.WhenAny(allTasks, delayFiveSecondsTask);
+      return allTasks.Status == TaskStatus.RanToCompletion && allTasks.Result.All(t => t);
     }
 
     public void ExportListOfModsToFileExecute()
@@ -279,15 +280,17 @@ namespace Launcher.Extensions.ViewModels
     public async Task SubscribeAsync(ISet<ulong> ids)
     {
       var monitor = new ExtensionListMonitor(ids, _extensionManager);
-      var workingWindow = new Views.SimpleWorkingWindow(monitor.Task.GetAwaiter())
+      var subscriptionFailed = new TaskCompletionSource<bool>();
+      Task finished = Task.WhenAny(monitor.Task, subscriptionFailed.Task);
+      var workingWindow = new Views.SimpleWorkingWindow(finished.GetAwaiter())
       {
         MainLabel = Strings.Addons_Label_Subscribing
       };
-      // Not awaited: the subscriptions run while the modal window blocks, and the monitor task,
-      // not these subscriptions, decides when the window can close.
-      SubscribeThemAllAsync(ids);
+      // Not awaited: the subscriptions run while the modal window blocks. The window closes when
+      // the monitor task completes, or when a subscription fails or is not answered in time.
+      SubscribeThemAllAsync(ids).ContinueWith(t => { if (t.IsFaulted || !t.Result) subscriptionFailed.TrySetResult(false); });
       workingWindow.ShowDialog();
-      await monitor.Task;
+      await finished;
     }
 
     public void ExportPreset(string path, string presetName, IEnumerable<ExtensionInfo> modsToExport)
